@@ -1,0 +1,17 @@
+using Android.Graphics.Drawables;
+using Android.Views.Animations;
+using MelvoBex.Activities;
+using MelvoBex.Misc;
+using MelvoBex.Models;
+using SQLite;
+using System;
+
+namespace MelvoBex.Adapters
+{
+    /// <summary>
+    /// Has no members, and holds no row views and no state.
+    /// </summary>
+    class NavigationExpandableListAdapterViewHolder : Java.Lang.Object
+    {
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+using MelvoBex.CommonMethods;
+using MelvoBex.DAL;
+using MelvoBex.Models;
+using MelvoBex.Utils;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace MelvoBex.ViewModel
+{
+    public partial class GRNBAL
+    {
+        public async Task<SetPropertyStockPointList> SetValueforDamageReason(string authenticationToken, string managerKey, string propertyStringValue,string ParentGUid, string rowGuID)
+        {
+           // Starts as an empty result, so a non-success status or any exception returns this
+           // object instead of the service's reply.
+           SetPropertyStockPointList qtyObject = new SetPropertyStockPointList();
+         
+            try
+            {
+                var dataAddHandler = new HttpClientHandler();
+                // Handler cookie handling is off so the Cookie header set by hand below is sent as
+                // written rather than being managed by the handler.
+                dataAddHandler.UseCookies = false;
+                using (var client = new HttpClient(dataAddHandler))
+                {
+                    var user = Utils.ANLoginManager.getInstance().GetLastLoggedUser();
+
+                    dynamic json1 = new System.Dynamic.ExpandoObject();
+                    // Trim throws on a null argument; the exception is caught and the empty result
+                    // is returned.
+                    json1.AuthenticationToken = authenticationToken.Trim();
+                    json1.ManagerKey = managerKey.Trim();
+
+                    json1.EntityType = "PurchaseInvoiceLine";
+                    json1.EntityID = "";
+                    json1.EntityViewID = "1000011";
+                    json1.ActionType = "SetProperty";
+                    json1.PropertyName = "ReasonForDamage";
+              
+                    json1.PropertyStringValue = propertyStringValue;
+                    // The row Guid is sent untrimmed, unlike the parent Guid.
+                    json1.Guid = rowGuID;
+                    json1.ParentGuid = ParentGUid.Trim();
+                    json1.RelationName = "";
+
+                    var APIURL = AppSetting.apiURL + "dms/apply";
+
+                    var stringJson = JsonConvert.SerializeObject(json1);
+                    var content = new StringContent(stringJson);
+
+                    // Session values from the last signed-in user are sent as cookies alongside
+                    // the token in the body.
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + user.CookiesAuthenticationToken + "; SessionKey=" + user.SessionKey + ";AWSELB=" + user.AWSELB ?? "");
+                    content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                
+                    HttpResponseMessage responseMessage = await client.PostAsync(APIURL, content);
+                    if (responseMessage.IsSuccessStatusCode)
+                    {
+                        var response = await responseMessage.Content.ReadAsStringAsync();
+                  
+
+                        // Malformed JSON throws here and also falls through to the empty result.
+                        qtyObject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(response);
+
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                string error = ex.Message;
+            }
+            return qtyObject;
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Dynamic;
+
+using System.Net.Http;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using MelvoBex.Utils;
+using MelvoBex.Models;
+
+namespace MelvoBex.ViewModel
+{
+    public class GRNBAL
+    {
+        public async Task<StockPointListforNewSale> GetFenbelixInvoiceNoList(string authenticationToken, string managerKey, long companyID)
+        {
+            
+            StockPointListforNewSale stockPointDataobject = new StockPointListforNewSale();
+            try
+            {
+                var handler = new HttpClientHandler();
+                // Cookie handling is switched off so the Cookie header added by hand below is sent
+                // as written rather than taken from a cookie container.
+                handler.UseCookies = false;
+                using (var client = new HttpClient(handler))
+                {
+                    var LastLoggedUser = ANLoginManager.getInstance().GetLastLoggedUser();
+                    
+                    dynamic consumerDataObject = new ExpandoObject();
+                    // A null token or key throws here, and the catch below turns that into an
+                    // empty result.
+                    consumerDataObject.AuthenticationToken = authenticationToken.Trim();
+                    consumerDataObject.ManagerKey = managerKey.Trim();
+
+                    consumerDataObject.FieldID = "1000916";
+                    consumerDataObject.ViewID = "1000068";
+
+                    consumerDataObject.FilterCompanyID = companyID;
+                    consumerDataObject.SelectString = "";
+                    // The company is sent twice, as a typed field and inside the filter text, and
+                    // both use the same companyID.
+                    consumerDataObject.FilterString = "CompanyID=" + companyID;
+                    consumerDataObject.SortString = "";  
+                    consumerDataObject.IsDistinct = "false";
+                    consumerDataObject.PageNumber = "";
+                    // Page size and flags are sent as strings, not numbers or booleans.
+                    consumerDataObject.PageSize = "50"; 
+                     
+                    string URL = CommonMethods.AppSetting.apiURL + "dms/Query";
+                    var data = JsonConvert.SerializeObject(consumerDataObject);
+                    var content = new StringContent(data);
+                    // The session cookies come from the last signed-in user, not from the token
+                    // parameters, which travel only in the JSON body.
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + LastLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + LastLoggedUser.SessionKey + ";AWSELB=" + LastLoggedUser.AWSELB + "");
+                    content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
+
+                    var response = await client.PostAsync(URL, content);
+                    var catchNameList = response;
+                    if (catchNameList.IsSuccessStatusCode)
+                    { 
+                        var responsestring = await catchNameList.Content.ReadAsStringAsync();
+                        stockPointDataobject = JsonConvert.DeserializeObject<StockPointListforNewSale>(responsestring);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message;
+            }
+            
+            // On a failed status or any exception, the caller gets the empty object created at the
+            // start, not null.
+            return stockPointDataobject;
+        }
+
+       
+    } 
+
+}

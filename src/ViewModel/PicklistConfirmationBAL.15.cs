@@ -1,0 +1,76 @@
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using MelvoBex.Models;
+using MelvoBex.Utils;
+using MelvoBex.CommonMethods;
+using Android.Preferences;
+
+namespace MelvoBex.ViewModel
+{
+    public class PicklistConfirmationBAL
+    {
+        public async Task<SetPropertyPicklistConfirmation> SetSaveCall(string authenticationToken, string managerKey, string parentGuid)
+        {
+            // The empty object is what callers get when the call throws or the status is not a
+            // success code, so a result is never null on those paths.
+            SetPropertyPicklistConfirmation qtyObject = new SetPropertyPicklistConfirmation();
+
+            try
+            {
+                UserInfo userinfoObj = ANLoginManager.getInstance().GetLastLoggedUser();
+
+                HttpClientHandler handler = new HttpClientHandler()
+                {
+                    UseCookies = false
+                };
+
+                using (HttpClient client = new HttpClient(handler))
+                {
+                    dynamic setTapIndicatorObj = new System.Dynamic.ExpandoObject();
+                    // Trim throws on a null token or key; the catch then returns the empty result.
+                    setTapIndicatorObj.AuthenticationToken = authenticationToken.Trim();
+                    setTapIndicatorObj.ManagerKey = managerKey.Trim();
+                    setTapIndicatorObj.EntityType = "CustomEntity112";
+                    setTapIndicatorObj.EntityID = "";
+                    setTapIndicatorObj.EntityViewID = "1000060";
+                    setTapIndicatorObj.ActionId = "1000157";
+                    setTapIndicatorObj.ActionType = "Save";
+                    // The picklist record goes in Guid, while ParentGuid is sent empty.
+                    setTapIndicatorObj.Guid = parentGuid;
+                    setTapIndicatorObj.ParentGuid = "";
+                    setTapIndicatorObj.RelationName = "";
+
+                    string url = AppSetting.apiURL + "dms/apply";
+                    var SetSXProductStagingJson = JsonConvert.SerializeObject(setTapIndicatorObj);
+                    var httpContent = new StringContent(SetSXProductStagingJson);
+                    // The handler has cookie handling turned off, so the session cookies reach the
+                    // server only through this hand-built header.
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userinfoObj.CookiesAuthenticationToken + "; SessionKey=" + userinfoObj.SessionKey + ";AWSELB=" + userinfoObj.AWSELB + "");
+
+                    httpContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
+                    var response = await client.PostAsync(url, httpContent);
+                    if (response.IsSuccessStatusCode)
+                    {
+
+                        var Json = await response.Content.ReadAsStringAsync();
+
+                        // A reply body of "null" deserializes to null, so that case can still
+                        // return null.
+                        qtyObject = JsonConvert.DeserializeObject<SetPropertyPicklistConfirmation>(Json);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                var message = e.Message;
+            }
+
+
+
+            return qtyObject;
+        }
+
+    }
+}

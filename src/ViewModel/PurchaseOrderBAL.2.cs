@@ -1,0 +1,122 @@
+using MelvoBex.CommonMethods;
+using MelvoBex.Models;
+using MelvoBex.Utils;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Dynamic;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+
+namespace MelvoBex.ViewModel
+{
+    public class PurchaseOrderBAL
+    {
+        public Models.NewSaleOrder newSaleOrderObject;
+
+        /// <summary>
+        /// Get the list of Purchase Order
+        /// </summary>
+        /// <param name="authenticationToken"></param>
+        /// <param name="managerKey"></param>
+        /// <param name="searchKeyword"></param>
+        /// <param name="companyID"></param>
+        /// <returns>List of Purchase Order</returns>
+        public async Task<SalesOrderList> GetPurchaseOrderListBasedOnSearchKey(string authenticationToken, string managerKey, string searchKeyword, long companyID)
+        {
+            SalesOrderList materialListDataobject = new SalesOrderList();
+            try
+            {
+                UserInfo objLoggedUser = ANLoginManager.getInstance().GetLastLoggedUser();
+                HttpClientHandler handler = new HttpClientHandler()
+                {
+                    UseCookies = false,
+                };
+
+                using (var hc = new HttpClient(handler))
+                {
+                    string escapedKeyword = (searchKeyword ?? "").Replace("'", "''");
+                    dynamic query = new ExpandoObject();
+                    query.AuthenticationToken = authenticationToken.Trim();
+                    query.ManagerKey = managerKey.Trim();
+                    query.FieldID = "";
+                    query.ViewID = "1000009";
+                    query.FilterCompanyID = companyID;
+                    query.SelectString = "";
+                    query.FilterString = "DocName like '%" + escapedKeyword + "%' OR BillingTypeName like '%" + escapedKeyword + "%' OR Status like '%" + escapedKeyword + "%'";
+                    query.SortString = "";
+                    query.IsDistinct = "false";
+                    query.PageNumber = "";
+                    query.PageSize = "50";
+
+                    string purchaseOrderList = AppSetting.apiURL + "dms/Query";
+                    var jsonToPost = JsonConvert.SerializeObject(query);
+                    var content = new StringContent(jsonToPost);
+                    hc.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + objLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + objLoggedUser.SessionKey + ";AWSELB=" + objLoggedUser.AWSELB + "" ?? "");
+                    content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                    var getSalesOrderListData = await hc.PostAsync(purchaseOrderList, content);
+                    if (getSalesOrderListData.IsSuccessStatusCode)
+                    {
+                        string jsonString = await getSalesOrderListData.Content.ReadAsStringAsync();
+                        materialListDataobject = JsonConvert.DeserializeObject<SalesOrderList>(jsonString);
+                    }
+                }
+
+            }
+            catch (Exception objException)
+            {
+                string msg = objException.Message;
+            }
+            return materialListDataobject;
+        }
+
+        /// <summary>
+        /// Get the information to add new Purchase Order
+        /// </summary>
+        /// <param name="authenticationToken"></param>
+        /// <param name="managerKey"></param>
+        /// <returns>information to add new Purchase Order</returns>
+        public async Task<NewSaleOrder> GetInfoForNewPurchaseOrder(string authenticationToken, string managerKey, long companyID)
+        {
+            try
+            {
+                UserInfo objLoggedUser = ANLoginManager.getInstance().GetLastLoggedUser();
+                newSaleOrderObject = new NewSaleOrder();
+                HttpClientHandler handler = new HttpClientHandler()
+                {
+                    UseCookies = false,
+                };
+
+                using (var hc = new HttpClient(handler))
+                {
+                    dynamic query = new ExpandoObject();
+                    query.AuthenticationToken = authenticationToken.Trim();
+                    query.ManagerKey = managerKey.Trim();
+                    query.EntityType = "PurchaseOrderDocument";
+                    query.EntityID = "0";
+                    query.CompanyID = companyID;
+                    query.EntityViewID = "1000011";
+
+                    string newSaleOrderURL = AppSetting.apiURL + "Dms/Create";
+                    var jsonToPost = JsonConvert.SerializeObject(query);
+                    var content = new StringContent(jsonToPost);
+                    hc.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + objLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + objLoggedUser.SessionKey + ";AWSELB=" + objLoggedUser.AWSELB + "" ?? "");
+                    content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                    var getNewSaleOrderObject = await hc.PostAsync(newSaleOrderURL, content);
+                    if (getNewSaleOrderObject.IsSuccessStatusCode)
+                    {
+                        string jsonString = await getNewSaleOrderObject.Content.ReadAsStringAsync();
+                        newSaleOrderObject = JsonConvert.DeserializeObject<NewSaleOrder>(jsonString);
+                    }
+                }
+            }
+            catch (Exception objException)
+            {
+                string msg = objException.Message;
+            }
+            return newSaleOrderObject;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using MelvoBex.CommonMethods;
+using MelvoBex.Models;
+using MelvoBex.Utils;
+using Newtonsoft.Json;
+using System;
+using System.Dynamic;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+
+namespace MelvoBex.ViewModel
+{
+    public class PurchaseOrderBAL
+    {
+        public async Task<StockPointListforNewSale> GetPlaceofSupplyList(string authenticationToken, string managerKey, long companyID)
+        {
+            // Returned unchanged when the call fails or the status is not a success, so callers
+            // get an empty object and cannot tell a failure from an empty result.
+            StockPointListforNewSale placeofSupplyobject = new StockPointListforNewSale();
+            try
+            {
+                var lastLoginUser = ANLoginManager.getInstance().GetLastLoggedUser();
+                HttpClientHandler handler = new HttpClientHandler();
+                // Cookies are off so the Cookie header set below is sent as written rather than
+                // taken from a cookie container.
+                handler.UseCookies = false;
+                using (var client = new HttpClient(handler))
+                {
+                    dynamic QueryBuilder = new ExpandoObject();
+                    // A null token or key throws here; the catch below turns that into the empty
+                    // result.
+                    QueryBuilder.AuthenticationToken = authenticationToken.Trim();
+                    QueryBuilder.ManagerKey = managerKey.Trim();
+                    QueryBuilder.FieldID = "1001454";
+                    QueryBuilder.ViewID = "1000011";
+                    QueryBuilder.FilterCompanyID = companyID;
+                    QueryBuilder.SelectString = "";
+                    QueryBuilder.FilterString = "";
+                    QueryBuilder.SortString = "";
+                    QueryBuilder.IsDistinct = "false";
+                    QueryBuilder.PageNumber = "";
+                    QueryBuilder.PageSize = "50";
+                    string RequestUri = (AppSetting.apiURL + "dms/Query");
+                    var json = JsonConvert.SerializeObject(QueryBuilder);
+                    var content = new StringContent(json);
+                    // Session values come from the last logged-in user, not from the token and key
+                    // passed in.
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + lastLoginUser.CookiesAuthenticationToken + "; " +
+                        "SessionKey=" + lastLoginUser.SessionKey + ";AWSELB=" + lastLoginUser.AWSELB ?? "");
+                    content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                    HttpResponseMessage response = null;
+
+                    response = await client.PostAsync(RequestUri, content);
+                    if (response.IsSuccessStatusCode)
+                    {
+                        string responseStr = await response.Content.ReadAsStringAsync();
+                        placeofSupplyobject = JsonConvert.DeserializeObject<StockPointListforNewSale>(responseStr);
+                    }
+
+
+                }
+            }
+            catch (Exception ex)
+            {
+                // Every exception is swallowed here, including network, timeout and JSON errors.
+                string res = ex.Message;
+            }
+            return placeofSupplyobject;
+
+        }
+    }
+}

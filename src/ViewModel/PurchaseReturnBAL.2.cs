@@ -1,0 +1,115 @@
+using System;
+using System.Dynamic;
+using System.Text;
+using System.Threading.Tasks;
+using MelvoBex.CommonMethods;
+using MelvoBex.Models;
+using MelvoBex.Utils;
+using Newtonsoft.Json;
+using System.Net.Http;
+using System.Net.Http.Headers;
+
+
+
+namespace MelvoBex.ViewModel
+{
+    public partial class PurchaseReturnBAL
+    {
+        public async Task<SalesOrderList> GetPurchaseReturnListBasedOnSearchKey(string authenticationToken, string managerKey, string searchKeyword, long companyID)
+        {
+            SalesOrderList materialListDataobject = new SalesOrderList();
+            try
+            {
+                UserInfo lastLoggedUser = ANLoginManager.getInstance().GetLastLoggedUser();
+                  HttpClientHandler handler = new HttpClientHandler()
+                  {
+                      UseCookies = false
+                  };
+                  using (var client = new HttpClient(handler))
+                  {
+                      string safeKeyword = (searchKeyword ?? "").Replace("'", "''");
+                      dynamic uploadData = new ExpandoObject();
+                      uploadData.AuthenticationToken = authenticationToken.Trim();
+                      uploadData.ManagerKey = managerKey.Trim();
+                      uploadData.FieldID = "";
+                      uploadData.ViewID = "1000082";
+                      uploadData.FilterCompanyID = companyID;
+                      uploadData.SelectString = "";
+                      uploadData.FilterString = "DocName like '%" + safeKeyword + "%' OR BillingTypeName like '%" + safeKeyword + "%' OR Status like '%" + safeKeyword + "%'";
+                      uploadData.SortString = "";
+                      uploadData.IsDistinct = "false";
+                      uploadData.PageNumber = "";
+                      uploadData.PageSize = "50";
+
+                      var url = AppSetting.apiURL + "dms/Query";
+                      dynamic itemObj = JsonConvert.SerializeObject(uploadData);
+                      var content = new StringContent(itemObj, Encoding.UTF8, "application/json");
+                      client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + lastLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + lastLoggedUser.SessionKey + ";AWSELB=" + lastLoggedUser.AWSELB);
+                      content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+
+                      HttpResponseMessage response = await client.PostAsync(url, content);
+                      if (response.IsSuccessStatusCode)
+                      {
+                          string stringData = await response.Content.ReadAsStringAsync();
+                          materialListDataobject = JsonConvert.DeserializeObject<SalesOrderList>(stringData);
+                      }
+                  }
+                }
+
+            catch (Exception ex)
+            {
+                string errorMessage = ex.Message;
+            }
+
+            return materialListDataobject;
+        }
+
+
+        public async Task<NewSaleOrder> GetInfoForNewPurchaseReturn(string authenticationToken, string managerKey, long companyID)
+        {
+            try
+            {
+                UserInfo lastLoggedUser = ANLoginManager.getInstance().GetLastLoggedUser();
+                newSaleOrderObject = new NewSaleOrder();
+                HttpClientHandler handler = new HttpClientHandler()
+                {
+                    UseCookies = false
+                };
+                using (var client = new HttpClient(handler))
+                {
+                    dynamic uploadData = new ExpandoObject();
+                    uploadData.AuthenticationToken = authenticationToken.Trim();
+                    uploadData.ManagerKey = managerKey.Trim();
+                    uploadData.EntityType = "PurchaseRetRequisitionDocument";
+                    uploadData.EntityID = "0";
+                    uploadData.CompanyID = companyID;
+                    uploadData.EntityViewID = "1000081";
+      
+                    var url = AppSetting.apiURL + "Dms/Create";
+                    dynamic itemObj = JsonConvert.SerializeObject(uploadData);
+                    var content = new StringContent(itemObj, Encoding.UTF8, "application/json");
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + lastLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + lastLoggedUser.SessionKey + ";AWSELB=" + lastLoggedUser.AWSELB);
+                    content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                    HttpResponseMessage response = await client.PostAsync(url, content);
+                    if (response.IsSuccessStatusCode)
+                    {                        
+                            string stringData = await response.Content.ReadAsStringAsync();
+                            newSaleOrderObject = JsonConvert.DeserializeObject<NewSaleOrder>(stringData);
+                    }
+                }
+
+            }
+
+            catch (Exception ex)
+            {
+                string errorMessage = ex.Message;
+            }
+
+            return newSaleOrderObject;
+        }
+
+
+
+            
+    }
+}

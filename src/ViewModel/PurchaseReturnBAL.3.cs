@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Dynamic;
+using System.Linq;
+using System.Net.Http;
+using Newtonsoft.Json;
+using Android.Widget;
+using MelvoBex.CommonMethods;
+using System.Threading.Tasks;
+using Android.Content;
+using MelvoBex.Models;
+using MelvoBex.Utils;
+using Android.OS;
+
+using Android.Support.V4.Widget;
+using Android.Support.V4.View;
+using Android.Icu.Util;
+namespace MelvoBex.ViewModel
+{
+    /// <summary>
+    /// Data access for the purchase return screens; each call builds its own HttpClient and sends
+    /// the logged-in user's session cookies.
+    /// </summary>
+    public class PurchaseReturnBAL
+    {
+
+        #region "Common List"
+        public async Task<StockPointListforNewSale> GetStockPointList(string authenticationToken, string managerKey, long companyID)
+        {
+            // Created up front so that a failed request, a non-success status or any exception
+            // returns this empty object instead of null.
+            StockPointListforNewSale stockPointDataobject = new StockPointListforNewSale();
+            try
+            {
+                // If there is no last logged user, reading its fields throws and the empty object
+                // is returned.
+                var UserInfo = ANLoginManager.getInstance().GetLastLoggedUser();
+                var httpClientHandler = new HttpClientHandler();
+                // Cookie handling is turned off so the Cookie header added by hand below is sent
+                // as written rather than being managed by the handler.
+                httpClientHandler.UseCookies = false;
+                using (var client = new HttpClient(httpClientHandler))
+                {
+                    dynamic locationFilterYearOBj = new ExpandoObject();
+                    // A null token or key throws here; the catch below absorbs it and the empty
+                    // object is returned.
+                    locationFilterYearOBj.AuthenticationToken = authenticationToken.Trim();
+
+                    locationFilterYearOBj.ManagerKey = managerKey.Trim();
+
+
+                    locationFilterYearOBj.FieldID = "6898";
+                    locationFilterYearOBj.ViewID = "1000081";
+                    locationFilterYearOBj.FilterCompanyID = companyID;
+                    locationFilterYearOBj.SelectString = "";
+                    locationFilterYearOBj.FilterString = "";
+                    locationFilterYearOBj.SortString = "";
+                    locationFilterYearOBj.IsDistinct = "false";
+                    locationFilterYearOBj.PageNumber = "";
+                    locationFilterYearOBj.PageSize = "50";
+                    string _masterQueryString = AppSetting.apiURL + "dms/Query";
+                    var Jsonobj = JsonConvert.SerializeObject(locationFilterYearOBj);
+                    var httpContent = new StringContent(Jsonobj);
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + UserInfo.CookiesAuthenticationToken +
+                        "; SessionKey=" + UserInfo.SessionKey + ";AWSELB=" + UserInfo.AWSELB ?? "");
+                    httpContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
+                    HttpResponseMessage response = await client.PostAsync(_masterQueryString, httpContent);
+                    if (response.IsSuccessStatusCode)
+                    {
+                        //Api request and response from server in sending model object.
+                        var responseBody = await response.Content.ReadAsStringAsync();
+                        stockPointDataobject = JsonConvert.DeserializeObject<StockPointListforNewSale>(responseBody);
+
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+                // The message is only captured; callers see an empty list with no error.
+                string ErrorType = ex.Message;
+
+
+            }
+            return stockPointDataobject;
+        }
+
+        #endregion
+
+
+    }
+}

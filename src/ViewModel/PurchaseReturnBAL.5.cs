@@ -1,0 +1,71 @@
+using System;
+using System.Threading.Tasks;
+using MelvoBex.Models;
+using Newtonsoft.Json;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using MelvoBex.CommonMethods;
+using MelvoBex.Utils;
+using System.Security.Cryptography;
+using System.Dynamic;
+
+namespace MelvoBex.ViewModel
+{
+    public partial class PurchaseReturnBAL
+    {
+        public async Task<SetPropertyStockPointList> SetPurchaseInvoiceNoValue(string authenticationToken, string managerKey, string propertyStringValue, string guid)
+        {
+            // The caller always gets this empty object back when the call fails, throws, or
+            // returns a non-success status, so callers cannot tell a failure from an empty reply.
+            SetPropertyStockPointList stockPointDataobject = new SetPropertyStockPointList();
+            try
+            {
+                UserInfo users = ANLoginManager.getInstance().GetLastLoggedUser();
+
+                var handler = new HttpClientHandler();
+                // Cookies are disabled so the manually built Cookie header below is sent as
+                // written; with the handler's cookie container active, that header would be
+                // ignored.
+                handler.UseCookies = false;
+
+                using (HttpClient client = new HttpClient(handler))
+                {
+                    // The request targets the requisition document's CreateFrom property, so the
+                    // chosen invoice becomes the document's source.
+                    dynamic objectupload = new ExpandoObject();
+                    // A null token, manager key or guid makes Trim throw, which is caught below
+                    // and yields the empty result.
+                    objectupload.AuthenticationToken = authenticationToken.Trim();
+                    objectupload.ManagerKey = managerKey.Trim();
+                    objectupload.EntityType = "PurchaseRetRequisitionDocument";
+                    objectupload.EntityID = "";
+                    objectupload.EntityViewID = "1000081";
+                    objectupload.ActionType = "SetProperty";
+                    objectupload.PropertyName = "CreateFrom";
+                    objectupload.PropertyStringValue = propertyStringValue;
+                    objectupload.Guid = guid.Trim();
+                    objectupload.ParentGuid = "";
+                    objectupload.RelationName = "";
+                    string url = AppSetting.apiURL + "dms/apply";
+                    var products_firstAPI = JsonConvert.SerializeObject(objectupload);
+                    StringContent stringcontentA = new StringContent(products_firstAPI);
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + users.CookiesAuthenticationToken + "; SessionKey=" + users.SessionKey + ";AWSELB=" + users.AWSELB ?? "");
+                    stringcontentA.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                    var response = await client.PostAsync(url, stringcontentA);
+                    // On a non-success status the body is not read.
+                    if (response.IsSuccessStatusCode)
+                    {
+                        var responseString = await response.Content.ReadAsStringAsync();
+                        stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(responseString);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message;
+
+            }
+            return stockPointDataobject;
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Dynamic;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+using MelvoBex.CommonMethods;
+using MelvoBex.Models;
+using MelvoBex.Utils;
+using Newtonsoft.Json;
+
+namespace MelvoBex.ViewModel
+{
+    public class SalesOrderBAL
+    {
+        /// <summary>
+        /// Posts the new order to the apply endpoint and returns the server's reply. The result is
+        /// never null unless the server sends a null body; any failure yields an empty list.
+        /// </summary>
+        public async Task<SetPropertyStockPointList> DataSaveInNewSalesOrder(string authenticationToken, string managerKey , string guid , string entityID)
+        {
+            SetPropertyStockPointList saveObject = new SetPropertyStockPointList();
+            try
+            {
+                UserInfo ustr = ANLoginManager.getInstance().GetLastLoggedUser();
+                HttpClientHandler handler = new HttpClientHandler();
+                // Cookies are off so the handler sends the hand-built Cookie header below instead
+                // of managing cookies itself.
+                handler.UseCookies = false;
+                using (var client = new HttpClient(handler))
+                {
+
+                    dynamic DModelSAve = new ExpandoObject();
+                    // A null token, key or guid makes Trim throw, which is caught, so the empty
+                    // result is returned.
+                    DModelSAve.AuthenticationToken = authenticationToken.Trim();
+                    DModelSAve.ManagerKey = managerKey.Trim();
+                    DModelSAve.EntityType = AppSetting.saveEntityType;
+                    DModelSAve.EntityID = entityID;
+                    DModelSAve.EntityViewID = AppSetting.saveEntityViewID;
+                    DModelSAve.ActionType = AppSetting.saveActionType;
+                    DModelSAve.Guid = guid.Trim();
+                    DModelSAve.ParentGuid = "";
+                    DModelSAve.RelationName = "";
+
+                    string URLSAve = AppSetting.apiURL + "dms/apply";
+
+                    var jsonSAve = JsonConvert.SerializeObject(DModelSAve);
+                    // StringContent defaults to text/plain, so the content type is replaced with
+                    // JSON before posting.
+                    StringContent dataSAve = new StringContent(jsonSAve);
+                    // A missing logged-in user makes this line throw, which also ends in the empty
+                    // result.
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + ustr.CookiesAuthenticationToken + "; SessionKey=" + ustr.SessionKey + ";AWSELB=" + ustr.AWSELB ?? "");
+                     
+
+                    dataSAve.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                    var responseSAve = await client.PostAsync(URLSAve, dataSAve);
+                    // A non-success status is not read, and the empty object is returned.
+                    if (responseSAve.IsSuccessStatusCode)
+                    {
+                        var content = await responseSAve.Content.ReadAsStringAsync();
+                        saveObject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(content);
+
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                String message = ex.Message;
+            }
+            return saveObject;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using Newtonsoft.Json.Linq;
+using System.Net.Http.Headers;
+using Newtonsoft.Json;
+using System.Threading.Tasks;
+using MelvoBex.CommonMethods;
+using Android.Net;
+using MelvoBex.Utils;
+using MelvoBex.Services;
+using MelvoBex.Models;
+
+namespace MelvoBex.ViewModel
+{
+    public class SalesOrderBAL
+    {
+        public async Task<SetPropertyStockPointList> SetPropertyIsFOC(string authenticationToken, string managerKey, bool propertyStringValue, string guid)
+        {
+            // Created before the call so every failure path still returns a non-null object; only
+            // a successful status replaces it.
+            SetPropertyStockPointList stockPointDataobject = new SetPropertyStockPointList();
+            try
+            {
+                UserInfo userinfo = ANLoginManager.getInstance().GetLastLoggedUser();
+                var handler = new HttpClientHandler();
+                // Cookies are disabled on the handler so the session cookies added by hand below
+                // are the only ones sent, and none persist between calls.
+                handler.UseCookies = false;
+                using (var client = new HttpClient(handler))
+                {
+                    dynamic customerWise = new System.Dynamic.ExpandoObject();
+                    // Trim is called on each argument, so a null token, key or guid throws here
+                    // and lands in the catch, returning the empty result.
+                    customerWise.AuthenticationToken = authenticationToken.Trim();
+                    customerWise.ManagerKey = managerKey.Trim();
+                    customerWise.EntityType = "CustomEntity111";
+                    customerWise.EntityID = "";
+                    customerWise.EntityViewID ="1000034";
+                    customerWise.ActionType = "SetProperty";
+                    customerWise.PropertyName = "IsFOC";
+                    // The bool is serialized as a JSON true or false, not as a string.
+                    customerWise.PropertyStringValue= propertyStringValue;
+                    customerWise.Guid = "";
+                    customerWise.ParentGuid= guid.Trim();
+                    customerWise.RelationName = "";
+
+                    var url = AppSetting.apiURL + "dms/apply";
+                    var jsonData = JsonConvert.SerializeObject(customerWise);
+                    var content = new StringContent(jsonData);
+                    // Cookie header carries the logged-in user's session; a null user from the
+                    // login manager throws and is swallowed below.
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userinfo.CookiesAuthenticationToken + "; SessionKey=" + userinfo.SessionKey + ";AWSELB=" + userinfo.AWSELB + "");
+                    content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                    var result = await client.PostAsync(url, content);
+                    if (result.IsSuccessStatusCode)
+                    {
+                        var result1 = await result.Content.ReadAsStringAsync();
+                        // A successful reply with an empty or "null" body deserializes to null,
+                        // which is then returned.
+                        stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(result1);
+                    }
+                }
+            }
+            catch(Exception ex)
+            {
+                string str = ex.Message;
+            }
+            return stockPointDataobject;
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using Android.Runtime;
+using MelvoBex.CommonMethods;
+using MelvoBex.Models;
+using MelvoBex.Utils;
+using Newtonsoft.Json;
+using System;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+
+namespace MelvoBex.ViewModel
+{
+    public partial class SalesOrderBAL
+    {
+        #region ConfirmSchemeChangeValues
+
+        public async Task<SetPropertyStockPointList> ConfirmSchemeChangeValues(string authenticationToken, string managerKey,string guid, string entityID)
+        {
+            // Created up front so every failure path still returns a non-null list object.
+            SetPropertyStockPointList picklistDataobject = new SetPropertyStockPointList();
+            try
+            {
+                dynamic DeviceId = new System.Dynamic.ExpandoObject();
+
+                // A null token, manager key or guid makes Trim throw, which is caught below and
+                // yields the empty list.
+                DeviceId.AuthenticationToken = authenticationToken.Trim();
+                DeviceId.ManagerKey = managerKey.Trim();
+                DeviceId.EntityType = "SaleOrderDocument";
+                DeviceId.EntityID = entityID;
+                DeviceId.EntityViewID = "1000034";
+                DeviceId.ActionId = "1010503";
+                DeviceId.ActionType = "PerformAction";
+                DeviceId.Guid = guid.Trim();
+                DeviceId.ParentGuid = "";
+                DeviceId.RelationName = "";
+
+                string Targeturl = AppSetting.apiURL + "dms/apply";
+                var UserInfo = ANLoginManager.getInstance().GetLastLoggedUser();
+
+                // Cookies are off so the handler sends the hand-built Cookie header below instead
+                // of managing its own cookie container.
+                var handler = new HttpClientHandler() { UseCookies = false };
+
+                using (HttpClient client = new HttpClient(handler))
+                {
+                    var body = JsonConvert.SerializeObject(DeviceId);
+                    var httpContent = new StringContent(body);
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + UserInfo.CookiesAuthenticationToken + "; SessionKey=" + UserInfo.SessionKey + ";AWSELB=" + UserInfo.AWSELB ?? "");
+                    // StringContent defaults to text/plain, so the JSON type has to be set before
+                    // posting.
+                    httpContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
+                    var message = await client.PostAsync(Targeturl, httpContent);
+                    var input = message;
+                    // On a non-success status the body is ignored and the freshly created empty
+                    // list is returned.
+                    if (input.IsSuccessStatusCode)
+                    {
+                        var response = await input.Content.ReadAsStringAsync();
+                        picklistDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(response);
+                    }
+                }
+
+
+            }
+            catch (Exception ex)
+            {
+                string message = ex.Message;
+            }
+            return picklistDataobject;
+        }
+        #endregion
+    }
+}
