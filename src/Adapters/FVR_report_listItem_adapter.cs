@@ -8,8 +8,6 @@ using Android.Widget;
 using MelvoBex.Adapters;
 using MelvoBex.Activities;
 using MelvoBex.Models;
-using SQLite;
-using MelvoBex.Misc;
 
 namespace MelvoBex.Adapters
 {

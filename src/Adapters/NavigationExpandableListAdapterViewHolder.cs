@@ -1,9 +1,7 @@
 using Android.Graphics.Drawables;
 using Android.Views.Animations;
 using MelvoBex.Activities;
-using MelvoBex.Misc;
 using MelvoBex.Models;
-using SQLite;
 using System;
 
 namespace MelvoBex.Adapters

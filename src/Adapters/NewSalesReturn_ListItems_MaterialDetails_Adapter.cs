@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using MelvoBex.Activities;
-using MelvoBex.Misc;
 using MelvoBex.Models;
 
 namespace MelvoBex.Adapters

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using MelvoBex.Activities;
 using MelvoBex.Models;
-using MelvoBex.Object;
 
 namespace MelvoBex.Adapters
 {

@@ -6,7 +6,7 @@ namespace MelvoBex.CommonMethods
         {
         }
 
-        public static string apiURL = "http://erp.example/WEBAPI/api/";
+        public static string apiURL = System.Environment.GetEnvironmentVariable("MELVOBEX_API_URL") ?? "http://erp.example/WEBAPI/api/";
         public static string viewIDforSaleslist = "1000033";
         public static string entityTypeforNewSales = "SaleOrderDocument";
         public static string entityViewIDforNewSales = "1000034";

@@ -1,6 +1,5 @@
 using MelvoBex.CommonMethods;
 using MelvoBex.Models;
-using MelvoBex.Service;
 using MelvoBex.Utils;
 using Newtonsoft.Json;
 using System;

@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class GRNBAL
+    public partial class GRNBAL
     {
         public async Task<SetPropertyStockPointList> DataSaveInNewGRN(string authenticationToken, string managerKey, string guid,string entityID)
         {

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class GRNBAL
+    public partial class GRNBAL
     {
         #region "Stock Point Set Value For Received Qty"
         public async Task<SetPropertyStockPointList> SetValueforReceivedQTY(string authenticationToken, string managerKey, string propertyStringValue, string ParentGUid, string rowGuID)

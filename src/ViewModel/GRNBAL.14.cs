@@ -17,11 +17,10 @@ using System.Dynamic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using static MelvoBex.CommonMethods.UserClass;
 
 namespace MelvoBex.ViewModel
 {
-    public class GRNBAL
+    public partial class GRNBAL
     {        
         public async Task<StockPointListforNewSale> GetDamageReasonList(string authenticationToken, string managerKey, long companyID)
         {

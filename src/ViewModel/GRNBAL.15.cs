@@ -3,7 +3,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using MelvoBex.CommonMethods;
-using MelvoBex.DAL;
 using MelvoBex.Models;
 using MelvoBex.Utils;
 using Newtonsoft.Json;

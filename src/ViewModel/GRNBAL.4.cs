@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Android.Content;
 using MelvoBex.Models;
-using MelvoBex.Common;
 using MelvoBex.CommonMethods;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
@@ -14,7 +13,7 @@ using MelvoBex.Utils;
 
 namespace MelvoBex.ViewModel
 {
-    public class GRNBAL
+    public partial class GRNBAL
     {
 
         /// <summary>

@@ -9,7 +9,7 @@ using MelvoBex.Models;
 
 namespace MelvoBex.ViewModel
 {
-    public class GRNBAL
+    public partial class GRNBAL
     {
         public async Task<StockPointListforNewSale> GetFenbelixInvoiceNoList(string authenticationToken, string managerKey, long companyID)
         {

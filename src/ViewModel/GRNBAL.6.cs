@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class GRNBAL
+    public partial class GRNBAL
     {
         /// <summary>
         /// Returns the server's reply, or an empty object if the call does not succeed.

@@ -10,7 +10,7 @@ using MelvoBex.Utils;
 
 namespace MelvoBex.ViewModel
 {
-    public class GRNBAL
+    public partial class GRNBAL
     {
         public async Task<StockPointListforNewSale> GetPurchaseOrderORReceiptList(string authenticationToken, string managerKey, long companyID)
         {

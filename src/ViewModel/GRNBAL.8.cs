@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Widget;
 using MelvoBex.Utils;
 using MelvoBex.Models;
-using MelvoBex.Adapter;
 using MelvoBex.CommonMethods;
 using System;
 using System.Threading.Tasks;
@@ -13,15 +12,13 @@ using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Dynamic;
-using MelvoBex.App.CustomView;
 using Android.Support.Design.Widget;
 using Android.Support.V4.App;
 using Android.Support.V4.Content;
-using MelvoBex.App;
 
 namespace MelvoBex.ViewModel
 {
-    public class GRNBAL
+    public partial class GRNBAL
     {
 
         /// <summary>

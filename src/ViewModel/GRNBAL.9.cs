@@ -16,7 +16,7 @@ namespace MelvoBex.ViewModel
     /// <summary>
     /// Calls the dms/Query endpoint with a fixed field and view to fetch rows for one company.
     /// </summary>
-    public class GRNBAL
+    public partial class GRNBAL
     {
         public async Task<InvoiceTableList> GetAccountTypeList(string authenticationToken, string managerKey, long companyID)
         {

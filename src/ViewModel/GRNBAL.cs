@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class GRNBAL
+    public partial class GRNBAL
 	{
         public SalesOrderList tableObject;
         public NewSaleOrder newSaleOrderObject;

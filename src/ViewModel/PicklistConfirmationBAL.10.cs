@@ -8,7 +8,7 @@ using MelvoBex.Utils;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         /// <summary>
         /// Posts one SetProperty request that writes ConfirmedQty for the picklist line identified

@@ -9,7 +9,7 @@ using MelvoBex.Utils;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         /// <summary>
         /// Posts a query for the company's cancellation types and returns the parsed list; any

@@ -3,14 +3,13 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using System.Threading.Tasks;  // required for Task<>
 using MelvoBex.Models;
-using static MelvoBex.Utils.ANWebRequest;
 using Android.App;
 using MelvoBex.CommonMethods;
 using MelvoBex.Utils;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         public async Task<SetPropertyPicklistConfirmation> SetCancellationTypeList(string authenticationToken, string managerKey, string propertyStringValue, string ParentGUid, string Guid)
         {

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         /// <summary>
         /// Records the cancellation remark on one picklist confirmation, identified by its own and

@@ -17,7 +17,7 @@ using MelvoBex.Utils;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         public async Task<Models.SetPropertyPicklistConfirmation> SelectConfirmCall(String authenticationToken, String managerKey, String propertyStringValue, string ParentGUid, string listGuid)
         {

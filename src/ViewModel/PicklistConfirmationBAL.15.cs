@@ -9,7 +9,7 @@ using Android.Preferences;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         public async Task<SetPropertyPicklistConfirmation> SetSaveCall(string authenticationToken, string managerKey, string parentGuid)
         {

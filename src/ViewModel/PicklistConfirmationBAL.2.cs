@@ -12,7 +12,7 @@ using System.Net.Http.Headers;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         public async Task<SetPropertyPicklistConfirmation> SetStockPointList(string authenticationToken, string managerKey, long propertyValue, string guid)
         {

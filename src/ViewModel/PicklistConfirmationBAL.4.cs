@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         public async Task<SetPropertyPicklistConfirmation> SetPickedbyList(string authenticationToken, string managerKey, long propertyValue, string guid)
         {

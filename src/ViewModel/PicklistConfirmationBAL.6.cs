@@ -18,7 +18,7 @@ using Java.Security;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
 
         public async Task<SetPropertyPicklistConfirmation> SetPickList(string authenticationToken, string managerKey, string propertyValue, string guid)

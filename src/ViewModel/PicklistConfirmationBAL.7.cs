@@ -8,14 +8,11 @@ using MelvoBex.CommonMethods;
 using System.Threading.Tasks;
 using System.Dynamic;
 using MelvoBex.Utils;
-using MelvoBex.Helpers;
-using MelvoBex.Activity;
-using MelvoBex.ExceptionHandling;
 using Newtonsoft.Json.Linq;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         /// <summary>
         /// Posts a query for the given company and returns the parsed customer list, or an empty

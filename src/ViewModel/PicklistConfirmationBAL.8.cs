@@ -10,7 +10,7 @@ namespace MelvoBex.ViewModel
     using System.Net.Http.Headers;
     using System.Threading.Tasks;
 
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         public async Task<SetPropertyPicklistConfirmation> SetCustomerList(string authenticationToken, string managerKey, long propertyValue, string guid)
         {

@@ -10,7 +10,7 @@ using Android.Widget;
 
 namespace MelvoBex.ViewModel
 {
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         public async Task<SetPropertyPicklistConfirmation> GenrateDataBasedOnSetProperty(string authenticationToken, string managerKey, string guid)
         {

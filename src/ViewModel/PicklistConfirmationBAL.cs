@@ -17,7 +17,7 @@ namespace MelvoBex.ViewModel
     /// Fetches pick-list data from the Dms API with the last logged-in user's session cookies,
     /// returning an empty result on any failure.
     /// </summary>
-    public class PicklistConfirmationBAL
+    public partial class PicklistConfirmationBAL
     {
         public SalesOrderList tableObject;
         public PicklistConfirmation newPicklistobject;

@@ -5,7 +5,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using MelvoBex.CommonMethods;
-using MelvoBex.Activity;
 using MelvoBex.Models;
 using MelvoBex.Utils;
 using Java.Lang;
@@ -19,7 +18,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         public async Task<StockPointListforNewSale> GetShiptoPartyNumberList(string authenticationToken, string managerKey, string srnID, long defaultcompanyID)
         {

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public  class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
 
         public async Task<SetPropertyStockPointList> SetShipToParty(string authenticationToken ,string managerKey, string propertyStringValue, string rowGUID)

@@ -11,7 +11,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         public async Task<SetPropertyStockPointList> SetBillingType(
           string authenticationToken,

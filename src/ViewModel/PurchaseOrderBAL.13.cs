@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         public async Task<StockPointListforNewSale> GetOperartorList(string authenticationToken, string managerKey, long companyID)
         {

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         /// <summary>
         /// Posts a SetProperty request that sets RequestingContactID on the purchase order draft

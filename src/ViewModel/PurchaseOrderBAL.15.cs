@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         public async Task<StockPointListforNewSale> GetMaterialListBasedOnSearchKey(string authenticationToken, string managerKey, string searchKeyword, long companyID)
         {

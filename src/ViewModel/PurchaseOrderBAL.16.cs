@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         /// <summary>
         /// Returns an empty StockPointListforNewSale, never an exception, when the call fails or

@@ -1,6 +1,5 @@
 using Android.Text.Format;
 using MelvoBex.CommonMethods;
-using MelvoBex.Dependency;
 using MelvoBex.Models;
 using MelvoBex.Utils;
 using Newtonsoft.Json;
@@ -12,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         /// <summary>
         /// Sets ItemID on one purchase order line (rowGUID) under its parent order (guid) and

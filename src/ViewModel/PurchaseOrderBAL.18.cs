@@ -8,11 +8,10 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using static Android.Views.View;
-using static MelvoBex.Activity.NavManagementActivity;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
 		public async Task<SetPropertyStockPointList> SetValueforQTY(string authenticationToken, string managerKey, string propertyStringValue, string ParentGUid, string Guid)
 		{

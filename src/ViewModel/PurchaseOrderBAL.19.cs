@@ -14,7 +14,7 @@ namespace MelvoBex.ViewModel
     /// Posts purchase order changes to the "dms/apply" endpoint. Each method returns an empty
     /// SetPropertyStockPointList unless the server answers with a success status.
     /// </summary>
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
 
         public async Task<SetPropertyStockPointList> DeleteItemfromMaterialItemList(string authenticationToken,

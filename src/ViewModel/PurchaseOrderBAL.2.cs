@@ -12,9 +12,8 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
-        public Models.NewSaleOrder newSaleOrderObject;
 
         /// <summary>
         /// Get the list of Purchase Order

@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         public async Task<StockPointListforNewSale> GetStockPointList(string authenticationToken, string managerKey, long companyID)
         {

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         public async Task<StockPointListforNewSale> GetPlaceofSupplyList(string authenticationToken, string managerKey, long companyID)
         {

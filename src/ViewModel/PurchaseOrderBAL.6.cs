@@ -11,7 +11,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
        
         /// <summary>

@@ -10,7 +10,7 @@ using MelvoBex.CommonMethods;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         public async Task<StockPointListforNewSale> GetBillingTypeList(string authenticationToken, string managerKey, Int64 companyID)
         {

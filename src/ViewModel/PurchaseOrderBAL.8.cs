@@ -10,7 +10,7 @@ using Android.Net;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseOrderBAL
+    public partial class PurchaseOrderBAL
     {
         public async Task<StockPointListforNewSale> GetSiteReferenceNumberList(string authenticationToken, string managerKey, long defaultcompanyID)
         {

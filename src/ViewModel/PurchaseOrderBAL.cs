@@ -4,20 +4,15 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using MelvoBex.Utils;
 using MelvoBex.Models;
-using MelvoBex.DialogFragments;
 using System.Net;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using MelvoBex.Activity;
-using MelvoBex.RecycleViewAdapter;
-using ANDROID_Equipment;
 using MelvoBex.CommonMethods;
-using MelvoBex.ToastAlert;
 
 namespace MelvoBex.ViewModel
 {
-   public  class PurchaseOrderBAL
+   public partial class PurchaseOrderBAL
     {
         public SalesOrderList tableObject;
         public NewSaleOrder newSaleOrderObject;

@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using MelvoBex.Models;
-using MelvoBex.SQLiteClasses;
 using MelvoBex.Utils;
 using static Android.App.ActionBar;
 using System.Net.Http;

@@ -21,7 +21,7 @@ namespace MelvoBex.ViewModel
     /// Data access for the purchase return screens; each call builds its own HttpClient and sends
     /// the logged-in user's session cookies.
     /// </summary>
-    public class PurchaseReturnBAL
+    public partial class PurchaseReturnBAL
     {
 
         #region "Common List"

@@ -1,6 +1,5 @@
 using MelvoBex.CommonMethods;
 using MelvoBex.Models;
-using MelvoBex.Models.StockIssue;
 using MelvoBex.Utils;
 using Newtonsoft.Json;
 using System;
@@ -9,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseReturnBAL
+    public partial class PurchaseReturnBAL
     {
         #region GetPurchaseInvoice
 

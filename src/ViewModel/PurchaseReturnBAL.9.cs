@@ -12,7 +12,7 @@ using MelvoBex.CommonMethods;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseReturnBAL
+    public partial class PurchaseReturnBAL
     {
         public async Task<SetPropertyStockPointList> SetValueforReturnQty(string authenticationToken, string managerKey, string propertyStringValue, string ParentGUid,  string rowGuID)
         {

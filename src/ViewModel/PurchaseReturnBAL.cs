@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class PurchaseReturnBAL
+    public partial class PurchaseReturnBAL
     {
         #region Declare Variables
         public SalesOrderList tableObject;

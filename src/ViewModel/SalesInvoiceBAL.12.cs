@@ -12,7 +12,7 @@ using MelvoBex.CommonMethods;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesInvoiceBAL
+    public partial class SalesInvoiceBAL
     {
         public async Task<DispatchList> GetSalesAccountList(string authenticationToken, string managerKey, long companyID)
         {

@@ -1,5 +1,4 @@
 using MelvoBex.Models;
-using MelvoBex.Models.DataObjects;
 using MelvoBex.Utils;
 using System;
 using System.Net.Http;

@@ -9,9 +9,8 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesInvoiceBAL
+    public partial class SalesInvoiceBAL
     {
-        public NewDispatchlist newDispatchlist;
 
         public async Task<DispatchList> GetSalesInvoiceListBasedOnSearchKey(string authenticationToken, string managerKey, string searchKeyword, long companyID)
         {

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesInvoiceBAL
+    public partial class SalesInvoiceBAL
     {
         public async Task<SetPropertyDispatch> SetPicklistValues(string authenticationToken, string managerKey, string propertyStringValue, string guid)
         {

@@ -1,5 +1,4 @@
 using MelvoBex.CommonMethods;
-using MelvoBex.DAL;
 using MelvoBex.Models;
 using MelvoBex.Utils;
 using Newtonsoft.Json;

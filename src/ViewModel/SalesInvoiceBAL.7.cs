@@ -9,7 +9,7 @@ using System.Net.Http.Headers;
 using System.Threading.Tasks;
 namespace MelvoBex.ViewModel
 {
-    public class SalesInvoiceBAL
+    public partial class SalesInvoiceBAL
     {
         /// <summary>
         /// Created This Method For Getting Account Type List ...

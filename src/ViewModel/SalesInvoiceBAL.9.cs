@@ -11,7 +11,7 @@ using System.Net.Http.Headers;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesInvoiceBAL
+    public partial class SalesInvoiceBAL
     {
 
         /// <summary>

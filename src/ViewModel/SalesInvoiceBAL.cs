@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesInvoiceBAL
+    public partial class SalesInvoiceBAL
     {
         public DispatchList dispatchObject;
         public NewDispatchlist newDispatchlist;

@@ -12,7 +12,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         /// <summary>
         /// Returns an empty StockPointListforNewSale rather than null when the request fails,

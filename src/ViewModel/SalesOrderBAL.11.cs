@@ -12,7 +12,7 @@ using static Android.Provider.MediaStore;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         /// <summary>
         /// Returns matching materials for the company, or the empty list built below whenever the

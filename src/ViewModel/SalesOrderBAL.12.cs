@@ -8,7 +8,7 @@ using MelvoBex.Utils;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public async Task<SalesOrderList> GetOrderListBasedOnSearchKey(string authenticationToken, string managerKey, string searchKeyword, long companyID)
         {

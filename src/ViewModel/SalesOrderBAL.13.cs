@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public async Task<SetPropertyStockPointList> SetValueforMaterialItem(string authenticationToken, string managerKey, string propertyStringValue,
             string parentGUID, string rowGUID)

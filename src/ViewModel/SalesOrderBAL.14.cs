@@ -11,7 +11,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public async Task<SetPropertyStockPointList> SetValueforQTY(string authenticationToken, string managerKey, string propertyStringValue, string ParentGUid, string Guid)
         {

@@ -11,7 +11,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public async Task<StockPointListforNewSale> GetBillingTypeList(string authenticationToken, string managerKey, long companyID)
         {

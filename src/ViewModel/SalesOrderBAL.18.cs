@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         /// <summary>
         /// Sets one string property on a sales order document and returns the service's parsed

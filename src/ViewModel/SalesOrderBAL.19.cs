@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using System.Dynamic;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using MelvoBex.Resources.values;
 using MelvoBex;
 
 namespace MelvoBex.ViewModel

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public async Task<StockPointListforNewSale> GetStockPointList(string authenticationToken, string managerKey, Int64 companyID)
         {

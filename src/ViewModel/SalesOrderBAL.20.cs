@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public async Task<SetPropertyStockPointList> SetSiteReferenceNo(string authenticationToken, string managerKey, string propertyStringValue, string guid)
         {

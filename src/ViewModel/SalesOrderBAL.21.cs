@@ -13,7 +13,7 @@ using static Android.Widget.AdapterView;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         #region Fetch ShipTo-Party Numbers List
 

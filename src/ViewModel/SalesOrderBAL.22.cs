@@ -11,7 +11,7 @@ namespace MelvoBex.ViewModel
     /// Stateless; each call opens its own HttpClient with cookie handling off so the session cookie
     /// is set by hand in the header.
     /// </summary>
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         /// <summary>
         /// set ship to party partner details for sales order

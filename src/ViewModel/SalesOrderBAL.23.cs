@@ -16,7 +16,7 @@ using MelvoBex.Utils;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         /// <summary>
         /// Returns the list parsed from the query response. On a failed status or any exception, it

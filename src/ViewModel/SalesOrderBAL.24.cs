@@ -1,12 +1,8 @@
 namespace MelvoBex.ViewModel
 {
     using Android.Widget;
-    using MelvoBex.Adapter;
-    using MelvoBex.API;
     using MelvoBex.CommonMethods;
-    using MelvoBex.Helper;
     using MelvoBex.Models;
-    using MelvoBex.Models.NotificationModels;
     using MelvoBex.Utils;
     using Newtonsoft.Json;
     using System;
@@ -17,7 +13,7 @@ namespace MelvoBex.ViewModel
     /// Back-end calls for the sales-order screens; each call builds its own HttpClient and returns
     /// an object instead of throwing.
     /// </summary>
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         /// <summary>
         /// Returns an empty StockPointListforNewSale when the post fails, the status is not a

@@ -10,7 +10,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         /// <summary>
         /// Posts the new order to the apply endpoint and returns the server's reply. The result is

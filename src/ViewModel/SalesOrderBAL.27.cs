@@ -8,12 +8,11 @@ using System.Threading.Tasks;
 using MelvoBex.CommonMethods;
 using Android.Net;
 using MelvoBex.Utils;
-using MelvoBex.Services;
 using MelvoBex.Models;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public async Task<SetPropertyStockPointList> SetPropertyIsFOC(string authenticationToken, string managerKey, bool propertyStringValue, string guid)
         {

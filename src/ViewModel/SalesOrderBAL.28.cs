@@ -11,7 +11,7 @@ using Android.Widget;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public async Task<SetPropertyStockPointList> SetPropertyIsSelect(string authenticationToken, string managerKey, bool propertyStringValue, string parentGUID, string rowGUID)
         {

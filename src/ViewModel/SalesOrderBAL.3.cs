@@ -10,7 +10,7 @@ using Newtonsoft.Json;
 namespace MelvoBex.ViewModel
 {
     
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
 
         /// <summary>

@@ -1,8 +1,6 @@
 using Android.Content;
 using Android.Util;
-using MelvoBex.BaseClasses.Adapters;
 using MelvoBex.CommonMethods;
-using MelvoBex.Droid.Resources.Activity;
 using MelvoBex.Models;
 using MelvoBex.Utils;
 using Newtonsoft.Json;
@@ -14,7 +12,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public async Task<SetPropertyStockPointList> SetPropertyReject(String authenticationToken, String managerKey, string guid, string entityID)
         {

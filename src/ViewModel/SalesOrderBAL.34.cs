@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public async Task<SetPropertyStockPointList> SetCancellationRemarks(string authenticationToken, string managerKey, string guid, string entityID, string propertySrtingValue)
         {

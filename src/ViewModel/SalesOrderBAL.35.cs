@@ -15,7 +15,7 @@ namespace MelvoBex.ViewModel
     /// <summary>
     /// Class to handle the sales order requests
     /// </summary>
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {   
         #region Generic Code Save
         /// <summary>

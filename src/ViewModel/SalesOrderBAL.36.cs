@@ -15,7 +15,7 @@ using MelvoBex.Utils;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         /// <summary>
         /// Posts one SetProperty request for a single sales-order line. The caller always gets a

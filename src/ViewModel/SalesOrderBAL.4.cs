@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         /// <summary>
         /// Posts a SetProperty action that sets "POS" on a sale order document and returns the

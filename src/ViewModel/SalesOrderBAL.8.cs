@@ -15,7 +15,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         /// <summary>
         /// Posts a query for the customers whose DSMID equals filtercode within companyID, and

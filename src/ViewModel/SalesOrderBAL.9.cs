@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
 
         public async Task<SetPropertyStockPointList> GetDetailbasedonCustomerSelection(string authenticationToken, string managerKey, long propertyStringValue,string guid)

@@ -16,7 +16,7 @@ namespace MelvoBex.ViewModel
     /// Holds the last result of each call in a public field. That field is replaced at the start of
     /// every call.
     /// </summary>
-    public class SalesOrderBAL
+    public partial class SalesOrderBAL
     {
         public SalesOrderList tableObject;
         public NewSaleOrder newSaleOrderObject;

@@ -11,7 +11,7 @@ using System.Dynamic;
 
 namespace MelvoBex.ViewModel
 {
-public class SalesReturnBAL
+public partial class SalesReturnBAL
     {
 
 /// <summary>

@@ -12,7 +12,7 @@ using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesReturnBAL
+    public partial class SalesReturnBAL
     {
         public async System.Threading.Tasks.Task<DispatchList> GetReturnReasonList(string authenticationToken, string managerKey, long companyID)
         {

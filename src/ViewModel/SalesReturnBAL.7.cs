@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace MelvoBex.ViewModel
 {
-    public class SalesReturnBAL
+    public partial class SalesReturnBAL
     {
         #region Set Property
         /// <summary>

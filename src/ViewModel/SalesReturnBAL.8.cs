@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 
 namespace MelvoBex.ViewModel
 {
-   public  class SalesReturnBAL
+   public partial class SalesReturnBAL
     {
         /// <summary>
         /// Method to set value for qty

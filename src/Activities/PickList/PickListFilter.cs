@@ -8,7 +8,6 @@ using Android.Content;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using MelvoBex.Activities.Misc;
 using MelvoBex.Models;
 using MelvoBex.Utils;
 using MelvoBex.Views;

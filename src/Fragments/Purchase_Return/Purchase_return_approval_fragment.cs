@@ -7,7 +7,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using MelvoBex.Activities.Collection;
 using MelvoBex.Activities.Purchase_Return_Approvel;
 using MelvoBex.Adapters;
 using MelvoBex.Models;

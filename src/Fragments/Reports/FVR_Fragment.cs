@@ -17,15 +17,12 @@ using MelvoBex.Utils;
 using MelvoBex.Views;
 using MelvoBex.ViewModel;
 using System.Net.Http.Headers;
-using MelvoBex.Activities.SalesmanActivity;
 using Android.Support.V7.Widget;
 using Android.Graphics;
 using Android.Support.V7.View.Menu;
 using Android.Text;
 using Java.Lang;
-using MelvoBex.Activities.Transfers;
 using MelvoBex.Adapters;
-using MelvoBex.Activities.Collections;
 
 namespace MelvoBex.Fragments.Reports
 {

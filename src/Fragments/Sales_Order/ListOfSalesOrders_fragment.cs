@@ -7,7 +7,6 @@ using Android.Support.V7.App;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
-using MelvoBex.Activities.Common;
 using MelvoBex.Activities.Login;
 using MelvoBex.Activities.SalesOrder;
 using MelvoBex.Adapters;

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+using Android.OS;
+using Android.Support.V7.App;
+using Android.Widget;
+using MelvoBex.Adapters;
+using MelvoBex.Models;
+using MelvoBex.Utils;
+using MelvoBex.ViewModel;
+using MelvoBex.Views;
+
+namespace MelvoBex.Activities.Login
+{
+    /// <summary>
+    /// Home screen: the signed-in profile's links as a menu; a link opens the list screen of the
+    /// list view it names in fragement_holder.
+    /// </summary>
+    [Activity(Label = "Home")]
+    public class HomeActivity : AppCompatActivity
+    {
+        /// <summary>
+        /// The list screen for each list view a profile link can name; links to other views are
+        /// left out of the menu.
+        /// </summary>
+        static readonly Dictionary<string, Func<Fragment>> fragmentsByViewID = new Dictionary<string, Func<Fragment>>
+        {
+        };
+
+        ExpandableListView navList;
+        LoadingView progressbar;
+        NavigationExpandableListAdapter adapter;
+        List<EntityActions> links = new List<EntityActions>();
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            ANLoginManager.initialize(this);
+            SetContentView(Resource.Layout.activity_home);
+            navList = FindViewById<ExpandableListView>(Resource.Id.navList);
+            progressbar = FindViewById<LoadingView>(Resource.Id.navLoading);
+            navList.ChildClick += (s, e) =>
+            {
+                var name = adapter.GetMenuItem(e.GroupPosition, e.ChildPosition).Name;
+                var link = links.First(l => l.Group1 == adapter.GetGroupName(e.GroupPosition) && l.Name == name);
+                MainAppclass.ToolbarTitle = name;
+                FragmentManager.BeginTransaction().Replace(Resource.Id.fragement_holder, fragmentsByViewID[link.ActionEntityViewID]()).Commit();
+            };
+            GetProfileLinks();
+        }
+
+        /// <summary>
+        /// Loads the profile's links and shows them grouped by Group1, ordered by OrderIndex read
+        /// as a number.
+        /// </summary>
+        public async void GetProfileLinks()
+        {
+            try
+            {
+                if (Utility.IsNetworkAvailable(this))
+                {
+                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
+                    if (user != null)
+                    {
+                        progressbar.Show();
+                        var profile = await new AccountBAL().GetProfileLinks(user.AuthenticationToken, user.ProfileManagerKey);
+                        progressbar.Hide();
+                        if (profile.IsRequestSuccessful && profile.Entity?.EntityActions != null)
+                        {
+                            links = profile.Entity.EntityActions
+                                .Where(a => a.ActionEntityViewID != null && fragmentsByViewID.ContainsKey(a.ActionEntityViewID))
+                                .OrderBy(a => Convert.ToInt32(a.OrderIndex)).ToList();
+                            var menu = new Dictionary<string, List<ExpandedMneuModel>>();
+                            foreach (var link in links)
+                            {
+                                if (!menu.ContainsKey(link.Group1)) menu[link.Group1] = new List<ExpandedMneuModel>();
+                                menu[link.Group1].Add(new ExpandedMneuModel { Name = link.Name });
+                            }
+                            adapter = new NavigationExpandableListAdapter(this, menu);
+                            navList.SetAdapter(adapter);
+                        }
+                        else
+                        {
+                            AlertDialogManager.ShowAlertDialog(this, "Menu could not be loaded");
+                        }
+                    }
+                }
+                else
+                {
+                    Utility.ShowToasts("No Internet Connection", this);
+                }
+            }
+            catch (Exception ex)
+            {
+                progressbar.Hide();
+                Utility.ShowToasts(ex.Message, this);
+            }
+        }
+    }
+}
