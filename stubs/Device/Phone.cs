@@ -13,7 +13,7 @@ namespace Device
 {
     public class Phone
     {
-        public const string Commands = "screen | type <id> <text> | tap <id> | row <listId> <n> | pick <spinnerId> <n> | check <id> | dialog <button text> | back | network on|off | quit";
+        public const string Commands = "screen | type <id> <text> | tap <id> [n] | row <listId> <n> | pick <spinnerId> <n> | check <id> [n] | dialog <button text> | back | network on|off | quit";
 
         /// <summary>Starts the app afresh: no activities, dialogs, toasts or preferences; network on.</summary>
         public string Start()
@@ -63,7 +63,7 @@ namespace Device
             }
             if (dialog != null) return "a dialog is open";
             if (args.Length == 0) return "usage: " + Commands;
-            var view = Find(activity, args[0]);
+            var view = Find(activity, args[0], command == "tap" || command == "check" ? args.ElementAtOrDefault(1) : null);
             if (view == null) return "no view " + args[0] + " on this screen";
             switch (command)
             {
@@ -91,18 +91,20 @@ namespace Device
             if (activity?.ContentView != null) yield return activity.ContentView;
         }
 
-        static View Find(Activity activity, string name)
+        /// <summary>The n-th (from 0) visible view with the id, list rows included, in screen order.</summary>
+        static View Find(Activity activity, string name, string n)
         {
             int id = Android.Emulator.Device.ResourceId("Id", name);
-            return id == 0 ? null : Roots(activity).Select(r => Shown(r, id)).FirstOrDefault(v => v != null);
+            int index = int.TryParse(n, out var i) ? i : 0;
+            return id == 0 ? null : Roots(activity).SelectMany(r => Shown(r, id)).ElementAtOrDefault(index);
         }
 
-        /// <summary>The first visible view with the id, looking only through visible views.</summary>
-        static View Shown(View view, int id)
+        static IEnumerable<View> Shown(View view, int id)
         {
-            if (view.Visibility != ViewStates.Visible) return null;
-            if (view.Id == id) return view;
-            return view.Children.Select(c => Shown(c, id)).FirstOrDefault(v => v != null);
+            if (view.Visibility != ViewStates.Visible) yield break;
+            if (view.Id == id) yield return view;
+            var children = view is AdapterView list ? list.Rows : view.Children;
+            foreach (var found in children.SelectMany(c => Shown(c, id))) yield return found;
         }
 
         /// <summary>Waits until the app is idle, then prints the current screen.</summary>

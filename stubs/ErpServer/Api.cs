@@ -6,7 +6,13 @@ namespace ErpServer;
 public class Api
 {
     readonly Store store;
-    public Api(Store store) { this.store = store; }
+    readonly Documents documents;
+
+    public Api(Store store)
+    {
+        this.store = store;
+        documents = new Documents(store, store.Seed["documents"]?.AsArray());
+    }
 
     public IEnumerable<(string, Func<JsonObject, HttpContext, JsonObject>)> Routes => new (string, Func<JsonObject, HttpContext, JsonObject>)[]
     {
@@ -14,6 +20,20 @@ public class Api
         ("Authenticate/Logoff", Logoff),
         ("Authenticate/ChangePassword", ChangePassword),
         ("Dms/LoadProfile", LoadProfile),
+        ("Dms/Query", Signed(documents.Query)),
+        ("Dms/Create", Signed((body, session) => documents.Open(body, session, true))),
+        ("Dms/Update", Signed((body, session) => documents.Open(body, session, false))),
+        ("Dms/apply", Signed(documents.Apply)),
+    };
+
+    /// <summary>A handler that needs a live session; a refused token gets the error in the reply.</summary>
+    Func<JsonObject, HttpContext, JsonObject> Signed(Func<JsonObject, Session, JsonObject> handler) => (body, context) =>
+    {
+        var session = store.Find(Text(body, "AuthenticationToken"));
+        if (session != null) return handler(body, session);
+        var refused = Failure(Expired);
+        refused["ActionResult"] = new JsonObject { ["ActionSuccessful"] = false, ["ActionMessage"] = Expired };
+        return refused;
     };
 
     /// <summary>A request field of any JSON type as text; names match without regard to case.</summary>

@@ -24,7 +24,8 @@ public static class Server
                 try { body = (await JsonNode.ParseAsync(context.Request.Body))?.AsObject() ?? new JsonObject(); }
                 catch (JsonException) { return Results.BadRequest(); }
                 JsonObject reply;
-                lock (store) reply = handler(body, context);
+                try { lock (store) reply = handler(body, context); }
+                catch (Exception ex) { reply = Api.Failure(ex.Message); }
                 return Results.Text(reply.ToJsonString(), "application/json");
             });
         return app;

@@ -13,11 +13,12 @@ public class Session
 public class Store
 {
     public readonly JsonArray Users, ProfileActions;
-    public readonly JsonObject Masters;
+    public readonly JsonObject Masters, Seed;
     public readonly Dictionary<string, Session> Sessions = new();
 
     public Store(JsonObject seed)
     {
+        Seed = seed;
         Users = seed["users"].AsArray();
         ProfileActions = seed["profileActions"].AsArray();
         Masters = seed["masters"]?.AsObject() ?? new JsonObject();

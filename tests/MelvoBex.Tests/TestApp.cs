@@ -38,5 +38,17 @@ public sealed class TestApp : IDisposable
     public string SignIn(string name, string password) =>
         Run("type editTextEmail " + name, "type editTextPassword " + password, "tap btnConnect");
 
+    /// <summary>Signs in as the seeded user and opens the home menu's entry with this label.</summary>
+    public string OpenMenu(string label)
+    {
+        if (!Screen.Contains("== HomeActivity ==")) SignIn("ravi", "ravi@123");
+        var row = Screen.Split('\n').SkipWhile(l => !l.Contains("navList")).Skip(1).First(l => l.EndsWith("] " + label));
+        return Run("row navList " + row.Trim().Split(']')[0].TrimStart('['));
+    }
+
+    /// <summary>The rows of a list on the screen, as printed.</summary>
+    public List<string> Rows(string listId) => Screen.Split('\n').SkipWhile(l => !l.Trim().StartsWith(listId + " ")).Skip(1)
+        .TakeWhile(l => l.TrimStart().StartsWith("[")).Select(l => l.Trim()).ToList();
+
     public void Dispose() => server.DisposeAsync().AsTask().GetAwaiter().GetResult();
 }

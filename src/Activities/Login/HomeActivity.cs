@@ -26,6 +26,7 @@ namespace MelvoBex.Activities.Login
         /// </summary>
         static readonly Dictionary<string, Func<Fragment>> fragmentsByViewID = new Dictionary<string, Func<Fragment>>
         {
+            ["1000033"] = () => new Fragments.Sales_Order.ListOfSalesOrders_fragment(),
         };
 
         ExpandableListView navList;

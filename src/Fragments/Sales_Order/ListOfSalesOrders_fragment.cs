@@ -63,6 +63,8 @@ namespace MelvoBex.Fragments.Sales_Order
 
 
             listViewobject.ItemClick += listviewObject_Itemclicked;
+            btnLoadMore = view.FindViewById<Button>(Resource.Id.btnLoadMore);
+            btnLoadMore.Click += btnLoadMore_Click;
 
             GetSalesOrderList();
 

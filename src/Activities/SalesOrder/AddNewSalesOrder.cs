@@ -1,0 +1,369 @@
+using Android.App;
+using Android.OS;
+using Android.Widget;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using MelvoBex.Adapters;
+using MelvoBex.Models;
+using MelvoBex.Utils;
+using MelvoBex.ViewModel;
+using MelvoBex.Views;
+
+namespace MelvoBex.Activities.SalesOrder
+{
+    /// <summary>
+    /// New sales order: the header choices, each sent to the server as it is made, material lines
+    /// with quantities, schemes, and Save.
+    /// </summary>
+    [Activity(Label = "New Sales Order")]
+    public class AddNewSalesOrder : Activity, SOMaterialInterface, schemelistInterface
+    {
+        /// <summary>
+        /// The working copy's key, the document's key and its ID, from the new-document reply.
+        /// </summary>
+        string managerKey, entityKey, entityID;
+        Spinner spinnerStockpoint, spinnerDSR, spinnerCustomer, spinnerSRN, spinnerShipToParty, spinnerPOS, spinnerBillingType, spinnerRefDoc;
+        /// <summary>
+        /// The server rows behind each spinner; row i is at spinner position i + 1, after the prompt.
+        /// </summary>
+        Dictionary<Spinner, IList> lookups = new Dictionary<Spinner, IList>();
+        ListView listMaterials, listLines, listSchemes;
+        List<StockpointTable> materials = new List<StockpointTable>();
+        List<PicklistMaterialList> lines = new List<PicklistMaterialList>();
+        PicklistMaterialList selectedLine;
+        TextView txtCustomerDetails, txtSelectedLine, txtTotal;
+        AutoCompleteTextView autoCompleteMaterial;
+        EditText editTextQty;
+        LoadingView progressBar;
+        long customerID;
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.add_new_sales_order);
+            progressBar = FindViewById<LoadingView>(Resource.Id.progress_loading);
+            spinnerStockpoint = FindViewById<Spinner>(Resource.Id.spinnerStockpoint);
+            spinnerDSR = FindViewById<Spinner>(Resource.Id.spinnerDSR);
+            spinnerCustomer = FindViewById<Spinner>(Resource.Id.spinnerCustomer);
+            spinnerSRN = FindViewById<Spinner>(Resource.Id.spinnerSRN);
+            spinnerShipToParty = FindViewById<Spinner>(Resource.Id.spinnerShipToParty);
+            spinnerPOS = FindViewById<Spinner>(Resource.Id.spinnerPOS);
+            spinnerBillingType = FindViewById<Spinner>(Resource.Id.spinnerBillingType);
+            spinnerRefDoc = FindViewById<Spinner>(Resource.Id.spinnerRefDoc);
+            txtCustomerDetails = FindViewById<TextView>(Resource.Id.txtCustomerDetails);
+            autoCompleteMaterial = FindViewById<AutoCompleteTextView>(Resource.Id.autoCompleteMaterial);
+            listMaterials = FindViewById<ListView>(Resource.Id.listMaterials);
+            listLines = FindViewById<ListView>(Resource.Id.listLines);
+            txtSelectedLine = FindViewById<TextView>(Resource.Id.txtSelectedLine);
+            editTextQty = FindViewById<EditText>(Resource.Id.editTextQty);
+            listSchemes = FindViewById<ListView>(Resource.Id.listSchemes);
+            txtTotal = FindViewById<TextView>(Resource.Id.txtTotal);
+
+            // Position 0 is the prompt, which Android also reports when a list is filled, so it
+            // sends nothing.
+            OnPick<StockpointTable>(spinnerStockpoint, row => SetValue(user => new SalesOrderBAL().SetStockPointValueforDSR(user.AuthenticationToken, managerKey, row.ID, entityKey),
+                () => GetList(spinnerDSR, "Select DSR", user => new SalesOrderBAL().GetDSRList(user.AuthenticationToken, managerKey, user.DefaultCompanyID), r => r.Name)));
+            OnPick<StockpointTable>(spinnerDSR, row => SetValue(user => new SalesOrderBAL().SetDSRValueforCustomer(user.AuthenticationToken, managerKey, row.ID, entityKey),
+                () => GetList(spinnerCustomer, "Select Customer", user => new SalesOrderBAL().GetCustomerList(user.AuthenticationToken, managerKey, row.ID, user.DefaultCompanyID), r => r.Name)));
+            OnPick<StockpointTable>(spinnerCustomer, row => SetValue(user => new SalesOrderBAL().GetDetailbasedonCustomerSelection(user.AuthenticationToken, managerKey, Convert.ToInt64(row.Code), entityKey),
+                () =>
+                {
+                    customerID = row.ID;
+                    GetList(spinnerSRN, "Select Site Reference No", user => new SalesOrderBAL().GetSiteReferenceNumberList(user.AuthenticationToken, managerKey, user.DefaultCompanyID, row.ID, user.DefaultCompanyID), r => r.SRN);
+                }));
+            OnPick<StockpointTable>(spinnerSRN, row => SetValue(user => new SalesOrderBAL().SetSiteReferenceNo(user.AuthenticationToken, managerKey, row.SRN, entityKey),
+                () => GetList(spinnerShipToParty, "Select Ship To Party", user => new SalesOrderBAL().GetShiptoPartyNumberList(user.AuthenticationToken, managerKey, customerID, row.STPID, user.DefaultCompanyID), r => r.Name)));
+            OnPick<StockpointTable>(spinnerShipToParty, row => SetValue(user => new SalesOrderBAL().SetShipToParty(user.AuthenticationToken, managerKey, row.Code, entityKey)));
+            OnPick<StockpointTable>(spinnerPOS, row => SetValue(user => new SalesOrderBAL().SetValueforPlaceOfSupply(user.AuthenticationToken, managerKey, row.Code, entityKey)));
+            OnPick<StockpointTable>(spinnerBillingType, row => SetValue(user => new SalesOrderBAL().SetBillingType(user.AuthenticationToken, managerKey, row.ID, entityKey)));
+            OnPick<ReferenceDocTable>(spinnerRefDoc, row => SetValue(user => new SalesOrderBAL().SetReferenceDOC(user.AuthenticationToken, managerKey, row.SupplierInvoiceNo, entityKey)));
+
+            autoCompleteMaterial.AfterTextChanged += (c, e) =>
+            {
+                if (e.Editable.Length() > 0)
+                {
+                    GetMaterials(user => new SalesOrderBAL().GetMaterialListBasedOnSearchKey(user.AuthenticationToken, managerKey, autoCompleteMaterial.Text.Trim(), user.DefaultCompanyID));
+                }
+            };
+            listMaterials.ItemClick += (c, e) =>
+            {
+                var material = materials[Convert.ToInt32(e.Id)];
+                SetValue(user => new SalesOrderBAL().SetValueforMaterialItem(user.AuthenticationToken, managerKey, material.Code, entityKey, null));
+            };
+            listLines.ItemClick += (c, e) =>
+            {
+                selectedLine = lines[Convert.ToInt32(e.Id)];
+                txtSelectedLine.Text = selectedLine.ItemCode;
+                editTextQty.Text = selectedLine.Qty;
+            };
+            FindViewById<Button>(Resource.Id.btnSetQty).Click += (c, e) =>
+            {
+                if (selectedLine != null)
+                {
+                    SetValue(user => new SalesOrderBAL().SetValueforQTY(user.AuthenticationToken, managerKey, editTextQty.Text.Trim(), entityKey, selectedLine.GUID));
+                }
+                else
+                {
+                    AlertDialogManager.ShowAlertDialog(this, "Select Material");
+                }
+            };
+            FindViewById<Button>(Resource.Id.btnApplyScheme).Click += (c, e) =>
+            {
+                SetValue(user => new SalesOrderBAL().ConfirmSchemeChangeValues(user.AuthenticationToken, managerKey, entityKey, entityID));
+            };
+            FindViewById<Button>(Resource.Id.btnSave).Click += (c, e) =>
+            {
+                SetValue(user => new SalesOrderBAL().DataSaveInNewSalesOrder(user.AuthenticationToken, managerKey, entityKey, entityID), null, true);
+            };
+            FindViewById<ImageView>(Resource.Id.imgBack).Click += (c, e) =>
+            {
+                Finish();
+            };
+
+            GetInfoForNewSalesOrder();
+        }
+
+        /// <summary>
+        /// Opens the new document; every later call needs its ManagerKey, so the lists load after it.
+        /// </summary>
+        public async void GetInfoForNewSalesOrder()
+        {
+            try
+            {
+                if (Utility.IsNetworkAvailable(this))
+                {
+                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
+                    if (user != null)
+                    {
+                        progressBar.Show();
+                        var newSaleOrder = await new SalesOrderBAL().GetInfoForNewSalesOrderList(user.AuthenticationToken, user.ProfileManagerKey, user.DefaultCompanyID);
+                        progressBar.Hide();
+                        if (newSaleOrder.IsRequestSuccessful && newSaleOrder.EntityDataMap != null && newSaleOrder.EntityDataMap.Count > 0)
+                        {
+                            managerKey = newSaleOrder.ManagerKey;
+                            entityKey = newSaleOrder.EntityDataMap[0].EntityKey;
+                            entityID = Convert.ToString(newSaleOrder.EntityDataMap[0].EntityID);
+                            GetList(spinnerStockpoint, "Select Stock Point", u => new SalesOrderBAL().GetStockPointList(u.AuthenticationToken, managerKey, u.DefaultCompanyID), r => r.Name);
+                            GetList(spinnerPOS, "Select Place Of Supply", u => new SalesOrderBAL().GetPlaceofSupplyList(u.AuthenticationToken, managerKey, u.DefaultCompanyID), r => r.Name);
+                            GetList(spinnerBillingType, "Select Billing Type", u => new SalesOrderBAL().GetBillingTypeList(u.AuthenticationToken, managerKey, u.DefaultCompanyID), r => r.Name);
+                            GetReferenceDocList();
+                            GetMaterials(u => new SalesOrderBAL().GetMaterialList(u.AuthenticationToken, managerKey, u.DefaultCompanyID));
+                        }
+                        else
+                        {
+                            AlertDialogManager.ShowAlertDialog(this, newSaleOrder.LastErrorMessage);
+                        }
+                    }
+                }
+                else
+                {
+                    Utility.ShowToasts("No Internet Connection", this);
+                }
+            }
+            catch (Exception ex)
+            {
+                progressBar.Hide();
+                Utility.ShowToasts(ex.Message, this);
+            }
+        }
+
+        void OnPick<T>(Spinner spinner, Action<T> picked)
+        {
+            spinner.ItemSelected += (c, e) =>
+            {
+                if (spinner.SelectedItemPosition > 0)
+                {
+                    picked((T)lookups[spinner][spinner.SelectedItemPosition - 1]);
+                }
+            };
+        }
+
+        /// <summary>
+        /// Fills a spinner from a look-up, with the prompt at position 0.
+        /// </summary>
+        public async void GetList(Spinner spinner, string prompt, Func<UserInfo, Task<StockPointListforNewSale>> call, Func<StockpointTable, string> text)
+        {
+            try
+            {
+                if (Utility.IsNetworkAvailable(this))
+                {
+                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
+                    if (user != null)
+                    {
+                        progressBar.Show();
+                        var receivedResult = await call(user);
+                        progressBar.Hide();
+                        if (receivedResult.Data != null)
+                        {
+                            Fill(spinner, prompt, receivedResult.Data.Table, receivedResult.Data.Table.Select(text));
+                        }
+                    }
+                }
+                else
+                {
+                    Utility.ShowToasts("No Internet Connection", this);
+                }
+            }
+            catch (Exception ex)
+            {
+                progressBar.Hide();
+                Utility.ShowToasts(ex.Message, this);
+            }
+        }
+
+        public async void GetReferenceDocList()
+        {
+            try
+            {
+                if (Utility.IsNetworkAvailable(this))
+                {
+                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
+                    if (user != null)
+                    {
+                        var receivedResult = await new SalesOrderBAL().GetReferencedocList(user.AuthenticationToken, managerKey, user.DefaultCompanyID);
+                        if (receivedResult.Data != null)
+                        {
+                            Fill(spinnerRefDoc, "Select Reference Document", receivedResult.Data.Table, receivedResult.Data.Table.Select(r => r.SupplierInvoiceNo));
+                        }
+                    }
+                }
+                else
+                {
+                    Utility.ShowToasts("No Internet Connection", this);
+                }
+            }
+            catch (Exception ex)
+            {
+                Utility.ShowToasts(ex.Message, this);
+            }
+        }
+
+        void Fill(Spinner spinner, string prompt, IList rows, IEnumerable<string> texts)
+        {
+            lookups[spinner] = rows;
+            var items = new List<string> { prompt };
+            items.AddRange(texts);
+            var dataAdapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem, items);
+            dataAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+            spinner.Adapter = dataAdapter;
+        }
+
+        public async void GetMaterials(Func<UserInfo, Task<StockPointListforNewSale>> call)
+        {
+            try
+            {
+                if (Utility.IsNetworkAvailable(this))
+                {
+                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
+                    if (user != null)
+                    {
+                        progressBar.Show();
+                        var receivedResult = await call(user);
+                        progressBar.Hide();
+                        if (receivedResult.Data != null)
+                        {
+                            materials = receivedResult.Data.Table;
+                            listMaterials.Adapter = new MaterialList_Adapter(materials);
+                        }
+                    }
+                }
+                else
+                {
+                    Utility.ShowToasts("No Internet Connection", this);
+                }
+            }
+            catch (Exception ex)
+            {
+                progressBar.Hide();
+                Utility.ShowToasts(ex.Message, this);
+            }
+        }
+
+        /// <summary>
+        /// Sends one change. On success the screen shows the document the reply carries and next
+        /// runs; a Save instead shows the server's message and OK returns to the list.
+        /// </summary>
+        public async void SetValue(Func<UserInfo, Task<SetPropertyStockPointList>> call, Action next = null, bool save = false)
+        {
+            try
+            {
+                if (Utility.IsNetworkAvailable(this))
+                {
+                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
+                    if (user != null)
+                    {
+                        progressBar.Show();
+                        var setResult = await call(user);
+                        progressBar.Hide();
+                        if (setResult.ActionResult != null && setResult.ActionResult.ActionSuccessful)
+                        {
+                            ShowDocument(setResult);
+                            next?.Invoke();
+                            if (save)
+                            {
+                                var alert = new AlertDialog.Builder(this).Create();
+                                alert.SetTitle("Alert");
+                                alert.SetMessage(setResult.ActionResult.ActionMessage);
+                                alert.SetButton("OK", (s, ev) => Finish());
+                                alert.Show();
+                            }
+                        }
+                        else
+                        {
+                            AlertDialogManager.ShowAlertDialog(this, setResult.ActionResult?.ActionMessage ?? "something went wrong");
+                        }
+                    }
+                }
+                else
+                {
+                    Utility.ShowToasts("No Internet Connection", this);
+                }
+            }
+            catch (Exception ex)
+            {
+                progressBar.Hide();
+                Utility.ShowToasts(ex.Message, this);
+            }
+        }
+
+        void ShowDocument(SetPropertyStockPointList reply)
+        {
+            if (reply.EntityDataMap == null || reply.EntityDataMap.Count == 0) return;
+            var map = reply.EntityDataMap[0];
+            entityKey = map.EntityKey;
+            var header = map.SaleOrderDocument?.FirstOrDefault();
+            if (header != null)
+            {
+                txtCustomerDetails.Text = string.IsNullOrEmpty(header.ContactName) ? "" : header.ContactName + " | GSTIN " + header.CustomerGSTIN + " | Credit limit " + header.CustomerCreditLimit;
+                txtTotal.Text = "Total " + header.TotalAmount;
+            }
+            lines = map.SaleOrderLine ?? new List<PicklistMaterialList>();
+            listLines.Adapter = new NewSales_Order_Materialitems_Adapter(lines, this);
+            var schemes = reply.EntityDataSet?.FirstOrDefault()?.CustomEntity111 ?? new List<CustomEntity111>();
+            listSchemes.Adapter = new SalesOrder_Scheme_listAdapter(schemes, this);
+        }
+
+        public void deleteListitem(string itemCode, string guid)
+        {
+            SetValue(user => new SalesOrderBAL().DeleteItemfromMaterialItemList(user.AuthenticationToken, managerKey, guid, entityKey));
+        }
+
+        public void getIsFOCID(string schemeCode, bool isChecked)
+        {
+            SetValue(user => new SalesOrderBAL().SetPropertyIsFOC(user.AuthenticationToken, managerKey, isChecked, entityKey));
+        }
+
+        public void getIsAppliedID(string schemeCode, bool isChecked)
+        {
+            SetValue(user => new SalesOrderBAL().SetPropertyIsApplied(user.AuthenticationToken, managerKey, isChecked, entityKey));
+        }
+
+        public void getIsSelect(string schemeCode, bool isChecked, string schemeGuid)
+        {
+            SetValue(user => new SalesOrderBAL().SetPropertyIsSelect(user.AuthenticationToken, managerKey, isChecked, entityKey, schemeGuid));
+        }
+    }
+}

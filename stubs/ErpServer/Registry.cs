@@ -1,0 +1,139 @@
+// The ERP server's per-type rules: each document type's references, lines, checks on Save and
+// workflow actions, and which list view and look-up field serves which rows.
+using System.Text.Json.Nodes;
+
+namespace ErpServer;
+
+/// <summary>A property that names a master row: the columns it may match and the columns it copies.</summary>
+public record Ref(string Table, string[] Match, (string to, string from)[] Copy, string Message = null);
+
+public class DocType
+{
+    public string Name, LineKey, LineType, ItemProperty, QtyProperty = "Qty", DataSetKey, DataSetRelation;
+    public long Code, EditView;
+    public bool DataSetIsText;
+    public Dictionary<string, Ref> References = new(), LineReferences = new();
+    public Action<Documents, Doc> OnCreate;
+    public Action<Documents, Doc, string> OnHeaderSet;
+    public Action<Documents, Doc, JsonObject, string> OnLineSet, OnDataSetRowSet;
+    public Func<Documents, WorkingSet, string> Save;
+    public Dictionary<string, Func<Documents, WorkingSet, string>> Actions = new();
+}
+
+public partial class Documents
+{
+    static (string, string)[] Pairs(params string[] names) => names.Select(n => n.Split('=')).Select(p => (p[0], p.Length > 1 ? p[1] : p[0])).ToArray();
+
+    static readonly Ref Material = new("Material", new[] { "Code", "ID" },
+        Pairs("ItemID=ID", "ItemCode=Code", "ItemName=Name", "ItemDescription=Description", "BaseItemCode", "UomName", "HSNSACCode", "Rate", "IsGenericCode", "GenericItemCode=Code"), "Invalid material");
+
+    static bool IsTrue(JsonNode node) => string.Equals(node?.ToString(), "true", StringComparison.OrdinalIgnoreCase);
+
+    static void Require(JsonObject header, string property, string message)
+    {
+        if (header[property] == null || header[property].ToString() == "") throw new Refusal(message);
+    }
+
+    /// <summary>Moves a stored sales order from Open to a new status, with its flag.</summary>
+    static string Decide(Documents docs, WorkingSet ws, string status, string flag)
+    {
+        var header = ws.Doc.Header;
+        if (ws.Doc.ID == 0) throw new Refusal("Save the sales order first.");
+        if ((string)header["StatusName"] != "Open") throw new Refusal(header["DocName"] + " is " + header["StatusName"] + ".");
+        header["StatusName"] = status;
+        header["FenbelixStatusName"] = status;
+        header[flag] = "true";
+        docs.Persist(ws.Doc, "SO");
+        return header["DocName"] + " " + status.ToLowerInvariant() + ".";
+    }
+
+    /// <summary>Each line's scheme discount: the discount times the quantity of its selected, applied schemes.</summary>
+    static string ApplySchemes(Documents docs, WorkingSet ws)
+    {
+        foreach (var line in ws.Doc.LineRows)
+            line["SchemeDiscount"] = Money(ws.Doc.Schemes.Where(s => s["ItemID"].ToString() == line["ItemID"]?.ToString() && IsTrue(s["Select"]) && IsTrue(s["IsApplied"]))
+                .Sum(s => Number(s["Discount"]) * Number(line["Qty"])));
+        docs.Recompute(ws.Doc);
+        return "Schemes applied.";
+    }
+
+    public static readonly Dictionary<string, DocType> Types = new()
+    {
+        ["SaleOrderDocument"] = new DocType
+        {
+            Name = "SaleOrderDocument", Code = 1001, EditView = 1000034, LineKey = "SaleOrderLine", LineType = "SaleOrderLine",
+            ItemProperty = "GenericItemCode", DataSetKey = "CustomEntity111", DataSetRelation = "SchemeDetails",
+            References =
+            {
+                ["BranchID"] = new Ref("StockPoint", new[] { "ID" }, Pairs("BranchID=ID", "BranchName=Name", "BranchCode=Code"), "Invalid stock point"),
+                ["SalesPersonID"] = new Ref("SalesPerson", new[] { "ID" }, Pairs("SalesPersonID=ID", "SalesPersonName=Name"), "Invalid DSR"),
+                ["ContactCode"] = new Ref("Customer", new[] { "Code", "ID" }, Pairs("ContactID=ID", "ContactCode=Code", "ContactName=Name", "CustomerGSTIN=GSTIN", "CustomerCreditLimit=CreditLimit", "ContactCreditLimit=CreditLimit", "POS=StateCode"), "Invalid customer"),
+                ["POS"] = new Ref("PlaceOfSupply", new[] { "Code", "ID" }, Pairs("POS=Code", "POSName=Name"), "Invalid place of supply"),
+                ["BillingType"] = new Ref("BillingType", new[] { "ID" }, Pairs("BillingType=ID", "BillingTypeName=Name"), "Invalid billing type"),
+                ["SiteReferenceNo"] = new Ref("SiteReference", new[] { "SRN" }, Pairs("SiteReferenceNo=SRN", "SiteReferenceNumber=SRN"), "Invalid site reference no."),
+                ["ShipToPartyNo"] = new Ref("ShipToParty", new[] { "Code", "ID" }, Pairs("ShipToPartyNo=Code", "ShipToPartyName=Name"), "Invalid ship-to party"),
+                ["CancellationType"] = new Ref("CancellationType", new[] { "ID", "Code" }, Pairs("CancellationType=ID", "CancellationTypeName=Name"), "Invalid cancellation type"),
+            },
+            LineReferences = { ["GenericItemCode"] = Material },
+            OnLineSet = (docs, doc, line, name) =>
+            {
+                if (name == "GenericItemCode") line["LocationCode"] = doc.Header["BranchCode"]?.DeepClone();
+                if (name == "Qty" && Number(line["Qty"]) < 0) throw new Refusal("Quantity cannot be negative.");
+            },
+            Save = (docs, ws) =>
+            {
+                var doc = ws.Doc;
+                Require(doc.Header, "BranchID", "Please select stock point");
+                Require(doc.Header, "ContactID", "Please select customer");
+                if (!doc.LineRows.Any(l => Number(l["Qty"]) > 0)) throw new Refusal("Please add a material with quantity");
+                if (doc.ID == 0)
+                {
+                    doc.Header["StatusName"] = "Open";
+                    doc.Header["FenbelixStatusName"] = "Pending";
+                    doc.Header["Status"] = "Open";
+                    doc.Header["IsClosed"] = false;
+                }
+                if (doc.Header["CancellationType"] != null)
+                {
+                    doc.Header["StatusName"] = "Cancelled";
+                    doc.Header["FenbelixStatusName"] = "Cancelled";
+                    doc.Header["IsClosed"] = true;
+                }
+                docs.Persist(doc, "SO");
+                return "Sale Order " + doc.Header["DocName"] + " saved.";
+            },
+            Actions =
+            {
+                ["1010426"] = (docs, ws) => Decide(docs, ws, "Approved", "IsApprove"),
+                ["1010529"] = (docs, ws) => Decide(docs, ws, "Rejected", "IsReject"),
+                ["1010503"] = ApplySchemes,
+            },
+        },
+    };
+
+    /// <summary>Document lists and reports by ViewID.</summary>
+    static readonly Dictionary<string, Func<Documents, Session, IEnumerable<JsonObject>>> Views = new()
+    {
+        ["1000033"] = (docs, session) => docs.List("SaleOrderDocument", session),
+    };
+
+    /// <summary>Look-ups by FieldID; the working set is that of the ManagerKey, if any.</summary>
+    static readonly Dictionary<string, Func<Documents, WorkingSet, IEnumerable<JsonObject>>> Fields = new()
+    {
+        ["6898"] = (docs, ws) => docs.Master("StockPoint"),
+        ["1001755"] = (docs, ws) => docs.Master("SalesPerson"),
+        ["1000659"] = (docs, ws) => docs.Master("Customer"),
+        ["421761"] = (docs, ws) => docs.Master("PlaceOfSupply"),
+        ["1001135"] = (docs, ws) => docs.Master("PaymentTerm"),
+        ["1000500"] = (docs, ws) => docs.Master("BillingType"),
+        ["1000502"] = (docs, ws) => docs.Master("SiteReference"),
+        ["1000503"] = (docs, ws) => docs.Master("ShipToParty"),
+        ["59190"] = (docs, ws) => docs.Master("CancellationType"),
+        ["1001028"] = (docs, ws) => docs.Master("Material"),
+        ["1000501"] = (docs, ws) => docs.StoredOf("PurchaseInvoiceDocument").Select(d => new JsonObject
+        {
+            ["ID"] = d.ID, ["Supplier Invoice No"] = d.Header["SupplierInvoiceNo"]?.DeepClone(), ["Supplier Invoice Date"] = d.Header["SupplierInvoiceDate"]?.DeepClone(),
+            ["Purchase Order"] = d.Header["FenbelixCreateFrom"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone(),
+        }),
+    };
+}
