@@ -2,7 +2,6 @@ using Android.App;
 using Android.OS;
 using Android.Widget;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -19,17 +18,13 @@ namespace MelvoBex.Activities.SalesOrder
     /// with quantities, schemes, and Save.
     /// </summary>
     [Activity(Label = "New Sales Order")]
-    public class AddNewSalesOrder : Activity, SOMaterialInterface, schemelistInterface
+    public class AddNewSalesOrder : DocumentActivity, SOMaterialInterface, schemelistInterface
     {
         /// <summary>
         /// The working copy's key, the document's key and its ID, from the new-document reply.
         /// </summary>
         string managerKey, entityKey, entityID;
         Spinner spinnerStockpoint, spinnerDSR, spinnerCustomer, spinnerSRN, spinnerShipToParty, spinnerPOS, spinnerBillingType, spinnerRefDoc;
-        /// <summary>
-        /// The server rows behind each spinner; row i is at spinner position i + 1, after the prompt.
-        /// </summary>
-        Dictionary<Spinner, IList> lookups = new Dictionary<Spinner, IList>();
         ListView listMaterials, listLines, listSchemes;
         List<StockpointTable> materials = new List<StockpointTable>();
         List<PicklistMaterialList> lines = new List<PicklistMaterialList>();
@@ -37,7 +32,6 @@ namespace MelvoBex.Activities.SalesOrder
         TextView txtCustomerDetails, txtSelectedLine, txtTotal;
         AutoCompleteTextView autoCompleteMaterial;
         EditText editTextQty;
-        LoadingView progressBar;
         long customerID;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -62,8 +56,8 @@ namespace MelvoBex.Activities.SalesOrder
             listSchemes = FindViewById<ListView>(Resource.Id.listSchemes);
             txtTotal = FindViewById<TextView>(Resource.Id.txtTotal);
 
-            // Position 0 is the prompt, which Android also reports when a list is filled, so it
-            // sends nothing.
+            // The BAL chains the choices: the stock point leads to the DSR, the DSR to its
+            // customers, the customer to its site references, and those to the ship-to parties.
             OnPick<StockpointTable>(spinnerStockpoint, row => SetValue(user => new SalesOrderBAL().SetStockPointValueforDSR(user.AuthenticationToken, managerKey, row.ID, entityKey),
                 () => GetList(spinnerDSR, "Select DSR", user => new SalesOrderBAL().GetDSRList(user.AuthenticationToken, managerKey, user.DefaultCompanyID), r => r.Name)));
             OnPick<StockpointTable>(spinnerDSR, row => SetValue(user => new SalesOrderBAL().SetDSRValueforCustomer(user.AuthenticationToken, managerKey, row.ID, entityKey),
@@ -116,217 +110,57 @@ namespace MelvoBex.Activities.SalesOrder
             };
             FindViewById<Button>(Resource.Id.btnSave).Click += (c, e) =>
             {
-                SetValue(user => new SalesOrderBAL().DataSaveInNewSalesOrder(user.AuthenticationToken, managerKey, entityKey, entityID), null, true);
+                Call(user => new SalesOrderBAL().DataSaveInNewSalesOrder(user.AuthenticationToken, managerKey, entityKey, entityID),
+                    reply => Outcome(reply.ActionResult?.ActionSuccessful == true, reply.ActionResult?.ActionMessage, () => ShowAndFinish(reply.ActionResult.ActionMessage)));
             };
             FindViewById<ImageView>(Resource.Id.imgBack).Click += (c, e) =>
             {
                 Finish();
             };
 
-            GetInfoForNewSalesOrder();
+            // Every later call needs the new document's ManagerKey, so the lists load after it.
+            Call(user => new SalesOrderBAL().GetInfoForNewSalesOrderList(user.AuthenticationToken, user.ProfileManagerKey, user.DefaultCompanyID), newSaleOrder =>
+                Outcome(newSaleOrder.IsRequestSuccessful && newSaleOrder.EntityDataMap?.Count > 0, newSaleOrder.LastErrorMessage, () =>
+                {
+                    managerKey = newSaleOrder.ManagerKey;
+                    entityKey = newSaleOrder.EntityDataMap[0].EntityKey;
+                    entityID = Convert.ToString(newSaleOrder.EntityDataMap[0].EntityID);
+                    GetList(spinnerStockpoint, "Select Stock Point", u => new SalesOrderBAL().GetStockPointList(u.AuthenticationToken, managerKey, u.DefaultCompanyID), r => r.Name);
+                    GetList(spinnerPOS, "Select Place Of Supply", u => new SalesOrderBAL().GetPlaceofSupplyList(u.AuthenticationToken, managerKey, u.DefaultCompanyID), r => r.Name);
+                    GetList(spinnerBillingType, "Select Billing Type", u => new SalesOrderBAL().GetBillingTypeList(u.AuthenticationToken, managerKey, u.DefaultCompanyID), r => r.Name);
+                    Call(u => new SalesOrderBAL().GetReferencedocList(u.AuthenticationToken, managerKey, u.DefaultCompanyID),
+                        docs => Fill(spinnerRefDoc, "Select Reference Document", docs.Data?.Table, r => r.SupplierInvoiceNo));
+                    GetMaterials(u => new SalesOrderBAL().GetMaterialList(u.AuthenticationToken, managerKey, u.DefaultCompanyID));
+                }));
+        }
+
+        void GetList(Spinner spinner, string prompt, Func<UserInfo, Task<StockPointListforNewSale>> call, Func<StockpointTable, string> text)
+        {
+            Call(call, list => Fill(spinner, prompt, list.Data?.Table, text));
+        }
+
+        void GetMaterials(Func<UserInfo, Task<StockPointListforNewSale>> call)
+        {
+            Call(call, list =>
+            {
+                if (list.Data != null)
+                {
+                    materials = list.Data.Table;
+                    listMaterials.Adapter = new MaterialList_Adapter(materials);
+                }
+            });
         }
 
         /// <summary>
-        /// Opens the new document; every later call needs its ManagerKey, so the lists load after it.
+        /// Sends one change; on success the screen shows the document the reply carries and next runs.
         /// </summary>
-        public async void GetInfoForNewSalesOrder()
+        void SetValue(Func<UserInfo, Task<SetPropertyStockPointList>> call, Action next = null)
         {
-            try
+            Call(call, reply => Outcome(reply.ActionResult?.ActionSuccessful == true, reply.ActionResult?.ActionMessage, () =>
             {
-                if (Utility.IsNetworkAvailable(this))
-                {
-                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
-                    if (user != null)
-                    {
-                        progressBar.Show();
-                        var newSaleOrder = await new SalesOrderBAL().GetInfoForNewSalesOrderList(user.AuthenticationToken, user.ProfileManagerKey, user.DefaultCompanyID);
-                        progressBar.Hide();
-                        if (newSaleOrder.IsRequestSuccessful && newSaleOrder.EntityDataMap != null && newSaleOrder.EntityDataMap.Count > 0)
-                        {
-                            managerKey = newSaleOrder.ManagerKey;
-                            entityKey = newSaleOrder.EntityDataMap[0].EntityKey;
-                            entityID = Convert.ToString(newSaleOrder.EntityDataMap[0].EntityID);
-                            GetList(spinnerStockpoint, "Select Stock Point", u => new SalesOrderBAL().GetStockPointList(u.AuthenticationToken, managerKey, u.DefaultCompanyID), r => r.Name);
-                            GetList(spinnerPOS, "Select Place Of Supply", u => new SalesOrderBAL().GetPlaceofSupplyList(u.AuthenticationToken, managerKey, u.DefaultCompanyID), r => r.Name);
-                            GetList(spinnerBillingType, "Select Billing Type", u => new SalesOrderBAL().GetBillingTypeList(u.AuthenticationToken, managerKey, u.DefaultCompanyID), r => r.Name);
-                            GetReferenceDocList();
-                            GetMaterials(u => new SalesOrderBAL().GetMaterialList(u.AuthenticationToken, managerKey, u.DefaultCompanyID));
-                        }
-                        else
-                        {
-                            AlertDialogManager.ShowAlertDialog(this, newSaleOrder.LastErrorMessage);
-                        }
-                    }
-                }
-                else
-                {
-                    Utility.ShowToasts("No Internet Connection", this);
-                }
-            }
-            catch (Exception ex)
-            {
-                progressBar.Hide();
-                Utility.ShowToasts(ex.Message, this);
-            }
-        }
-
-        void OnPick<T>(Spinner spinner, Action<T> picked)
-        {
-            spinner.ItemSelected += (c, e) =>
-            {
-                if (spinner.SelectedItemPosition > 0)
-                {
-                    picked((T)lookups[spinner][spinner.SelectedItemPosition - 1]);
-                }
-            };
-        }
-
-        /// <summary>
-        /// Fills a spinner from a look-up, with the prompt at position 0.
-        /// </summary>
-        public async void GetList(Spinner spinner, string prompt, Func<UserInfo, Task<StockPointListforNewSale>> call, Func<StockpointTable, string> text)
-        {
-            try
-            {
-                if (Utility.IsNetworkAvailable(this))
-                {
-                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
-                    if (user != null)
-                    {
-                        progressBar.Show();
-                        var receivedResult = await call(user);
-                        progressBar.Hide();
-                        if (receivedResult.Data != null)
-                        {
-                            Fill(spinner, prompt, receivedResult.Data.Table, receivedResult.Data.Table.Select(text));
-                        }
-                    }
-                }
-                else
-                {
-                    Utility.ShowToasts("No Internet Connection", this);
-                }
-            }
-            catch (Exception ex)
-            {
-                progressBar.Hide();
-                Utility.ShowToasts(ex.Message, this);
-            }
-        }
-
-        public async void GetReferenceDocList()
-        {
-            try
-            {
-                if (Utility.IsNetworkAvailable(this))
-                {
-                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
-                    if (user != null)
-                    {
-                        var receivedResult = await new SalesOrderBAL().GetReferencedocList(user.AuthenticationToken, managerKey, user.DefaultCompanyID);
-                        if (receivedResult.Data != null)
-                        {
-                            Fill(spinnerRefDoc, "Select Reference Document", receivedResult.Data.Table, receivedResult.Data.Table.Select(r => r.SupplierInvoiceNo));
-                        }
-                    }
-                }
-                else
-                {
-                    Utility.ShowToasts("No Internet Connection", this);
-                }
-            }
-            catch (Exception ex)
-            {
-                Utility.ShowToasts(ex.Message, this);
-            }
-        }
-
-        void Fill(Spinner spinner, string prompt, IList rows, IEnumerable<string> texts)
-        {
-            lookups[spinner] = rows;
-            var items = new List<string> { prompt };
-            items.AddRange(texts);
-            var dataAdapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem, items);
-            dataAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-            spinner.Adapter = dataAdapter;
-        }
-
-        public async void GetMaterials(Func<UserInfo, Task<StockPointListforNewSale>> call)
-        {
-            try
-            {
-                if (Utility.IsNetworkAvailable(this))
-                {
-                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
-                    if (user != null)
-                    {
-                        progressBar.Show();
-                        var receivedResult = await call(user);
-                        progressBar.Hide();
-                        if (receivedResult.Data != null)
-                        {
-                            materials = receivedResult.Data.Table;
-                            listMaterials.Adapter = new MaterialList_Adapter(materials);
-                        }
-                    }
-                }
-                else
-                {
-                    Utility.ShowToasts("No Internet Connection", this);
-                }
-            }
-            catch (Exception ex)
-            {
-                progressBar.Hide();
-                Utility.ShowToasts(ex.Message, this);
-            }
-        }
-
-        /// <summary>
-        /// Sends one change. On success the screen shows the document the reply carries and next
-        /// runs; a Save instead shows the server's message and OK returns to the list.
-        /// </summary>
-        public async void SetValue(Func<UserInfo, Task<SetPropertyStockPointList>> call, Action next = null, bool save = false)
-        {
-            try
-            {
-                if (Utility.IsNetworkAvailable(this))
-                {
-                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
-                    if (user != null)
-                    {
-                        progressBar.Show();
-                        var setResult = await call(user);
-                        progressBar.Hide();
-                        if (setResult.ActionResult != null && setResult.ActionResult.ActionSuccessful)
-                        {
-                            ShowDocument(setResult);
-                            next?.Invoke();
-                            if (save)
-                            {
-                                var alert = new AlertDialog.Builder(this).Create();
-                                alert.SetTitle("Alert");
-                                alert.SetMessage(setResult.ActionResult.ActionMessage);
-                                alert.SetButton("OK", (s, ev) => Finish());
-                                alert.Show();
-                            }
-                        }
-                        else
-                        {
-                            AlertDialogManager.ShowAlertDialog(this, setResult.ActionResult?.ActionMessage ?? "something went wrong");
-                        }
-                    }
-                }
-                else
-                {
-                    Utility.ShowToasts("No Internet Connection", this);
-                }
-            }
-            catch (Exception ex)
-            {
-                progressBar.Hide();
-                Utility.ShowToasts(ex.Message, this);
-            }
+                ShowDocument(reply);
+                next?.Invoke();
+            }));
         }
 
         void ShowDocument(SetPropertyStockPointList reply)
@@ -342,8 +176,7 @@ namespace MelvoBex.Activities.SalesOrder
             }
             lines = map.SaleOrderLine ?? new List<PicklistMaterialList>();
             listLines.Adapter = new NewSales_Order_Materialitems_Adapter(lines, this);
-            var schemes = reply.EntityDataSet?.FirstOrDefault()?.CustomEntity111 ?? new List<CustomEntity111>();
-            listSchemes.Adapter = new SalesOrder_Scheme_listAdapter(schemes, this);
+            listSchemes.Adapter = new SalesOrder_Scheme_listAdapter(reply.EntityDataSet?.FirstOrDefault()?.CustomEntity111 ?? new List<CustomEntity111>(), this);
         }
 
         public void deleteListitem(string itemCode, string guid)

@@ -18,15 +18,13 @@ namespace MelvoBex.Activities.Sales_Order
     /// cancellation type and remarks.
     /// </summary>
     [Activity(Label = "Sales Order")]
-    public class ViewNewSalesOrder : Activity, schemelistInterface
+    public class ViewNewSalesOrder : DocumentActivity, schemelistInterface
     {
         string managerKey, entityKey, entityID;
         TextView txtDocName, txtStatus, txtCustomer, txtTotal;
         ListView listLines, listSchemes;
         Spinner spinnerCancellationType;
-        List<StockpointTable> cancellationTypes = new List<StockpointTable>();
         EditText editTextRemarks;
-        LoadingView progressBar;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -45,17 +43,22 @@ namespace MelvoBex.Activities.Sales_Order
 
             FindViewById<Button>(Resource.Id.btnApprove).Click += (c, e) =>
             {
-                SetValue(user => new SalesOrderBAL().SetPropertyApprove(user.AuthenticationToken, managerKey, entityKey, entityID), true);
+                Act(user => new SalesOrderBAL().SetPropertyApprove(user.AuthenticationToken, managerKey, entityKey, entityID));
             };
             FindViewById<Button>(Resource.Id.btnReject).Click += (c, e) =>
             {
-                SetValue(user => new SalesOrderBAL().SetPropertyReject(user.AuthenticationToken, managerKey, entityKey, entityID), true);
+                Act(user => new SalesOrderBAL().SetPropertyReject(user.AuthenticationToken, managerKey, entityKey, entityID));
             };
+            // Cancelling sends the type, then the remarks, then saves; the first refusal stops it.
             FindViewById<Button>(Resource.Id.btnCancelOrder).Click += (c, e) =>
             {
                 if (spinnerCancellationType.SelectedItemPosition > 0)
                 {
-                    CancelOrder(Convert.ToString(cancellationTypes[spinnerCancellationType.SelectedItemPosition - 1].ID), editTextRemarks.Text.Trim());
+                    var cancellationType = Convert.ToString(((StockpointTable)lookups[spinnerCancellationType][spinnerCancellationType.SelectedItemPosition - 1]).ID);
+                    var remarks = editTextRemarks.Text.Trim();
+                    SetValue(user => new SalesOrderBAL().SetCancellationType(user.AuthenticationToken, managerKey, entityKey, entityID, cancellationType),
+                        () => SetValue(user => new SalesOrderBAL().SetCancellationRemarks(user.AuthenticationToken, managerKey, entityKey, entityID, remarks),
+                            () => Act(user => new SalesOrderBAL().DataSaveInNewSalesOrder(user.AuthenticationToken, managerKey, entityKey, entityID))));
                 }
                 else
                 {
@@ -67,52 +70,14 @@ namespace MelvoBex.Activities.Sales_Order
                 Finish();
             };
 
-            GetInformationBySalesOrderID(Intent.GetStringExtra("SOListID"));
-        }
-
-        public async void GetInformationBySalesOrderID(string soID)
-        {
-            try
-            {
-                if (Utility.IsNetworkAvailable(this))
+            Call(user => new SalesOrderBAL().GetInformationBySalesOrderID(user.AuthenticationToken, user.ProfileManagerKey, user.DefaultCompanyID, Intent.GetStringExtra("SOListID")), saleOrder =>
+                Outcome(saleOrder.IsRequestSuccessful && saleOrder.EntityDataMap?.Count > 0, saleOrder.LastErrorMessage, () =>
                 {
-                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
-                    if (user != null)
-                    {
-                        progressBar.Show();
-                        var saleOrder = await new SalesOrderBAL().GetInformationBySalesOrderID(user.AuthenticationToken, user.ProfileManagerKey, user.DefaultCompanyID, soID);
-                        progressBar.Hide();
-                        if (saleOrder.IsRequestSuccessful && saleOrder.EntityDataMap != null && saleOrder.EntityDataMap.Count > 0)
-                        {
-                            managerKey = saleOrder.ManagerKey;
-                            ShowDocument(saleOrder.EntityDataMap, saleOrder.EntityDataSet);
-                            var cancellation = await new SalesOrderBAL().GetCancellationTypeList(user.AuthenticationToken, managerKey, user.DefaultCompanyID);
-                            if (cancellation.Data != null)
-                            {
-                                cancellationTypes = cancellation.Data.Table;
-                                var items = new List<string> { "Select Cancellation Type" };
-                                items.AddRange(cancellationTypes.Select(r => r.Name));
-                                var dataAdapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem, items);
-                                dataAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-                                spinnerCancellationType.Adapter = dataAdapter;
-                            }
-                        }
-                        else
-                        {
-                            AlertDialogManager.ShowAlertDialog(this, saleOrder.LastErrorMessage);
-                        }
-                    }
-                }
-                else
-                {
-                    Utility.ShowToasts("No Internet Connection", this);
-                }
-            }
-            catch (Exception ex)
-            {
-                progressBar.Hide();
-                Utility.ShowToasts(ex.Message, this);
-            }
+                    managerKey = saleOrder.ManagerKey;
+                    ShowDocument(saleOrder.EntityDataMap, saleOrder.EntityDataSet);
+                    Call(user => new SalesOrderBAL().GetCancellationTypeList(user.AuthenticationToken, managerKey, user.DefaultCompanyID),
+                        list => Fill(spinnerCancellationType, "Select Cancellation Type", list.Data?.Table, r => r.Name));
+                }));
         }
 
         void ShowDocument(List<EntityDataMap> entityDataMap, List<NewSalesEntityDataSet> entityDataSet)
@@ -132,91 +97,21 @@ namespace MelvoBex.Activities.Sales_Order
             listSchemes.Adapter = new SalesOrder_Scheme_listAdapter(entityDataSet?.FirstOrDefault()?.CustomEntity111 ?? new List<CustomEntity111>(), this);
         }
 
-        /// <summary>
-        /// Sends the cancellation type, then the remarks, then saves; the first refusal stops it.
-        /// </summary>
-        public async void CancelOrder(string cancellationType, string remarks)
+        void SetValue(Func<UserInfo, Task<SetPropertyStockPointList>> call, Action next = null)
         {
-            try
+            Call(call, reply => Outcome(reply.ActionResult?.ActionSuccessful == true, reply.ActionResult?.ActionMessage, () =>
             {
-                if (Utility.IsNetworkAvailable(this))
-                {
-                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
-                    if (user != null)
-                    {
-                        progressBar.Show();
-                        var setResult = await new SalesOrderBAL().SetCancellationType(user.AuthenticationToken, managerKey, entityKey, entityID, cancellationType);
-                        if (setResult.ActionResult != null && setResult.ActionResult.ActionSuccessful)
-                        {
-                            setResult = await new SalesOrderBAL().SetCancellationRemarks(user.AuthenticationToken, managerKey, entityKey, entityID, remarks);
-                        }
-                        progressBar.Hide();
-                        if (setResult.ActionResult != null && setResult.ActionResult.ActionSuccessful)
-                        {
-                            SetValue(u => new SalesOrderBAL().DataSaveInNewSalesOrder(u.AuthenticationToken, managerKey, entityKey, entityID), true);
-                        }
-                        else
-                        {
-                            AlertDialogManager.ShowAlertDialog(this, setResult.ActionResult?.ActionMessage ?? "something went wrong");
-                        }
-                    }
-                }
-                else
-                {
-                    Utility.ShowToasts("No Internet Connection", this);
-                }
-            }
-            catch (Exception ex)
-            {
-                progressBar.Hide();
-                Utility.ShowToasts(ex.Message, this);
-            }
+                ShowDocument(reply.EntityDataMap, reply.EntityDataSet);
+                next?.Invoke();
+            }));
         }
 
         /// <summary>
-        /// Sends one action; the server's message is shown, and after a finishing action OK
-        /// returns to the list.
+        /// An action that ends with the server's message; OK returns to the list.
         /// </summary>
-        public async void SetValue(Func<UserInfo, Task<SetPropertyStockPointList>> call, bool finish = false)
+        void Act(Func<UserInfo, Task<SetPropertyStockPointList>> call)
         {
-            try
-            {
-                if (Utility.IsNetworkAvailable(this))
-                {
-                    var user = ANLoginManager.getInstance().GetLastLoggedUser();
-                    if (user != null)
-                    {
-                        progressBar.Show();
-                        var setResult = await call(user);
-                        progressBar.Hide();
-                        if (setResult.ActionResult != null && setResult.ActionResult.ActionSuccessful)
-                        {
-                            ShowDocument(setResult.EntityDataMap, setResult.EntityDataSet);
-                            if (finish)
-                            {
-                                var alert = new AlertDialog.Builder(this).Create();
-                                alert.SetTitle("Alert");
-                                alert.SetMessage(setResult.ActionResult.ActionMessage);
-                                alert.SetButton("OK", (s, ev) => Finish());
-                                alert.Show();
-                            }
-                        }
-                        else
-                        {
-                            AlertDialogManager.ShowAlertDialog(this, setResult.ActionResult?.ActionMessage ?? "something went wrong");
-                        }
-                    }
-                }
-                else
-                {
-                    Utility.ShowToasts("No Internet Connection", this);
-                }
-            }
-            catch (Exception ex)
-            {
-                progressBar.Hide();
-                Utility.ShowToasts(ex.Message, this);
-            }
+            Call(call, reply => Outcome(reply.ActionResult?.ActionSuccessful == true, reply.ActionResult?.ActionMessage, () => ShowAndFinish(reply.ActionResult.ActionMessage)));
         }
 
         public void getIsFOCID(string schemeCode, bool isChecked)
