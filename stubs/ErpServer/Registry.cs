@@ -26,6 +26,10 @@ public partial class Documents
 
     static readonly Ref Material = new("Material", new[] { "Code", "ID" },
         Pairs("ItemID=ID", "ItemCode=Code", "ItemName=Name", "ItemDescription=Description", "BaseItemCode", "UomName", "HSNSACCode", "Rate", "IsGenericCode", "GenericItemCode=Code"), "Invalid material");
+    static readonly Ref PurchasedMaterial = Material with { Copy = Pairs("ItemID=ID", "ItemCode=Code", "ItemName=Name", "ItemDescription=Description", "BaseItemCode", "UomName", "HSNSACCode", "Rate=PurchaseRate") };
+    static readonly Ref StockPoint = new("StockPoint", new[] { "ID" }, Pairs("BranchID=ID", "BranchName=Name", "BranchCode=Code"), "Invalid stock point");
+    static readonly Ref BillingType = new("BillingType", new[] { "ID" }, Pairs("BillingType=ID", "BillingTypeName=Name"), "Invalid billing type");
+    static readonly Ref Operator = new("Employee", new[] { "ID" }, Pairs("RequestingContactID=ID", "RequestingContactName=Name"), "Invalid operator");
 
     static bool IsTrue(JsonNode node) => string.Equals(node?.ToString(), "true", StringComparison.OrdinalIgnoreCase);
 
@@ -34,17 +38,21 @@ public partial class Documents
         if (header[property] == null || header[property].ToString() == "") throw new Refusal(message);
     }
 
-    /// <summary>Moves a stored sales order from Open to a new status, with its flag.</summary>
-    static string Decide(Documents docs, WorkingSet ws, string status, string flag)
+    /// <summary>Moves a stored document from Open to a new status in each status field, and stores it.</summary>
+    static string Decide(Documents docs, WorkingSet ws, string prefix, string status, string flag, params string[] statusFields)
     {
         var header = ws.Doc.Header;
-        if (ws.Doc.ID == 0) throw new Refusal("Save the sales order first.");
-        if ((string)header["StatusName"] != "Open") throw new Refusal(header["DocName"] + " is " + header["StatusName"] + ".");
-        header["StatusName"] = status;
-        header["FenbelixStatusName"] = status;
-        header[flag] = "true";
-        docs.Persist(ws.Doc, "SO");
+        if (ws.Doc.ID == 0) throw new Refusal("Save the document first.");
+        if ((string)header[statusFields[0]] != "Open") throw new Refusal(header["DocName"] + " is " + header[statusFields[0]] + ".");
+        foreach (var field in statusFields) header[field] = status;
+        if (flag != null) header[flag] = "true";
+        docs.Persist(ws.Doc, prefix);
         return header["DocName"] + " " + status.ToLowerInvariant() + ".";
+    }
+
+    static void RequireQuantity(Doc doc, string qty = "Qty")
+    {
+        if (!doc.LineRows.Any(l => Number(l[qty]) > 0)) throw new Refusal("Please add a material with quantity");
     }
 
     /// <summary>Each line's scheme discount: the discount times the quantity of its selected, applied schemes.</summary>
@@ -65,11 +73,11 @@ public partial class Documents
             ItemProperty = "GenericItemCode", DataSetKey = "CustomEntity111", DataSetRelation = "SchemeDetails",
             References =
             {
-                ["BranchID"] = new Ref("StockPoint", new[] { "ID" }, Pairs("BranchID=ID", "BranchName=Name", "BranchCode=Code"), "Invalid stock point"),
+                ["BranchID"] = StockPoint,
                 ["SalesPersonID"] = new Ref("SalesPerson", new[] { "ID" }, Pairs("SalesPersonID=ID", "SalesPersonName=Name"), "Invalid DSR"),
                 ["ContactCode"] = new Ref("Customer", new[] { "Code", "ID" }, Pairs("ContactID=ID", "ContactCode=Code", "ContactName=Name", "CustomerGSTIN=GSTIN", "CustomerCreditLimit=CreditLimit", "ContactCreditLimit=CreditLimit", "POS=StateCode"), "Invalid customer"),
                 ["POS"] = new Ref("PlaceOfSupply", new[] { "Code", "ID" }, Pairs("POS=Code", "POSName=Name"), "Invalid place of supply"),
-                ["BillingType"] = new Ref("BillingType", new[] { "ID" }, Pairs("BillingType=ID", "BillingTypeName=Name"), "Invalid billing type"),
+                ["BillingType"] = BillingType,
                 ["SiteReferenceNo"] = new Ref("SiteReference", new[] { "SRN" }, Pairs("SiteReferenceNo=SRN", "SiteReferenceNumber=SRN"), "Invalid site reference no."),
                 ["ShipToPartyNo"] = new Ref("ShipToParty", new[] { "Code", "ID" }, Pairs("ShipToPartyNo=Code", "ShipToPartyName=Name"), "Invalid ship-to party"),
                 ["CancellationType"] = new Ref("CancellationType", new[] { "ID", "Code" }, Pairs("CancellationType=ID", "CancellationTypeName=Name"), "Invalid cancellation type"),
@@ -85,7 +93,7 @@ public partial class Documents
                 var doc = ws.Doc;
                 Require(doc.Header, "BranchID", "Please select stock point");
                 Require(doc.Header, "ContactID", "Please select customer");
-                if (!doc.LineRows.Any(l => Number(l["Qty"]) > 0)) throw new Refusal("Please add a material with quantity");
+                RequireQuantity(doc);
                 if (doc.ID == 0)
                 {
                     doc.Header["StatusName"] = "Open";
@@ -104,10 +112,43 @@ public partial class Documents
             },
             Actions =
             {
-                ["1010426"] = (docs, ws) => Decide(docs, ws, "Approved", "IsApprove"),
-                ["1010529"] = (docs, ws) => Decide(docs, ws, "Rejected", "IsReject"),
+                ["1010426"] = (docs, ws) => Decide(docs, ws, "SO", "Approved", "IsApprove", "StatusName", "FenbelixStatusName"),
+                ["1010529"] = (docs, ws) => Decide(docs, ws, "SO", "Rejected", "IsReject", "StatusName", "FenbelixStatusName"),
                 ["1010503"] = ApplySchemes,
             },
+        },
+        ["PurchaseOrderDocument"] = new DocType
+        {
+            Name = "PurchaseOrderDocument", Code = 1003, EditView = 1000011, LineKey = "PurchaseOrderLine", LineType = "PurchaseOrderLine", ItemProperty = "ItemID",
+            OnCreate = (docs, doc) =>
+            {
+                doc.Header["ContactName"] = docs.Master("Company").FirstOrDefault(c => Number(c["ID"]) == Number(doc.Header["CompanyID"]))?["SupplierName"]?.DeepClone();
+                doc.Header["Status"] = "Draft";
+            },
+            References =
+            {
+                ["BranchID"] = StockPoint,
+                ["POS"] = new Ref("PlaceOfSupply", new[] { "ID", "Code" }, Pairs("POS=Code", "POSName=Name"), "Invalid place of supply"),
+                ["BillingType"] = BillingType,
+                ["SiteReferenceNumber"] = new Ref("SiteReference", new[] { "SRN" }, Pairs("SiteReferenceNumber=SRN"), "Invalid site reference no."),
+                ["ShipToParty"] = new Ref("ShipToParty", new[] { "Code", "ID" }, Pairs("ShipToParty=Code", "ShipToPartyName=Name"), "Invalid ship-to party"),
+                ["RequestingContactID"] = Operator,
+            },
+            LineReferences = { ["ItemID"] = PurchasedMaterial },
+            Save = (docs, ws) =>
+            {
+                var doc = ws.Doc;
+                Require(doc.Header, "BranchID", "Please select stock point");
+                RequireQuantity(doc);
+                if (doc.ID == 0)
+                {
+                    doc.Header["Status"] = "Open";
+                    doc.Header["StatusName"] = "Open";
+                }
+                docs.Persist(doc, "PO");
+                return "Purchase Order " + doc.Header["DocName"] + " saved.";
+            },
+            Actions = { ["1000152"] = (docs, ws) => Decide(docs, ws, "PO", "Approved", null, "Status", "StatusName") },
         },
     };
 
@@ -115,6 +156,7 @@ public partial class Documents
     static readonly Dictionary<string, Func<Documents, Session, IEnumerable<JsonObject>>> Views = new()
     {
         ["1000033"] = (docs, session) => docs.List("SaleOrderDocument", session),
+        ["1000009"] = (docs, session) => docs.List("PurchaseOrderDocument", session),
     };
 
     /// <summary>Look-ups by FieldID; the working set is that of the ManagerKey, if any.</summary>
@@ -130,6 +172,12 @@ public partial class Documents
         ["1000503"] = (docs, ws) => docs.Master("ShipToParty"),
         ["59190"] = (docs, ws) => docs.Master("CancellationType"),
         ["1001028"] = (docs, ws) => docs.Master("Material"),
+        ["7884"] = (docs, ws) => docs.Master("StockPoint"),
+        ["1001454"] = (docs, ws) => docs.Master("PlaceOfSupply"),
+        ["1000162"] = (docs, ws) => docs.Master("BillingType"),
+        ["1000158"] = (docs, ws) => docs.Master("SiteReference"),
+        ["1000157"] = (docs, ws) => docs.Master("ShipToParty"),
+        ["1001710"] = (docs, ws) => docs.Master("Employee"),
         ["1000501"] = (docs, ws) => docs.StoredOf("PurchaseInvoiceDocument").Select(d => new JsonObject
         {
             ["ID"] = d.ID, ["Supplier Invoice No"] = d.Header["SupplierInvoiceNo"]?.DeepClone(), ["Supplier Invoice Date"] = d.Header["SupplierInvoiceDate"]?.DeepClone(),

@@ -27,6 +27,7 @@ namespace MelvoBex.Activities.Login
         static readonly Dictionary<string, Func<Fragment>> fragmentsByViewID = new Dictionary<string, Func<Fragment>>
         {
             ["1000033"] = () => new Fragments.Sales_Order.ListOfSalesOrders_fragment(),
+            ["1000009"] = () => new Fragments.Purchase_Order.PurchaseOrder_list(),
         };
 
         ExpandableListView navList;
