@@ -2,6 +2,7 @@
 // typed commands on the UI thread, waits until the app is idle and prints the screen.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Android.App;
@@ -140,6 +141,12 @@ namespace Device
                 if (view is Spinner spinner)
                     text.Append(" " + string.Join(" ", spinner.Rows.Select((r, i) => (i == spinner.SelectedItemPosition ? "*" : "") + i + ":" + Texts(r))));
                 text.AppendLine();
+                if (view is MikePhil.Charting.Charts.LineChart chart)
+                {
+                    text.AppendLine(indent + "  \"" + chart.Description.Text + "\"");
+                    foreach (MikePhil.Charting.Data.LineDataSet set in chart.Data?.DataSets ?? new List<MikePhil.Charting.Interfaces.Datasets.ILineDataSet>())
+                        text.AppendLine(indent + "  " + set.Label + ": " + string.Join(" ", set.Entries.Select(e => "(" + e.X.ToString("0.##", CultureInfo.InvariantCulture) + ", " + e.Y.ToString("0.##", CultureInfo.InvariantCulture) + ")")));
+                }
                 if (view is AdapterView list && !(view is Spinner))
                     for (int i = 0; i < list.Rows.Count; i++) text.AppendLine(indent + "  [" + i + "] " + Texts(list.Rows[i]));
             }

@@ -3,6 +3,7 @@
 // Save, PerformAction, StoreAction) driven by the per-type rules in Registry.cs.
 using System.Globalization;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 
 namespace ErpServer;
 
@@ -11,9 +12,9 @@ public class Doc
     public string Type;
     public JsonObject Header;
     public JsonArray Lines = new();
-    public JsonArray Schemes = new();
+    public JsonArray DataSet = new();
 
-    public Doc Copy() => new() { Type = Type, Header = (JsonObject)Header.DeepClone(), Lines = (JsonArray)Lines.DeepClone(), Schemes = (JsonArray)Schemes.DeepClone() };
+    public Doc Copy() => new() { Type = Type, Header = (JsonObject)Header.DeepClone(), Lines = (JsonArray)Lines.DeepClone(), DataSet = (JsonArray)DataSet.DeepClone() };
     public long ID => (long)Documents.Number(Header["ID"]);
     public IEnumerable<JsonObject> LineRows => Lines.Select(l => l.AsObject());
 }
@@ -44,6 +45,11 @@ public partial class Documents
         foreach (var item in seed ?? new JsonArray())
         {
             var doc = new Doc { Type = (string)item["Type"], Header = item["Header"].AsObject().DeepClone().AsObject(), Lines = (JsonArray)(item["Lines"]?.DeepClone() ?? new JsonArray()) };
+            // Dates written as "today", "today-3" or "today 10:15" are taken from the day the server starts.
+            foreach (var (name, value) in doc.Header.ToList())
+                if (value is JsonValue v && v.ToString() is var text && Regex.Match(text, @"^today([+-]\d+)?(?: (\d\d:\d\d))?$") is { Success: true } m)
+                    doc.Header[name] = DateTime.Today.AddDays(m.Groups[1].Success ? int.Parse(m.Groups[1].Value) : 0)
+                        .Add(m.Groups[2].Success ? TimeSpan.Parse(m.Groups[2].Value) : TimeSpan.Zero).ToString("yyyy-MM-ddTHH:mm:ss");
             var type = Types[doc.Type];
             doc.Header["Guid"] = Guid.NewGuid().ToString();
             doc.Header["EntityType"] = type.Code;
@@ -166,7 +172,7 @@ public partial class Documents
         foreach (var line in doc.LineRows)
             map.Add(new JsonObject { ["EntityKey"] = (string)line["GUID"], ["EntityID"] = (long)Number(line["ID"]), ["EntityName"] = type.LineType, ["Properties"] = Properties(line) });
         var dataSet = new JsonArray();
-        if (type.DataSetKey != null) dataSet.Add(new JsonObject { [type.DataSetKey] = doc.Schemes.DeepClone() });
+        if (type.DataSetKey != null) dataSet.Add(new JsonObject { [type.DataSetKey] = doc.DataSet.DeepClone() });
         return new JsonObject
         {
             ["IsRequestSuccessful"] = true, ["ErrorCode"] = 0, ["ManagerKey"] = managerKey, ["EntityVersion"] = ws.Version.ToString(),
@@ -207,7 +213,7 @@ public partial class Documents
                     Recompute(doc);
                     break;
                 case "Save":
-                    message = type.Save(this, ws);
+                    message = (type.Save ?? throw new Refusal("Unsupported action"))(this, ws);
                     break;
                 case "PerformAction":
                 case "StoreAction":
@@ -258,7 +264,7 @@ public partial class Documents
     void SetRow(Doc doc, DocType type, string relation, string entityType, string guid, string name, JsonNode value)
     {
         bool dataSet = type.DataSetKey != null && (relation == type.DataSetRelation || entityType == type.DataSetKey);
-        var rows = dataSet ? doc.Schemes : doc.Lines;
+        var rows = dataSet ? doc.DataSet : doc.Lines;
         List<JsonObject> targets;
         if (!dataSet && name == type.ItemProperty && (guid == "" || !rows.Any(r => (string)r["GUID"] == guid)))
         {
@@ -310,7 +316,7 @@ public partial class Documents
 
     void RebuildSchemes(Doc doc)
     {
-        var old = doc.Schemes.Select(s => s.AsObject()).ToList();
+        var old = doc.DataSet.Select(s => s.AsObject()).ToList();
         var date = ((string)doc.Header["DocDate"] ?? Now)[..10];
         var customer = doc.Header["ContactID"]?.ToString();
         var rows = new JsonArray();
@@ -333,7 +339,7 @@ public partial class Documents
                     ["EntityState"] = "1", ["GUID"] = kept?["GUID"]?.ToString() ?? Guid.NewGuid().ToString(),
                 });
             }
-        doc.Schemes = rows;
+        doc.DataSet = rows;
     }
 
     /// <summary>Checks, numbers and stores the document; a stored one is replaced.</summary>

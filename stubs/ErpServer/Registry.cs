@@ -59,10 +59,10 @@ public partial class Documents
     static string ApplySchemes(Documents docs, WorkingSet ws)
     {
         foreach (var line in ws.Doc.LineRows)
-            line["SchemeDiscount"] = Money(ws.Doc.Schemes.Where(s => s["ItemID"].ToString() == line["ItemID"]?.ToString() && IsTrue(s["Select"]) && IsTrue(s["IsApplied"]))
+            line["SchemeDiscount"] = Money(ws.Doc.DataSet.Where(s => s["ItemID"].ToString() == line["ItemID"]?.ToString() && IsTrue(s["Select"]) && IsTrue(s["IsApplied"]))
                 .Sum(s => Number(s["Discount"]) * Number(line["Qty"])));
         docs.Recompute(ws.Doc);
-        return "Schemes applied.";
+        return "DataSet applied.";
     }
 
     public static readonly Dictionary<string, DocType> Types = new()
@@ -150,6 +150,31 @@ public partial class Documents
             },
             Actions = { ["1000152"] = (docs, ws) => Decide(docs, ws, "PO", "Approved", null, "Status", "StatusName") },
         },
+        ["SaleInvoiceDocument"] = new DocType
+        {
+            Name = "SaleInvoiceDocument", Code = 1013, EditView = 1000038, LineKey = "SaleInvoiceLine", LineType = "SaleInvoiceLine",
+            DataSetKey = "CustomEntity111", DataSetRelation = "SchemeDetails",
+        },
+        ["SaleReturnRequisitionDocument"] = new DocType
+        {
+            Name = "SaleReturnRequisitionDocument", Code = 1015, EditView = 1000044, LineKey = "SaleReturnRequisitionLine", LineType = "SaleReturnRequisitionLine",
+        },
+        ["CustomEntity180"] = new DocType
+        {
+            Name = "CustomEntity180", Code = 180, EditView = 1010307, DataSetKey = "CustomEntity181", DataSetIsText = true,
+            OnCreate = (docs, doc) =>
+            {
+                doc.Header["AllowedDateRanges"] = string.Join(",", docs.Master("DateRange").Select(r => r["ID"].ToString()));
+                doc.Header["GenerateReport"] = "";
+            },
+            References =
+            {
+                ["ContactCode"] = new Ref("Customer", new[] { "Code", "ID" }, Pairs("ContactID=ID", "ContactCode=Code", "ContactName=Name"), "Invalid customer"),
+                ["DateRange"] = new Ref("DateRange", new[] { "ID" }, Pairs("DateRange=ID", "DateRangeDescription=Description", "DateRangeRule=Rule"), "Invalid date range"),
+            },
+            OnHeaderSet = SetDates,
+            Actions = { ["1010746"] = Ledger },
+        },
     };
 
     /// <summary>Document lists and reports by ViewID.</summary>
@@ -157,6 +182,9 @@ public partial class Documents
     {
         ["1000033"] = (docs, session) => docs.List("SaleOrderDocument", session),
         ["1000009"] = (docs, session) => docs.List("PurchaseOrderDocument", session),
+        ["1010349"] = (docs, session) => docs.CreditNotes(),
+        ["1010347"] = (docs, session) => docs.HourlySales(),
+        ["1010348"] = (docs, session) => docs.HourlySales(),
     };
 
     /// <summary>Look-ups by FieldID; the working set is that of the ManagerKey, if any.</summary>
@@ -178,6 +206,7 @@ public partial class Documents
         ["1000158"] = (docs, ws) => docs.Master("SiteReference"),
         ["1000157"] = (docs, ws) => docs.Master("ShipToParty"),
         ["1001710"] = (docs, ws) => docs.Master("Employee"),
+        ["1003038"] = (docs, ws) => docs.Master("Customer"),
         ["1000501"] = (docs, ws) => docs.StoredOf("PurchaseInvoiceDocument").Select(d => new JsonObject
         {
             ["ID"] = d.ID, ["Supplier Invoice No"] = d.Header["SupplierInvoiceNo"]?.DeepClone(), ["Supplier Invoice Date"] = d.Header["SupplierInvoiceDate"]?.DeepClone(),

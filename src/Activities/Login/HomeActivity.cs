@@ -28,6 +28,10 @@ namespace MelvoBex.Activities.Login
         {
             ["1000033"] = () => new Fragments.Sales_Order.ListOfSalesOrders_fragment(),
             ["1000009"] = () => new Fragments.Purchase_Order.PurchaseOrder_list(),
+            ["1010349"] = () => new Fragments.Reports.CNSummary_fargment(),
+            ["1010307"] = () => new Fragments.Reports.FVR_Fragment(),
+            ["1010348"] = () => new Fragments.Reports.sale_value_chart_fragment(),
+            ["1010347"] = () => new Fragments.Reports.sale_count_chart_fragment(),
         };
 
         ExpandableListView navList;
