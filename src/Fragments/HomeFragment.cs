@@ -22,7 +22,7 @@ namespace MelvoBex.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             // Inflate the layout for this fragment
-            var view = inflater.Inflate(Resource.Layout.fragment_home, container, true);
+            var view = inflater.Inflate(Resource.Layout.fragment_home, container, false);
             textViewUserName = view.FindViewById<TextView>(Resource.Id.LoginName);
             // Throws if no user is stored; this screen assumes a signed-in user.
             textViewUserName.Text = "Welcome " + Utils.ANLoginManager.getInstance().GetLastLoggedUser().Name;
@@ -61,9 +61,9 @@ namespace MelvoBex.Fragments
                 FragmentTransaction fragmentTransaction = FragmentManager.BeginTransaction().Replace(Resource.Id.fragement_holder, changePasswordfragment);
                 fragmentTransaction.Commit();
             };
-            // The base returns null; the layout is already attached to container by the inflate
-            // above, so it still appears.
-            return base.OnCreateView(inflater, container, savedInstanceState);
+            // The view is returned rather than attached to container, so a replacing fragment
+            // takes it off the screen.
+            return view;
         }
     }
 }

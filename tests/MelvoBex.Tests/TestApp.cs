@@ -42,7 +42,7 @@ public sealed class TestApp : IDisposable
     public string OpenMenu(string label)
     {
         if (!Screen.Contains("== HomeActivity ==")) SignIn("ravi", "ravi@123");
-        var row = Screen.Split('\n').SkipWhile(l => !l.Contains("navList")).Skip(1).First(l => l.EndsWith("] " + label));
+        var row = Screen.Split('\n').SkipWhile(l => !l.Contains("navList")).Skip(1).Last(l => l.EndsWith("] " + label));
         return Run("row navList " + row.Trim().Split(']')[0].TrimStart('['));
     }
 

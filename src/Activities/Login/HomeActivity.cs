@@ -22,7 +22,7 @@ namespace MelvoBex.Activities.Login
     {
         /// <summary>
         /// The list screen for each list view a profile link can name; links to other views are
-        /// left out of the menu.
+        /// left out of the menu. "Home" is the home menu, always the first entry.
         /// </summary>
         static readonly Dictionary<string, Func<Fragment>> fragmentsByViewID = new Dictionary<string, Func<Fragment>>
         {
@@ -32,6 +32,7 @@ namespace MelvoBex.Activities.Login
             ["1010307"] = () => new Fragments.Reports.FVR_Fragment(),
             ["1010348"] = () => new Fragments.Reports.sale_value_chart_fragment(),
             ["1010347"] = () => new Fragments.Reports.sale_count_chart_fragment(),
+            ["Home"] = () => new Fragments.HomeFragment(),
         };
 
         ExpandableListView navList;
@@ -53,6 +54,7 @@ namespace MelvoBex.Activities.Login
                 MainAppclass.ToolbarTitle = name;
                 FragmentManager.BeginTransaction().Replace(Resource.Id.fragement_holder, fragmentsByViewID[link.ActionEntityViewID]()).Commit();
             };
+            FragmentManager.BeginTransaction().Replace(Resource.Id.fragement_holder, new Fragments.HomeFragment()).Commit();
             GetProfileLinks();
         }
 
@@ -77,6 +79,7 @@ namespace MelvoBex.Activities.Login
                             links = profile.Entity.EntityActions
                                 .Where(a => a.ActionEntityViewID != null && fragmentsByViewID.ContainsKey(a.ActionEntityViewID))
                                 .OrderBy(a => Convert.ToInt32(a.OrderIndex)).ToList();
+                            links.Insert(0, new EntityActions { Name = "Home", Group1 = "Home", ActionEntityViewID = "Home" });
                             var menu = new Dictionary<string, List<ExpandedMneuModel>>();
                             foreach (var link in links)
                             {
