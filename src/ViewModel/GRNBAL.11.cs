@@ -30,7 +30,7 @@ namespace MelvoBex.ViewModel
                     // result.
                     jsData.AuthenticationToken = authenticationToken.Trim();
                     jsData.ManagerKey = managerKey.Trim();
-                    jsData.EntityType = "PurchaseOrderDocument"; 
+                    jsData.EntityType = "PurchaseInvoiceDocument";
                     jsData.EntityID = entityID;
                     jsData.EntityViewID = "1000068";
                     jsData.ActionType = "Save";

@@ -17,7 +17,7 @@ namespace MelvoBex.ViewModel
     {
 
         /// <summary>
-        /// Sends one SetProperty action for the supplier invoice number and returns the parsed
+        /// Sends one SetProperty action for the stock point (BranchID) and returns the parsed
         /// reply. The returned object is never null from a failed call: any exception or
         /// non-success status yields a new empty SetPropertyStockPointList.
         /// </summary>
@@ -44,7 +44,7 @@ namespace MelvoBex.ViewModel
                     jsonContent.EntityID = "";
                     jsonContent.EntityViewID = "1000068";
                     jsonContent.ActionType = "SetProperty";
-                    jsonContent.PropertyName = "FenbelixInvoiceNo";
+                    jsonContent.PropertyName = "BranchID";
                     jsonContent.PropertyStringValue = propertyStringValue;
                     jsonContent.Guid = guid.Trim();
                     jsonContent.ParentGuid = "";

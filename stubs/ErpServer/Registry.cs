@@ -65,6 +65,27 @@ public partial class Documents
         return "DataSet applied.";
     }
 
+    /// <summary>A stored document named by its ID or its DocName.</summary>
+    public Doc Source(string type, JsonNode value) =>
+        StoredOf(type).FirstOrDefault(d => d.ID.ToString() == value?.ToString() || string.Equals((string)d.Header["DocName"], value?.ToString(), StringComparison.OrdinalIgnoreCase));
+
+    /// <summary>Receiving against a purchase order: its supplier and stock point, and each line still pending.</summary>
+    static void ReceiveFrom(Documents docs, Doc doc, string name)
+    {
+        if (name != "FenbelixCreateFrom") return;
+        var order = docs.Source("PurchaseOrderDocument", doc.Header[name]);
+        if (order == null || (string)order.Header["Status"] != "Approved") throw new Refusal("Select an approved purchase order");
+        doc.Header["FenbelixCreateFrom"] = order.Header["DocName"]?.DeepClone();
+        foreach (var copied in new[] { "ContactName", "BranchID", "BranchName", "BranchCode" }) doc.Header[copied] = order.Header[copied]?.DeepClone();
+        doc.Lines = new JsonArray(order.LineRows.Where(l => Number(l["Qty"]) > Number(l["ReceivedQty"])).Select(l => (JsonNode)new JsonObject
+        {
+            ["GUID"] = Guid.NewGuid().ToString(), ["ID"] = 0, ["POLineID"] = l["ID"]?.DeepClone(), ["ItemID"] = l["ItemID"]?.DeepClone(), ["ItemCode"] = l["ItemCode"]?.DeepClone(),
+            ["ItemName"] = l["ItemName"]?.DeepClone(), ["HSNSACCode"] = l["HSNSACCode"]?.DeepClone(), ["UomName"] = l["UomName"]?.DeepClone(), ["Rate"] = l["Rate"]?.DeepClone(),
+            ["OrderedQty"] = l["Qty"]?.DeepClone(), ["PendingQty"] = (Number(l["Qty"]) - Number(l["ReceivedQty"])).ToString(), ["VirtualQty"] = (Number(l["Qty"]) - Number(l["ReceivedQty"])).ToString(),
+            ["QtyDamaged"] = "0", ["5"] = "0.00", ["7"] = "0.00",
+        }).ToArray());
+    }
+
     public static readonly Dictionary<string, DocType> Types = new()
     {
         ["SaleOrderDocument"] = new DocType
@@ -150,6 +171,44 @@ public partial class Documents
             },
             Actions = { ["1000152"] = (docs, ws) => Decide(docs, ws, "PO", "Approved", null, "Status", "StatusName") },
         },
+        ["PurchaseInvoiceDocument"] = new DocType
+        {
+            Name = "PurchaseInvoiceDocument", Code = 1005, EditView = 1000068, LineKey = "PurchaseInvoiceLine", LineType = "PurchaseInvoiceLine", QtyProperty = "VirtualQty",
+            References =
+            {
+                ["BranchID"] = StockPoint,
+                ["FenbelixInvoiceNo"] = new Ref("SupplierInvoice", new[] { "SupplierInvoiceNo", "ID" }, Pairs("FenbelixInvoiceNo=SupplierInvoiceNo", "SupplierInvoiceNo", "SupplierInvoiceDate"), "Invalid supplier invoice"),
+                ["AccountID"] = new Ref("Account", new[] { "ID" }, Pairs("AccountID=ID", "AccountName=Name"), "Invalid account"),
+            },
+            LineReferences = { ["ReasonForDamage"] = new Ref("DamageReason", new[] { "ID" }, Pairs("ReasonForDamage=ID", "ReasonForDamageName=Name"), "Invalid damage reason") },
+            OnHeaderSet = ReceiveFrom,
+            OnLineSet = (docs, doc, line, name) =>
+            {
+                if (Number(line["VirtualQty"]) < 0 || Number(line["QtyDamaged"]) < 0) throw new Refusal("Quantity cannot be negative.");
+                if (Number(line["VirtualQty"]) + Number(line["QtyDamaged"]) > Number(line["PendingQty"]))
+                    throw new Refusal("Received and damaged quantity exceed the pending quantity " + line["PendingQty"] + ".");
+            },
+            Save = (docs, ws) =>
+            {
+                var doc = ws.Doc;
+                Require(doc.Header, "FenbelixCreateFrom", "Please select purchase order");
+                RequireQuantity(doc, "VirtualQty");
+                doc.Header["SupplierInvoiceNo"] ??= "";
+                doc.Header["SupplierInvoiceDate"] ??= "";
+                doc.Header["Status"] = "Received";
+                var order = docs.Source("PurchaseOrderDocument", doc.Header["FenbelixCreateFrom"]);
+                foreach (var line in doc.LineRows)
+                {
+                    var ordered = order.LineRows.First(l => l["ID"]?.ToString() == line["POLineID"]?.ToString());
+                    ordered["ReceivedQty"] = (Number(ordered["ReceivedQty"]) + Number(line["VirtualQty"]) + Number(line["QtyDamaged"])).ToString();
+                }
+                docs.Persist(order, "PO");
+                var invoice = docs.Master("SupplierInvoice").FirstOrDefault(i => i["SupplierInvoiceNo"]?.ToString() == doc.Header["SupplierInvoiceNo"].ToString());
+                if (invoice != null) invoice["Received"] = true;
+                docs.Persist(doc, "GRN");
+                return "GRN " + doc.Header["DocName"] + " saved.";
+            },
+        },
         ["SaleInvoiceDocument"] = new DocType
         {
             Name = "SaleInvoiceDocument", Code = 1013, EditView = 1000038, LineKey = "SaleInvoiceLine", LineType = "SaleInvoiceLine",
@@ -182,6 +241,7 @@ public partial class Documents
     {
         ["1000033"] = (docs, session) => docs.List("SaleOrderDocument", session),
         ["1000009"] = (docs, session) => docs.List("PurchaseOrderDocument", session),
+        ["1000064"] = (docs, session) => docs.List("PurchaseInvoiceDocument", session),
         ["1010349"] = (docs, session) => docs.CreditNotes(),
         ["1010347"] = (docs, session) => docs.HourlySales(),
         ["1010348"] = (docs, session) => docs.HourlySales(),
@@ -207,6 +267,11 @@ public partial class Documents
         ["1000157"] = (docs, ws) => docs.Master("ShipToParty"),
         ["1001710"] = (docs, ws) => docs.Master("Employee"),
         ["1003038"] = (docs, ws) => docs.Master("Customer"),
+        ["1000916"] = (docs, ws) => docs.Master("SupplierInvoice").Where(i => !IsTrue(i["Received"])),
+        ["1000819"] = (docs, ws) => docs.StoredOf("PurchaseOrderDocument").Where(d => (string)d.Header["Status"] == "Approved" && d.LineRows.Any(l => Number(l["Qty"]) > Number(l["ReceivedQty"])))
+            .Select(d => new JsonObject { ["ID"] = d.ID, ["Code"] = d.Header["DocName"]?.DeepClone(), ["Name"] = d.Header["DocName"]?.DeepClone(), ["DocName"] = d.Header["DocName"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone() }),
+        ["7413"] = (docs, ws) => docs.Master("Account"),
+        ["1000316"] = (docs, ws) => docs.Master("DamageReason"),
         ["1000501"] = (docs, ws) => docs.StoredOf("PurchaseInvoiceDocument").Select(d => new JsonObject
         {
             ["ID"] = d.ID, ["Supplier Invoice No"] = d.Header["SupplierInvoiceNo"]?.DeepClone(), ["Supplier Invoice Date"] = d.Header["SupplierInvoiceDate"]?.DeepClone(),
