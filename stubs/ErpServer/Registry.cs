@@ -86,6 +86,21 @@ public partial class Documents
         }).ToArray());
     }
 
+    /// <summary>A return from a goods receipt: its supplier, stock point and invoice, and each line still returnable.</summary>
+    static void ReturnFrom(Documents docs, Doc doc, string name)
+    {
+        if (name != "CreateFrom") return;
+        var receipt = docs.Source("PurchaseInvoiceDocument", doc.Header[name]) ?? throw new Refusal("Invalid purchase invoice");
+        doc.Header["CreateFrom"] = receipt.Header["DocName"]?.DeepClone();
+        foreach (var copied in new[] { "ContactName", "BranchID", "BranchName", "SupplierInvoiceNo", "BillingTypeName" }) doc.Header[copied] = receipt.Header[copied]?.DeepClone();
+        doc.Lines = new JsonArray(receipt.LineRows.Where(l => Number(l["VirtualQty"]) > Number(l["ReturnedQty"])).Select(l => (JsonNode)new JsonObject
+        {
+            ["GUID"] = Guid.NewGuid().ToString(), ["ID"] = 0, ["GRNLineID"] = l["ID"]?.DeepClone(), ["ItemID"] = l["ItemID"]?.DeepClone(), ["ItemCode"] = l["ItemCode"]?.DeepClone(),
+            ["ItemName"] = l["ItemName"]?.DeepClone(), ["ItemDescription"] = l["ItemName"]?.DeepClone(), ["UomName"] = l["UomName"]?.DeepClone(), ["Rate"] = l["Rate"]?.DeepClone(),
+            ["ReceivedQty"] = l["VirtualQty"]?.DeepClone(), ["RemainingQty"] = (Number(l["VirtualQty"]) - Number(l["ReturnedQty"])).ToString(), ["Qty"] = "0", ["CancellationRemarks"] = "",
+        }).ToArray());
+    }
+
     public static readonly Dictionary<string, DocType> Types = new()
     {
         ["SaleOrderDocument"] = new DocType
@@ -209,6 +224,34 @@ public partial class Documents
                 return "GRN " + doc.Header["DocName"] + " saved.";
             },
         },
+        ["PurchaseRetRequisitionDocument"] = new DocType
+        {
+            Name = "PurchaseRetRequisitionDocument", Code = 1007, EditView = 1000081, LineKey = "PurchaseRetRequisitionLine", LineType = "PurchaseRetRequisitionLine",
+            References = { ["BranchID"] = StockPoint, ["RequestingContactID"] = Operator },
+            OnHeaderSet = ReturnFrom,
+            OnLineSet = (docs, doc, line, name) =>
+            {
+                if (Number(line["Qty"]) < 0 || Number(line["Qty"]) > Number(line["RemainingQty"]))
+                    throw new Refusal("Return quantity must be between 0 and " + line["RemainingQty"] + ".");
+            },
+            Save = (docs, ws) =>
+            {
+                var doc = ws.Doc;
+                Require(doc.Header, "CreateFrom", "Please select purchase invoice");
+                RequireQuantity(doc);
+                doc.Header["Status"] = "Pending Approval";
+                var receipt = docs.Source("PurchaseInvoiceDocument", doc.Header["CreateFrom"]);
+                foreach (var line in doc.LineRows)
+                {
+                    line["PRetApprovedQty"] = "0";
+                    var received = receipt.LineRows.First(l => l["ID"]?.ToString() == line["GRNLineID"]?.ToString());
+                    received["ReturnedQty"] = (Number(received["ReturnedQty"]) + Number(line["Qty"])).ToString();
+                }
+                docs.Persist(receipt, "GRN");
+                docs.Persist(doc, "PR");
+                return "Purchase Return " + doc.Header["DocName"] + " saved.";
+            },
+        },
         ["SaleInvoiceDocument"] = new DocType
         {
             Name = "SaleInvoiceDocument", Code = 1013, EditView = 1000038, LineKey = "SaleInvoiceLine", LineType = "SaleInvoiceLine",
@@ -242,6 +285,7 @@ public partial class Documents
         ["1000033"] = (docs, session) => docs.List("SaleOrderDocument", session),
         ["1000009"] = (docs, session) => docs.List("PurchaseOrderDocument", session),
         ["1000064"] = (docs, session) => docs.List("PurchaseInvoiceDocument", session),
+        ["1000082"] = (docs, session) => docs.List("PurchaseRetRequisitionDocument", session),
         ["1010349"] = (docs, session) => docs.CreditNotes(),
         ["1010347"] = (docs, session) => docs.HourlySales(),
         ["1010348"] = (docs, session) => docs.HourlySales(),
@@ -271,6 +315,11 @@ public partial class Documents
         ["1000819"] = (docs, ws) => docs.StoredOf("PurchaseOrderDocument").Where(d => (string)d.Header["Status"] == "Approved" && d.LineRows.Any(l => Number(l["Qty"]) > Number(l["ReceivedQty"])))
             .Select(d => new JsonObject { ["ID"] = d.ID, ["Code"] = d.Header["DocName"]?.DeepClone(), ["Name"] = d.Header["DocName"]?.DeepClone(), ["DocName"] = d.Header["DocName"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone() }),
         ["7413"] = (docs, ws) => docs.Master("Account"),
+        ["1000827"] = (docs, ws) => docs.StoredOf("PurchaseInvoiceDocument").Select(d => new JsonObject
+        {
+            ["ID"] = d.ID, ["Code"] = d.Header["DocName"]?.DeepClone(), ["Name"] = d.Header["DocName"]?.DeepClone(), ["DocName"] = d.Header["DocName"]?.DeepClone(),
+            ["SupplierInvoiceNo"] = d.Header["SupplierInvoiceNo"]?.DeepClone(), ["SupplierInvoiceDate"] = d.Header["SupplierInvoiceDate"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone(),
+        }),
         ["1000316"] = (docs, ws) => docs.Master("DamageReason"),
         ["1000501"] = (docs, ws) => docs.StoredOf("PurchaseInvoiceDocument").Select(d => new JsonObject
         {
