@@ -101,6 +101,49 @@ public partial class Documents
         }).ToArray());
     }
 
+    /// <summary>The distributor's stored purchase-return lines that no approval has decided yet.</summary>
+    static string PendingReturns(Documents docs, WorkingSet ws)
+    {
+        var header = ws.Doc.Header;
+        Require(header, "Distributor", "Select Distributor");
+        ws.Doc.DataSet = new JsonArray(docs.StoredOf("PurchaseRetRequisitionDocument")
+            .Where(d => Number(d.Header["CompanyID"]) == Number(header["Distributor"]))
+            .SelectMany(d => d.LineRows.Where(l => !IsTrue(l["Decided"])).Select(l => (JsonNode)new JsonObject
+            {
+                ["ID"] = l["ID"]?.DeepClone(), ["DocID"] = d.ID, ["EntityType"] = 1007, ["ViewID"] = 1000081, ["DocName"] = d.Header["DocName"]?.DeepClone(),
+                ["DocDate"] = d.Header["DocDate"]?.DeepClone(), ["Material"] = l["ItemCode"]?.DeepClone(), ["MaterialDescription"] = l["ItemName"]?.DeepClone(),
+                ["UOM"] = l["UomName"]?.DeepClone(), ["ReturnedQty"] = (long)Number(l["Qty"]), ["ReturnRate"] = Number(l["Rate"]), ["ApprovedQty"] = 0, ["RejectedQty"] = 0,
+                ["Approve"] = false, ["Reject"] = false, ["BranchID"] = d.Header["BranchID"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone(),
+                ["RequisitionLineID"] = l["ID"]?.DeepClone(), ["Remarks"] = "", ["SupplierInvoiceNo"] = d.Header["SupplierInvoiceNo"]?.DeepClone(), ["ParentLineID"] = 0,
+                ["GUID"] = Guid.NewGuid().ToString(),
+            })).ToArray());
+        return "";
+    }
+
+    /// <summary>Writes each approved row back to its return line; a return whose lines are all decided gets its outcome.</summary>
+    static string ApplyApprovals(Documents docs, WorkingSet ws)
+    {
+        var decided = ws.Doc.DataSet.Select(r => r.AsObject()).Where(r => IsTrue(r["Approve"]) || Number(r["ApprovedQty"]) > 0).ToList();
+        if (decided.Count == 0) throw new Refusal("Nothing to save");
+        foreach (var row in decided)
+        {
+            var stored = docs.StoredOf("PurchaseRetRequisitionDocument").First(d => d.ID == (long)Number(row["DocID"]));
+            var line = stored.LineRows.First(l => l["ID"]?.ToString() == row["RequisitionLineID"]?.ToString());
+            line["PRetApprovedQty"] = Number(row["ApprovedQty"]).ToString();
+            line["QtyRejected"] = Number(row["RejectedQty"]).ToString();
+            line["Remarks"] = row["Remarks"]?.DeepClone();
+            line["Decided"] = true;
+            if (stored.LineRows.All(l => IsTrue(l["Decided"])))
+            {
+                var approved = stored.LineRows.Sum(l => Number(l["PRetApprovedQty"]));
+                stored.Header["Status"] = approved == 0 ? "Rejected" : approved == stored.LineRows.Sum(l => Number(l["Qty"])) ? "Approved" : "Partially Approved";
+                stored.Header["StatusName"] = stored.Header["Status"]?.DeepClone();
+            }
+        }
+        ws.Doc.DataSet = new JsonArray(ws.Doc.DataSet.Where(r => !decided.Contains(r.AsObject())).Select(r => r.DeepClone()).ToArray());
+        return "Purchase return approval saved.";
+    }
+
     public static readonly Dictionary<string, DocType> Types = new()
     {
         ["SaleOrderDocument"] = new DocType
@@ -240,6 +283,7 @@ public partial class Documents
                 Require(doc.Header, "CreateFrom", "Please select purchase invoice");
                 RequireQuantity(doc);
                 doc.Header["Status"] = "Pending Approval";
+                doc.Header["StatusName"] = "Pending Approval";
                 var receipt = docs.Source("PurchaseInvoiceDocument", doc.Header["CreateFrom"]);
                 foreach (var line in doc.LineRows)
                 {
@@ -251,6 +295,24 @@ public partial class Documents
                 docs.Persist(doc, "PR");
                 return "Purchase Return " + doc.Header["DocName"] + " saved.";
             },
+        },
+        ["CustomEntity28"] = new DocType
+        {
+            Name = "CustomEntity28", Code = 28, EditView = 1000028, DataSetKey = "CustomEntity29",
+            References = { ["Distributor"] = new Ref("Company", new[] { "ID" }, Pairs("Distributor=ID", "DistributorName=Name"), "Invalid distributor") },
+            OnDataSetRowSet = (docs, doc, row, name) =>
+            {
+                if (name == "Approve" && IsTrue(row["Approve"]))
+                {
+                    if (Number(row["ApprovedQty"]) == 0) row["ApprovedQty"] = row["ReturnedQty"]?.DeepClone();
+                    row["Reject"] = false;
+                }
+                if (Number(row["ApprovedQty"]) < 0 || Number(row["ApprovedQty"]) > Number(row["ReturnedQty"]))
+                    throw new Refusal("Approved quantity must be between 0 and " + row["ReturnedQty"] + ".");
+                row["RejectedQty"] = (long)(Number(row["ReturnedQty"]) - Number(row["ApprovedQty"]));
+            },
+            Save = ApplyApprovals,
+            Actions = { ["1000088"] = PendingReturns },
         },
         ["SaleInvoiceDocument"] = new DocType
         {
@@ -315,6 +377,7 @@ public partial class Documents
         ["1000819"] = (docs, ws) => docs.StoredOf("PurchaseOrderDocument").Where(d => (string)d.Header["Status"] == "Approved" && d.LineRows.Any(l => Number(l["Qty"]) > Number(l["ReceivedQty"])))
             .Select(d => new JsonObject { ["ID"] = d.ID, ["Code"] = d.Header["DocName"]?.DeepClone(), ["Name"] = d.Header["DocName"]?.DeepClone(), ["DocName"] = d.Header["DocName"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone() }),
         ["7413"] = (docs, ws) => docs.Master("Account"),
+        ["1000367"] = (docs, ws) => docs.Master("Company"),
         ["1000827"] = (docs, ws) => docs.StoredOf("PurchaseInvoiceDocument").Select(d => new JsonObject
         {
             ["ID"] = d.ID, ["Code"] = d.Header["DocName"]?.DeepClone(), ["Name"] = d.Header["DocName"]?.DeepClone(), ["DocName"] = d.Header["DocName"]?.DeepClone(),

@@ -30,6 +30,7 @@ namespace MelvoBex.Activities.Login
             ["1000009"] = () => new Fragments.Purchase_Order.PurchaseOrder_list(),
             ["1000064"] = () => new Fragments.GRN.GRN_list(),
             ["1000082"] = () => new Fragments.Purchase_Return.PurchaseReturn_list(),
+            ["1000028"] = () => new Fragments.Purchase_Return.purchase_return_approval_fragment(),
             ["1010349"] = () => new Fragments.Reports.CNSummary_fargment(),
             ["1010307"] = () => new Fragments.Reports.FVR_Fragment(),
             ["1010348"] = () => new Fragments.Reports.sale_value_chart_fragment(),

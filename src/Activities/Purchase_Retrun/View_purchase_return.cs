@@ -37,7 +37,9 @@ namespace MelvoBex.Activities.Purchase_Retrun
                         FindViewById<TextView>(Resource.Id.txtDocName).Text = header.DocName + " | " + header.DocDate?.Split('T')[0];
                         FindViewById<TextView>(Resource.Id.txtDetails).Text = header.CreateFrom + " | " + header.SupplierInvoiceNo + " | " + header.RequestingContactName;
                     }
-                    FindViewById<ListView>(Resource.Id.listLines).Adapter = new Purchase_material_listItem_Adapter(map.PurchaseRetRequisitionLine ?? new List<PicklistMaterialList>());
+                    var lines = map.PurchaseRetRequisitionLine ?? new List<PicklistMaterialList>();
+                    FindViewById<TextView>(Resource.Id.txtApproved).Text = header?.StatusName + " | " + string.Join(" | ", lines.Select(l => l.ItemCode + " approved " + (l.PRetApprovedQty ?? "0")));
+                    FindViewById<ListView>(Resource.Id.listLines).Adapter = new Purchase_material_listItem_Adapter(lines);
                 }));
         }
     }
