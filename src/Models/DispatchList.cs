@@ -603,6 +603,6 @@ namespace MelvoBex.Models
         public List<PicklistAttributeStates> AttributeStates { get; set; }
 
         [Newtonsoft.Json.JsonPropertyAttribute("SaleAllocationReqLine")]
-        public List<ViewEditSaleAllocationReqLine> SaleAllocationReqLine { get; set; }
+        public List<PicklistMaterialList> SaleAllocationReqLine { get; set; }
     }
 }

@@ -144,6 +144,24 @@ public partial class Documents
         return "Purchase return approval saved.";
     }
 
+    /// <summary>A pick list from an approved sales order: its customer and stock point, and each line still to pick.</summary>
+    static void PickFrom(Documents docs, Doc doc, string name)
+    {
+        if (name != "CreateFrom") return;
+        var order = docs.Source("SaleOrderDocument", doc.Header[name]);
+        if (order == null || (string)order.Header["StatusName"] != "Approved") throw new Refusal("Select an approved sales order");
+        doc.Header["CreateFrom"] = order.Header["DocName"]?.DeepClone();
+        foreach (var copied in new[] { "ContactID", "ContactCode", "ContactName", "BranchID", "BranchName", "BranchCode", "SalesPersonName" }) doc.Header[copied] = order.Header[copied]?.DeepClone();
+        doc.Lines = new JsonArray(order.LineRows.Where(l => Number(l["Qty"]) > Number(l["PickedQty"])).Select(l => (JsonNode)new JsonObject
+        {
+            ["GUID"] = Guid.NewGuid().ToString(), ["ID"] = 0, ["SOLineID"] = l["ID"]?.DeepClone(), ["ItemID"] = l["ItemID"]?.DeepClone(), ["ItemCode"] = l["ItemCode"]?.DeepClone(),
+            ["ItemName"] = l["ItemName"]?.DeepClone(), ["ItemDescription"] = l["ItemDescription"]?.DeepClone(), ["BaseItemCode"] = l["BaseItemCode"]?.DeepClone(),
+            ["UomName"] = l["UomName"]?.DeepClone(), ["Rate"] = l["Rate"]?.DeepClone(), ["SaleRate"] = l["Rate"]?.DeepClone(), ["LocationCode"] = l["LocationCode"]?.DeepClone(),
+            ["HSNSACCode"] = l["HSNSACCode"]?.DeepClone(), ["SOQty"] = l["Qty"]?.DeepClone(),
+            ["PendingQty"] = (Number(l["Qty"]) - Number(l["PickedQty"])).ToString(), ["Qty"] = (Number(l["Qty"]) - Number(l["PickedQty"])).ToString(),
+        }).ToArray());
+    }
+
     public static readonly Dictionary<string, DocType> Types = new()
     {
         ["SaleOrderDocument"] = new DocType
@@ -314,6 +332,43 @@ public partial class Documents
             Save = ApplyApprovals,
             Actions = { ["1000088"] = PendingReturns },
         },
+        ["SaleAllocationReqDocument"] = new DocType
+        {
+            Name = "SaleAllocationReqDocument", Code = 1009, EditView = 1000053, LineKey = "SaleAllocationReqLine", LineType = "SaleAllocationReqLine", DataSetIsText = true,
+            OnCreate = (docs, doc) => doc.Header["ReqValidityDate"] = DateTime.Today.AddDays(7).ToString("yyyy-MM-ddT00:00:00"),
+            References = { ["RequestingContactID"] = new Ref("Employee", new[] { "ID" }, Pairs("RequestingContactID=ID", "RequestingContactName=Name"), "Invalid picker") },
+            OnHeaderSet = PickFrom,
+            OnLineSet = (docs, doc, line, name) =>
+            {
+                if (Number(line["Qty"]) < 0 || Number(line["Qty"]) > Number(line["PendingQty"]))
+                    throw new Refusal("Picked quantity must be between 0 and " + line["PendingQty"] + ".");
+            },
+            Save = (docs, ws) =>
+            {
+                var doc = ws.Doc;
+                Require(doc.Header, "CreateFrom", "Please select sales order");
+                RequireQuantity(doc);
+                var order = docs.Source("SaleOrderDocument", doc.Header["CreateFrom"]);
+                var before = docs.StoredOf(doc.Type).FirstOrDefault(d => d.ID == doc.ID && doc.ID != 0);
+                foreach (var line in doc.LineRows)
+                {
+                    var ordered = order.LineRows.First(l => l["ID"]?.ToString() == line["SOLineID"]?.ToString());
+                    var was = Number(before?.LineRows.FirstOrDefault(l => l["GUID"]?.ToString() == line["GUID"]?.ToString())?["Qty"]);
+                    ordered["PickedQty"] = (Number(ordered["PickedQty"]) - was + Number(line["Qty"])).ToString();
+                }
+                if (order.LineRows.All(l => Number(l["PickedQty"]) >= Number(l["Qty"])))
+                {
+                    order.Header["IsClosed"] = true;
+                    order.Header["StatusName"] = "Closed";
+                }
+                docs.Persist(order, "SO");
+                doc.Header["IsClosed"] ??= false;
+                doc.Header["StatusName"] ??= "Open";
+                doc.Header["PicklistStatus"] ??= "Open";
+                docs.Persist(doc, "PL");
+                return "Pick List " + doc.Header["DocName"] + " saved.";
+            },
+        },
         ["SaleInvoiceDocument"] = new DocType
         {
             Name = "SaleInvoiceDocument", Code = 1013, EditView = 1000038, LineKey = "SaleInvoiceLine", LineType = "SaleInvoiceLine",
@@ -348,6 +403,8 @@ public partial class Documents
         ["1000009"] = (docs, session) => docs.List("PurchaseOrderDocument", session),
         ["1000064"] = (docs, session) => docs.List("PurchaseInvoiceDocument", session),
         ["1000082"] = (docs, session) => docs.List("PurchaseRetRequisitionDocument", session),
+        ["1000058"] = (docs, session) => docs.List("SaleAllocationReqDocument", session),
+        ["1000056"] = (docs, session) => docs.List("SaleAllocationReqDocument", session),
         ["1010349"] = (docs, session) => docs.CreditNotes(),
         ["1010347"] = (docs, session) => docs.HourlySales(),
         ["1010348"] = (docs, session) => docs.HourlySales(),
@@ -378,6 +435,14 @@ public partial class Documents
             .Select(d => new JsonObject { ["ID"] = d.ID, ["Code"] = d.Header["DocName"]?.DeepClone(), ["Name"] = d.Header["DocName"]?.DeepClone(), ["DocName"] = d.Header["DocName"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone() }),
         ["7413"] = (docs, ws) => docs.Master("Account"),
         ["1000367"] = (docs, ws) => docs.Master("Company"),
+        ["355635"] = (docs, ws) => docs.Master("Employee"),
+        ["1001176"] = (docs, ws) => docs.StoredOf("SaleOrderDocument").Where(d => (string)d.Header["StatusName"] == "Approved" && d.LineRows.Any(l => Number(l["Qty"]) > Number(l["PickedQty"])))
+            .Select(d => new JsonObject
+            {
+                ["ID"] = d.ID, ["DocName"] = d.Header["DocName"]?.DeepClone(), ["SaleOrder"] = d.Header["DocName"]?.DeepClone(), ["SaleOrderDate"] = d.Header["DocDate"]?.DeepClone(),
+                ["DocumentName"] = d.Header["DocName"]?.DeepClone(), ["DocumentDate"] = d.Header["DocDate"]?.DeepClone(), ["Customer"] = d.Header["ContactName"]?.DeepClone(),
+                ["Code"] = d.Header["DocName"]?.DeepClone(), ["Name"] = d.Header["DocName"] + " - " + d.Header["ContactName"], ["CompanyID"] = d.Header["CompanyID"]?.ToString(),
+            }),
         ["1000827"] = (docs, ws) => docs.StoredOf("PurchaseInvoiceDocument").Select(d => new JsonObject
         {
             ["ID"] = d.ID, ["Code"] = d.Header["DocName"]?.DeepClone(), ["Name"] = d.Header["DocName"]?.DeepClone(), ["DocName"] = d.Header["DocName"]?.DeepClone(),
