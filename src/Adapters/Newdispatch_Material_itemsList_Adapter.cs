@@ -45,8 +45,6 @@ namespace MelvoBex.Adapters
             DispatchListMaterialViewHolder holder;
             if (row == null)
             {
-                position = 1;
-
                 row = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.CustomPurchase_Dispatch_PickListItems, parent, false);
 
                 TextView Material = row.FindViewById<TextView>(Resource.Id.text_view_Material);
@@ -57,10 +55,10 @@ namespace MelvoBex.Adapters
             }
             holder = (DispatchListMaterialViewHolder)row.Tag;
 
-            // Names are compared exactly and case-sensitively. If a name appears twice the later
-            // value wins, and a label whose property is absent keeps whatever text the row already
-            // had.
-            foreach (var item in dispatchEntityDataMap[position].Properties)
+            // Entry 0 is the document itself, so row n shows entry n + 1. Names are compared exactly
+            // and case-sensitively. If a name appears twice the later value wins, and a label whose
+            // property is absent keeps whatever text the row already had.
+            foreach (var item in dispatchEntityDataMap[position + 1].Properties)
             {
                 if (item.PropertyName == "ItemName")
                 {

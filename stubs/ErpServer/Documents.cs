@@ -164,7 +164,7 @@ public partial class Documents
             ["EntityKey"] = (string)doc.Header["Guid"], ["EntityID"] = doc.ID, ["EntityName"] = doc.Type, ["ActionStates"] = "",
             ["IsEntityReadonly"] = false, ["IsEntityPrintable"] = true, ["IsEntityExportable"] = true, ["MarkIsDirty"] = ws.Dirty,
             ["IsEntityArchived"] = false, ["WaterMarkFontSize"] = 0,
-            [type.Name] = new JsonArray(doc.Header.DeepClone()),
+            [type.Name] = new JsonArray(Header(doc, type)),
             ["Properties"] = Properties(doc.Header), ["AttributeStates"] = new JsonArray(),
         };
         if (type.LineKey != null) root[type.LineKey] = doc.Lines.DeepClone();
@@ -178,6 +178,14 @@ public partial class Documents
             ["IsRequestSuccessful"] = true, ["ErrorCode"] = 0, ["ManagerKey"] = managerKey, ["EntityVersion"] = ws.Version.ToString(),
             ["QueryUser"] = new JsonArray(), ["EntityDataMap"] = map, ["EntityDataSet"] = dataSet,
         };
+    }
+
+    /// <summary>The header as sent; some reply classes hold the total as a whole number.</summary>
+    static JsonObject Header(Doc doc, DocType type)
+    {
+        var header = (JsonObject)doc.Header.DeepClone();
+        if (type.IntegerTotal) header["TotalAmount"] = (long)Math.Round(Number(header["TotalAmount"]));
+        return header;
     }
 
     static JsonArray Properties(JsonObject entity) => new(entity.Where(p => p.Value is JsonValue)

@@ -11,7 +11,7 @@ public class DocType
 {
     public string Name, LineKey, LineType, ItemProperty, QtyProperty = "Qty", DataSetKey, DataSetRelation;
     public long Code, EditView;
-    public bool DataSetIsText;
+    public bool DataSetIsText, IntegerTotal;
     public Dictionary<string, Ref> References = new(), LineReferences = new();
     public Action<Documents, Doc> OnCreate;
     public Action<Documents, Doc, string> OnHeaderSet;
@@ -160,6 +160,37 @@ public partial class Documents
             ["HSNSACCode"] = l["HSNSACCode"]?.DeepClone(), ["SOQty"] = l["Qty"]?.DeepClone(),
             ["PendingQty"] = (Number(l["Qty"]) - Number(l["PickedQty"])).ToString(), ["Qty"] = (Number(l["Qty"]) - Number(l["PickedQty"])).ToString(),
         }).ToArray());
+    }
+
+    /// <summary>Pick-list lines confirmed and not yet taken by the given quantity (dispatched or invoiced).</summary>
+    static IEnumerable<JsonObject> Open(Doc pickList, string taken) => pickList.LineRows.Where(l => IsTrue(l["Confirmed"]) && Number(l["ConfirmedQty"]) > Number(l[taken]));
+
+    /// <summary>A document made from a confirmed pick list: its customer and stock point, and each confirmed line not yet taken.</summary>
+    static void FromPickList(Documents docs, Doc doc, string taken)
+    {
+        var pickList = docs.Source("SaleAllocationReqDocument", doc.Header["PicklistCreateFrom"]);
+        if (pickList == null || !Open(pickList, taken).Any()) throw new Refusal("Select a confirmed pick list");
+        doc.Header["PicklistCreateFrom"] = pickList.Header["DocName"]?.DeepClone();
+        foreach (var copied in new[] { "ContactID", "ContactCode", "ContactName", "BranchID", "BranchName", "BranchCode", "SalesPersonName" }) doc.Header[copied] = pickList.Header[copied]?.DeepClone();
+        doc.Header["DeliveryAddress"] = docs.Master("Customer").FirstOrDefault(c => c["ID"]?.ToString() == pickList.Header["ContactID"]?.ToString())?["City"]?.DeepClone();
+        doc.Lines = new JsonArray(Open(pickList, taken).Select(l => (JsonNode)new JsonObject
+        {
+            ["GUID"] = Guid.NewGuid().ToString(), ["ID"] = 0, ["PLLineID"] = l["ID"]?.DeepClone(), ["ItemID"] = l["ItemID"]?.DeepClone(), ["ItemCode"] = l["ItemCode"]?.DeepClone(),
+            ["ItemName"] = l["ItemName"]?.DeepClone(), ["BaseItemCode"] = l["BaseItemCode"]?.DeepClone(), ["UomName"] = l["UomName"]?.DeepClone(), ["HSNSACCode"] = l["HSNSACCode"]?.DeepClone(),
+            ["LocationCode"] = l["LocationCode"]?.DeepClone(), ["Rate"] = l["Rate"]?.DeepClone(), ["Qty"] = (Number(l["ConfirmedQty"]) - Number(l[taken])).ToString(),
+        }).ToArray());
+    }
+
+    /// <summary>Adds a saved document's line quantities to the pick-list lines they came from.</summary>
+    static void Take(Documents docs, Doc doc, string taken)
+    {
+        var pickList = docs.Source("SaleAllocationReqDocument", doc.Header["PicklistCreateFrom"]);
+        foreach (var line in doc.LineRows)
+        {
+            var picked = pickList.LineRows.First(l => l["ID"]?.ToString() == line["PLLineID"]?.ToString());
+            picked[taken] = (Number(picked[taken]) + Number(line["Qty"])).ToString();
+        }
+        docs.Persist(pickList, "PL");
     }
 
     public static readonly Dictionary<string, DocType> Types = new()
@@ -369,6 +400,25 @@ public partial class Documents
                 return "Pick List " + doc.Header["DocName"] + " saved.";
             },
         },
+        ["DispatchDocument"] = new DocType
+        {
+            Name = "DispatchDocument", Code = 1011, EditView = 1000052, LineKey = "DispatchLine", LineType = "DispatchLine", IntegerTotal = true,
+            OnCreate = (docs, doc) => doc.Header["Status"] = 0,
+            OnHeaderSet = (docs, doc, name) => { if (name == "PicklistCreateFrom") FromPickList(docs, doc, "DispatchedQty"); },
+            Save = (docs, ws) =>
+            {
+                var doc = ws.Doc;
+                Require(doc.Header, "PicklistCreateFrom", "Please select pick list");
+                if (doc.ID == 0)
+                {
+                    RequireQuantity(doc);
+                    Take(docs, doc, "DispatchedQty");
+                }
+                doc.Header["Status"] = 1;
+                docs.Persist(doc, "DS");
+                return "Dispatch " + doc.Header["DocName"] + " saved.";
+            },
+        },
         ["SaleInvoiceDocument"] = new DocType
         {
             Name = "SaleInvoiceDocument", Code = 1013, EditView = 1000038, LineKey = "SaleInvoiceLine", LineType = "SaleInvoiceLine",
@@ -396,6 +446,13 @@ public partial class Documents
         },
     };
 
+    static IEnumerable<JsonObject> PickLists(Documents docs, string taken) => docs.StoredOf("SaleAllocationReqDocument").Where(d => Open(d, taken).Any()).Select(d => new JsonObject
+    {
+        ["ID"] = d.ID, ["DocName"] = d.Header["DocName"]?.DeepClone(), ["Picklist"] = d.Header["DocName"]?.DeepClone(), ["DocDate"] = d.Header["DocDate"]?.DeepClone(),
+        ["BranchName"] = d.Header["BranchName"]?.DeepClone(), ["ContactName"] = d.Header["ContactName"]?.DeepClone(), ["Customer"] = d.Header["ContactName"]?.DeepClone(),
+        ["Code"] = d.Header["DocName"]?.DeepClone(), ["Name"] = d.Header["DocName"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone(),
+    });
+
     /// <summary>Document lists and reports by ViewID.</summary>
     static readonly Dictionary<string, Func<Documents, Session, IEnumerable<JsonObject>>> Views = new()
     {
@@ -405,6 +462,7 @@ public partial class Documents
         ["1000082"] = (docs, session) => docs.List("PurchaseRetRequisitionDocument", session),
         ["1000058"] = (docs, session) => docs.List("SaleAllocationReqDocument", session),
         ["1000056"] = (docs, session) => docs.List("SaleAllocationReqDocument", session),
+        ["1000049"] = (docs, session) => docs.List("DispatchDocument", session),
         ["1010349"] = (docs, session) => docs.CreditNotes(),
         ["1010347"] = (docs, session) => docs.HourlySales(),
         ["1010348"] = (docs, session) => docs.HourlySales(),
@@ -436,6 +494,7 @@ public partial class Documents
         ["7413"] = (docs, ws) => docs.Master("Account"),
         ["1000367"] = (docs, ws) => docs.Master("Company"),
         ["355635"] = (docs, ws) => docs.Master("Employee"),
+        ["1000935"] = (docs, ws) => PickLists(docs, "DispatchedQty"),
         ["1001176"] = (docs, ws) => docs.StoredOf("SaleOrderDocument").Where(d => (string)d.Header["StatusName"] == "Approved" && d.LineRows.Any(l => Number(l["Qty"]) > Number(l["PickedQty"])))
             .Select(d => new JsonObject
             {
