@@ -193,6 +193,54 @@ public partial class Documents
         docs.Persist(pickList, "PL");
     }
 
+    /// <summary>The unconfirmed lines of the stored pick lists that match the form's stock point, picker, pick list and customer.</summary>
+    static string UnconfirmedLines(Documents docs, WorkingSet ws)
+    {
+        var form = ws.Doc.Header;
+        Require(form, "BranchID", "Select Stock Point");
+        bool Matches(JsonNode filter, JsonNode value) => filter == null || filter.ToString() == value?.ToString();
+        var rows = new JsonArray();
+        foreach (var pickList in docs.StoredOf("SaleAllocationReqDocument").Where(d => Matches(form["BranchID"], d.Header["BranchID"]) && Matches(form["PickedBy"], d.Header["RequestingContactID"])
+            && Matches(form["Picklist"], d.Header["DocName"]) && Matches(form["CustomerCode"], d.Header["ContactCode"])))
+        {
+            var order = docs.Source("SaleOrderDocument", pickList.Header["CreateFrom"]);
+            foreach (var line in pickList.LineRows.Where(l => !IsTrue(l["Confirmed"])))
+                rows.Add(new JsonObject
+                {
+                    ["ID"] = line["ID"]?.DeepClone(), ["DocID"] = pickList.ID, ["DocName"] = pickList.Header["DocName"]?.DeepClone(), ["DocDate"] = pickList.Header["DocDate"]?.DeepClone(),
+                    ["SaleOrder"] = pickList.Header["CreateFrom"]?.DeepClone(), ["SOQty"] = (long)Number(line["SOQty"]), ["Qty"] = (long)Number(line["Qty"]), ["ConfirmedQty"] = (long)Number(line["Qty"]),
+                    ["TotalCancelQty"] = 0, ["PendingReqQty"] = (long)Number(line["PendingQty"]), ["ItemID"] = line["ItemID"]?.DeepClone(), ["ItemCode"] = line["ItemCode"]?.DeepClone(),
+                    ["ItemName"] = line["ItemName"]?.DeepClone(), ["ItemDescription"] = line["ItemDescription"]?.DeepClone(), ["CustomerCode"] = (long)Number(pickList.Header["ContactCode"]),
+                    ["CustomerName"] = pickList.Header["ContactName"]?.DeepClone(), ["ContactID"] = pickList.Header["ContactID"]?.DeepClone(), ["BranchID"] = pickList.Header["BranchID"]?.DeepClone(),
+                    ["CompanyID"] = pickList.Header["CompanyID"]?.DeepClone(), ["IsPicklistCreated"] = false, ["CancellationType"] = 0, ["CancellationRemarks"] = "",
+                    ["IsFocApplicable"] = order != null && order.DataSet.Any(sc => sc["ItemID"]?.ToString() == line["ItemID"]?.ToString() && IsTrue(sc["IsFOC"])),
+                    ["Rate"] = (long)Number(line["Rate"]), ["ViewID"] = 1000053, ["EntityType"] = 1009, ["GUID"] = Guid.NewGuid().ToString(),
+                });
+        }
+        ws.Doc.DataSet = rows;
+        return "";
+    }
+
+    /// <summary>Writes each confirmed row's quantities and cancellation back to its pick-list line.</summary>
+    static string ConfirmLines(Documents docs, WorkingSet ws)
+    {
+        var confirmed = ws.Doc.DataSet.Select(r => r.AsObject()).Where(r => IsTrue(r["Touched"])).ToList();
+        if (confirmed.Count == 0) throw new Refusal("Nothing to save");
+        foreach (var row in confirmed)
+        {
+            var pickList = docs.StoredOf("SaleAllocationReqDocument").First(d => d.ID == (long)Number(row["DocID"]));
+            var line = pickList.LineRows.First(l => l["ID"]?.ToString() == row["ID"]?.ToString());
+            line["ConfirmedQty"] = Number(row["ConfirmedQty"]).ToString();
+            line["QtyCancelled"] = Number(row["TotalCancelQty"]).ToString();
+            line["CancellationType"] = row["CancellationType"]?.DeepClone();
+            line["CancellationRemarks"] = row["CancellationRemarks"]?.DeepClone();
+            line["Confirmed"] = true;
+            docs.Persist(pickList, "PL");
+        }
+        ws.Doc.DataSet = new JsonArray(ws.Doc.DataSet.Where(r => !confirmed.Contains(r.AsObject())).Select(r => r.DeepClone()).ToArray());
+        return "Pick list confirmation saved.";
+    }
+
     public static readonly Dictionary<string, DocType> Types = new()
     {
         ["SaleOrderDocument"] = new DocType
@@ -419,6 +467,31 @@ public partial class Documents
                 return "Dispatch " + doc.Header["DocName"] + " saved.";
             },
         },
+        ["CustomEntity112"] = new DocType
+        {
+            Name = "CustomEntity112", Code = 112, EditView = 1000060, DataSetKey = "CustomEntity113", DataSetRelation = "CustomEntity113", DataSetIsText = true,
+            References =
+            {
+                ["BranchID"] = StockPoint,
+                ["PickedBy"] = new Ref("Employee", new[] { "ID" }, Pairs("PickedBy=ID", "PickedByName=Name"), "Invalid picker"),
+                ["CustomerCode"] = new Ref("Customer", new[] { "Code" }, Pairs("CustomerCode=Code", "CustomerName=Name"), "Invalid customer"),
+            },
+            OnHeaderSet = (docs, doc, name) =>
+            {
+                if (name == "Picklist" && docs.Source("SaleAllocationReqDocument", doc.Header[name]) == null) throw new Refusal("Invalid pick list");
+            },
+            OnDataSetRowSet = (docs, doc, row, name) =>
+            {
+                if (name == "ConfirmAll" && IsTrue(row["ConfirmAll"])) row["ConfirmedQty"] = row["Qty"]?.DeepClone();
+                if (name == "CancellationType" && !docs.Master("CancellationType").Any(t => t["ID"].ToString() == row["CancellationType"]?.ToString())) throw new Refusal("Invalid cancellation type");
+                if (Number(row["ConfirmedQty"]) < 0 || Number(row["ConfirmedQty"]) > Number(row["Qty"]))
+                    throw new Refusal("Confirmed quantity must be between 0 and " + row["Qty"] + ".");
+                row["TotalCancelQty"] = (long)(Number(row["Qty"]) - Number(row["ConfirmedQty"]));
+                row["Touched"] = true;
+            },
+            Save = ConfirmLines,
+            Actions = { ["1000157"] = UnconfirmedLines },
+        },
         ["SaleInvoiceDocument"] = new DocType
         {
             Name = "SaleInvoiceDocument", Code = 1013, EditView = 1000038, LineKey = "SaleInvoiceLine", LineType = "SaleInvoiceLine",
@@ -494,6 +567,14 @@ public partial class Documents
         ["7413"] = (docs, ws) => docs.Master("Account"),
         ["1000367"] = (docs, ws) => docs.Master("Company"),
         ["355635"] = (docs, ws) => docs.Master("Employee"),
+        ["1000575"] = (docs, ws) => docs.Master("StockPoint"),
+        ["1002141"] = (docs, ws) => docs.Master("Customer"),
+        ["1000649"] = (docs, ws) => docs.Master("CancellationType"),
+        ["1001690"] = (docs, ws) => docs.StoredOf("SaleAllocationReqDocument").Where(d => !IsTrue(d.Header["IsClosed"])).Select(d => new JsonObject
+        {
+            ["ID"] = d.ID, ["Picklist"] = d.Header["DocName"]?.DeepClone(), ["DocName"] = d.Header["DocName"]?.DeepClone(), ["DocDate"] = d.Header["DocDate"]?.DeepClone(),
+            ["BranchID"] = d.Header["BranchID"]?.ToString(), ["CreateFrom"] = d.Header["CreateFrom"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.ToString(),
+        }),
         ["1000935"] = (docs, ws) => PickLists(docs, "DispatchedQty"),
         ["1001176"] = (docs, ws) => docs.StoredOf("SaleOrderDocument").Where(d => (string)d.Header["StatusName"] == "Approved" && d.LineRows.Any(l => Number(l["Qty"]) > Number(l["PickedQty"])))
             .Select(d => new JsonObject
