@@ -318,6 +318,8 @@ public partial class Documents
         if (type.DataSetKey == "CustomEntity111")
         {
             doc.Header["TotalDiscount"] = Money(discount);
+            doc.Header["SchemeAmount"] = Money(discount);
+            doc.Header["DocumentAmount"] = Money(total + discount);
             RebuildSchemes(doc);
         }
     }

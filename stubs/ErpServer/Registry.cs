@@ -496,6 +496,40 @@ public partial class Documents
         {
             Name = "SaleInvoiceDocument", Code = 1013, EditView = 1000038, LineKey = "SaleInvoiceLine", LineType = "SaleInvoiceLine",
             DataSetKey = "CustomEntity111", DataSetRelation = "SchemeDetails",
+            LineReferences = { ["AccountID"] = new Ref("Account", new[] { "ID" }, Pairs("AccountID=ID", "AccountName=Name", "AccountCode=Code"), "Invalid sales account") },
+            // An invoice is made from a dispatch not yet invoiced: its pick list, customer, stock point and lines with their prices.
+            OnHeaderSet = (docs, doc, name) =>
+            {
+                if (name != "PicklistCreateFrom") return;
+                var dispatch = docs.Source("DispatchDocument", doc.Header[name]);
+                if (dispatch == null || IsTrue(dispatch.Header["Invoiced"])) throw new Refusal("Select a dispatch not yet invoiced");
+                doc.Header["PicklistCreateFrom"] = dispatch.Header["PicklistCreateFrom"]?.DeepClone();
+                doc.Header["DispatchCreateFrom"] = dispatch.Header["DocName"]?.DeepClone();
+                foreach (var copied in new[] { "ContactID", "ContactCode", "ContactName", "BranchID", "BranchName", "BranchCode" }) doc.Header[copied] = dispatch.Header[copied]?.DeepClone();
+                doc.Lines = new JsonArray(dispatch.LineRows.Select(l => (JsonNode)new JsonObject
+                {
+                    ["GUID"] = Guid.NewGuid().ToString(), ["ID"] = 0, ["ItemID"] = l["ItemID"]?.DeepClone(), ["ItemCode"] = l["ItemCode"]?.DeepClone(), ["ItemName"] = l["ItemName"]?.DeepClone(),
+                    ["BaseItemCode"] = l["BaseItemCode"]?.DeepClone(), ["UomName"] = l["UomName"]?.DeepClone(), ["HSNSACCode"] = l["HSNSACCode"]?.DeepClone(),
+                    ["LocationCode"] = l["LocationCode"]?.DeepClone(), ["Qty"] = l["Qty"]?.DeepClone(), ["Rate"] = l["Rate"]?.DeepClone(),
+                }).ToArray());
+            },
+            Save = (docs, ws) =>
+            {
+                var doc = ws.Doc;
+                Require(doc.Header, "DispatchCreateFrom", "Please select dispatch");
+                RequireQuantity(doc);
+                if (doc.ID == 0)
+                {
+                    var dispatch = docs.Source("DispatchDocument", doc.Header["DispatchCreateFrom"]);
+                    dispatch.Header["Invoiced"] = true;
+                    docs.Persist(dispatch, "DS");
+                }
+                doc.Header["Status"] = 1;
+                doc.Header["StatusName"] = "Invoiced";
+                docs.Persist(doc, "SI");
+                return "Sales Invoice " + doc.Header["DocName"] + " saved.";
+            },
+            Actions = { ["1010578"] = ApplySchemes },
         },
         ["SaleReturnRequisitionDocument"] = new DocType
         {
@@ -536,6 +570,7 @@ public partial class Documents
         ["1000058"] = (docs, session) => docs.List("SaleAllocationReqDocument", session),
         ["1000056"] = (docs, session) => docs.List("SaleAllocationReqDocument", session),
         ["1000049"] = (docs, session) => docs.List("DispatchDocument", session),
+        ["1000037"] = (docs, session) => docs.List("SaleInvoiceDocument", session),
         ["1010349"] = (docs, session) => docs.CreditNotes(),
         ["1010347"] = (docs, session) => docs.HourlySales(),
         ["1010348"] = (docs, session) => docs.HourlySales(),
@@ -576,6 +611,16 @@ public partial class Documents
             ["BranchID"] = d.Header["BranchID"]?.ToString(), ["CreateFrom"] = d.Header["CreateFrom"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.ToString(),
         }),
         ["1000935"] = (docs, ws) => PickLists(docs, "DispatchedQty"),
+        ["1001477"] = (docs, ws) => docs.StoredOf("DispatchDocument").Where(d => !IsTrue(d.Header["Invoiced"])).Select(d => new JsonObject
+        {
+            ["ID"] = d.ID, ["DocName"] = d.Header["DocName"]?.DeepClone(), ["Picklist"] = d.Header["PicklistCreateFrom"]?.DeepClone(), ["DocDate"] = d.Header["DocDate"]?.DeepClone(),
+            ["BranchName"] = d.Header["BranchName"]?.DeepClone(), ["ContactName"] = d.Header["ContactName"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone(),
+        }),
+        ["7092"] = (docs, ws) => docs.Master("Account").Where(a => Number(a["AccountType"]) == 2).Select(a => new JsonObject
+        {
+            ["ID"] = a["ID"]?.DeepClone(), ["Code"] = a["Code"]?.DeepClone(), ["Name"] = a["Name"]?.DeepClone(), ["AccountID"] = a["ID"]?.DeepClone(),
+            ["AccountName"] = a["Name"]?.DeepClone(), ["CompanyID"] = a["CompanyID"]?.DeepClone(),
+        }),
         ["1001176"] = (docs, ws) => docs.StoredOf("SaleOrderDocument").Where(d => (string)d.Header["StatusName"] == "Approved" && d.LineRows.Any(l => Number(l["Qty"]) > Number(l["PickedQty"])))
             .Select(d => new JsonObject
             {
