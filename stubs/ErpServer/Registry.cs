@@ -534,6 +534,46 @@ public partial class Documents
         ["SaleReturnRequisitionDocument"] = new DocType
         {
             Name = "SaleReturnRequisitionDocument", Code = 1015, EditView = 1000044, LineKey = "SaleReturnRequisitionLine", LineType = "SaleReturnRequisitionLine",
+            LineReferences = { ["CancellationType"] = new Ref("ReturnReason", new[] { "ID" }, Pairs("CancellationType=ID", "ReturnReason=Name"), "Invalid return reason") },
+            // A return is made from an invoice: its customer and stock point, and each line still returnable.
+            OnHeaderSet = (docs, doc, name) =>
+            {
+                if (name != "CreateFrom") return;
+                var invoice = docs.Source("SaleInvoiceDocument", doc.Header[name]) ?? throw new Refusal("Invalid sales invoice");
+                doc.Header["CreateFrom"] = invoice.Header["DocName"]?.DeepClone();
+                doc.Header["ParentDocName"] = invoice.Header["DocName"]?.DeepClone();
+                doc.Header["InvoiceDate"] = invoice.Header["DocDate"]?.DeepClone();
+                foreach (var copied in new[] { "ContactID", "ContactCode", "ContactName", "BranchID", "BranchName", "BillingTypeName" }) doc.Header[copied] = invoice.Header[copied]?.DeepClone();
+                doc.Lines = new JsonArray(invoice.LineRows.Where(l => Number(l["Qty"]) > Number(l["ReturnedQty"])).Select(l => (JsonNode)new JsonObject
+                {
+                    ["GUID"] = Guid.NewGuid().ToString(), ["ID"] = 0, ["SILineID"] = l["ID"]?.DeepClone(), ["ItemID"] = l["ItemID"]?.DeepClone(), ["ItemCode"] = l["ItemCode"]?.DeepClone(),
+                    ["ItemName"] = l["ItemName"]?.DeepClone(), ["BaseItemCode"] = l["BaseItemCode"]?.DeepClone(), ["HSNSACCode"] = l["HSNSACCode"]?.DeepClone(), ["UomName"] = l["UomName"]?.DeepClone(),
+                    ["Rate"] = l["Rate"]?.DeepClone(), ["RemainingQty"] = (Number(l["Qty"]) - Number(l["ReturnedQty"])).ToString(), ["Qty"] = "0",
+                }).ToArray());
+            },
+            OnLineSet = (docs, doc, line, name) =>
+            {
+                if (Number(line["Qty"]) < 0 || Number(line["Qty"]) > Number(line["RemainingQty"]))
+                    throw new Refusal("Return quantity must be between 0 and " + line["RemainingQty"] + ".");
+            },
+            Save = (docs, ws) =>
+            {
+                var doc = ws.Doc;
+                Require(doc.Header, "CreateFrom", "Please select sales invoice");
+                RequireQuantity(doc);
+                var invoice = docs.Source("SaleInvoiceDocument", doc.Header["CreateFrom"]);
+                foreach (var line in doc.LineRows)
+                {
+                    var sold = invoice.LineRows.First(l => l["ID"]?.ToString() == line["SILineID"]?.ToString());
+                    sold["ReturnedQty"] = (Number(sold["ReturnedQty"]) + Number(line["Qty"])).ToString();
+                }
+                docs.Persist(invoice, "SI");
+                doc.Header["InvoiceAmount"] = doc.Header["TotalAmount"]?.DeepClone();
+                doc.Header["Status"] = 1;
+                doc.Header["StatusName"] = "Open";
+                docs.Persist(doc, "SR");
+                return "Sales Return " + doc.Header["DocName"] + " saved.";
+            },
         },
         ["CustomEntity180"] = new DocType
         {
@@ -571,6 +611,7 @@ public partial class Documents
         ["1000056"] = (docs, session) => docs.List("SaleAllocationReqDocument", session),
         ["1000049"] = (docs, session) => docs.List("DispatchDocument", session),
         ["1000037"] = (docs, session) => docs.List("SaleInvoiceDocument", session),
+        ["1000043"] = (docs, session) => docs.List("SaleReturnRequisitionDocument", session),
         ["1010349"] = (docs, session) => docs.CreditNotes(),
         ["1010347"] = (docs, session) => docs.HourlySales(),
         ["1010348"] = (docs, session) => docs.HourlySales(),
@@ -615,6 +656,12 @@ public partial class Documents
         {
             ["ID"] = d.ID, ["DocName"] = d.Header["DocName"]?.DeepClone(), ["Picklist"] = d.Header["PicklistCreateFrom"]?.DeepClone(), ["DocDate"] = d.Header["DocDate"]?.DeepClone(),
             ["BranchName"] = d.Header["BranchName"]?.DeepClone(), ["ContactName"] = d.Header["ContactName"]?.DeepClone(), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone(),
+        }),
+        ["1001679"] = (docs, ws) => docs.Master("ReturnReason"),
+        ["1000652"] = (docs, ws) => docs.StoredOf("SaleInvoiceDocument").Where(d => d.LineRows.Any(l => Number(l["Qty"]) > Number(l["ReturnedQty"]))).Select(d => new JsonObject
+        {
+            ["ID"] = d.ID, ["DocName"] = d.Header["DocName"]?.DeepClone(), ["DocDate"] = d.Header["DocDate"]?.DeepClone(), ["ContactName"] = d.Header["ContactName"]?.DeepClone(),
+            ["BranchName"] = d.Header["BranchName"]?.DeepClone(), ["TotalAmount"] = (long)Math.Round(Number(d.Header["TotalAmount"])), ["CompanyID"] = d.Header["CompanyID"]?.DeepClone(),
         }),
         ["7092"] = (docs, ws) => docs.Master("Account").Where(a => Number(a["AccountType"]) == 2).Select(a => new JsonObject
         {

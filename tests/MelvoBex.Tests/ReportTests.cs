@@ -13,9 +13,10 @@ public class ReportTests
     {
         using var app = new TestApp();
         app.OpenMenu("Credit Note Summary");
-        Assert.Equal(new[] { "[0] SR000001 | Sunrise Hardware | 100001 | 4200.00 | " + Day(0) }, app.Rows("listViewobject"));
-        var none = app.Run("type AutoCompleteTextViewSearch Lakeside");
-        Assert.Contains("textViewNodatafound TextView \"No data found\"", none);
+        Assert.Equal(new[] { "[0] SR000001 | Sunrise Hardware | 100001 | 4200.00 | " + Day(0), "[1] SR000002 | Lakeside Paints | 100002 | 2150.00 | " + Day(-1) }, app.Rows("listViewobject"));
+        app.Run("type AutoCompleteTextViewSearch Lakeside");
+        Assert.Equal(new[] { "[0] SR000002 | Lakeside Paints | 100002 | 2150.00 | " + Day(-1) }, app.Rows("listViewobject"));
+        Assert.Contains("textViewNodatafound TextView \"No data found\"", app.Run("type AutoCompleteTextViewSearch Hilltop"));
     }
 
     [Fact]

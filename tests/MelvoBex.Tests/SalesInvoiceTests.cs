@@ -15,6 +15,7 @@ public class SalesInvoiceTests
         {
             "[0] SI000002 | Central Paint Depot | 6450 | Lakeside Paints | " + Day(-1),
             "[1] SI000001 | Central Paint Depot | 21100 | Sunrise Hardware | " + Day(-2),
+            "[2] SI000003 | Central Paint Depot | 18750 | Hilltop Traders | " + Day(-3),
         }, app.Rows("listViewobject"));
         app.Run("type AutoCompleteTextViewSearch Sunrise");
         Assert.Single(app.Rows("listViewobject"));
@@ -31,10 +32,10 @@ public class SalesInvoiceTests
         Assert.Equal(new[] { "[0] MAT-1001 | WC-W | BKT | SP01 | 2 | 4200.00" }, app.Rows("listLines"));
         app.Run("check checkBoxselectSalesinvoice", "check checkBoxisApplied", "tap btnApplyScheme");
         Assert.Contains("txtTotals TextView \"Amount 8400.00 | Scheme 100.00 | Total 8300.00\"", app.Screen);
-        Assert.Contains("dialog: Alert | Sales Invoice SI000003 saved.", app.Run("tap btnSave"));
+        Assert.Contains("dialog: Alert | Sales Invoice SI000004 saved.", app.Run("tap btnSave"));
         app.Run("dialog OK");
         app.OpenMenu("Sales Invoice");
-        Assert.Equal("[0] SI000003 | Central Paint Depot | 8300 | Sunrise Hardware | " + Day(0), app.Rows("listViewobject")[0]);
+        Assert.Equal("[0] SI000004 | Central Paint Depot | 8300 | Sunrise Hardware | " + Day(0), app.Rows("listViewobject")[0]);
         Assert.DoesNotContain("DS000001", app.Run("tap imageViewNewSalesIcon"));
     }
 

@@ -31,6 +31,7 @@ namespace MelvoBex.Activities.Login
             ["1000058"] = () => new Fragments.Pick_List.Picklist_fragment(),
             ["1000049"] = () => new Fragments.Dispatch.Dispatech_fragment(),
             ["1000037"] = () => new Fragments.Sales_Invoice.SalesInvoice_fragment(),
+            ["1000043"] = () => new Fragments.Sales_Return.Sales_Return_fragment(),
             ["1000060"] = () => new Fragments.Pick_List.Picklist_Confirmation_fragment(),
             ["1000064"] = () => new Fragments.GRN.GRN_list(),
             ["1000082"] = () => new Fragments.Purchase_Return.PurchaseReturn_list(),
