@@ -62,7 +62,7 @@ namespace Android.Emulator
             int quiet = 0;
             while (DateTime.UtcNow < end)
             {
-                if (queue.Count == 0 && Volatile.Read(ref running) == 0 && Volatile.Read(ref operations) == 0) { if (++quiet >= 3) return true; }
+                if (queue.Count == 0 && Volatile.Read(ref running) == 0 && Volatile.Read(ref operations) == 0) { if (++quiet >= 6) return true; }
                 else quiet = 0;
                 Thread.Sleep(5);
             }
