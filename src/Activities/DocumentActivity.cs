@@ -69,6 +69,14 @@ namespace MelvoBex.Activities
         }
 
         /// <summary>
+        /// Fills a spinner from a look-up, showing each row's Name unless told otherwise.
+        /// </summary>
+        protected void GetList(Spinner spinner, string prompt, Func<UserInfo, Task<StockPointListforNewSale>> call, Func<StockpointTable, string> text = null)
+        {
+            Call(call, list => Fill(spinner, prompt, list.Data?.Table, text ?? (r => r.Name)));
+        }
+
+        /// <summary>
         /// Android also reports position 0 when a spinner is filled; the prompt sends nothing.
         /// </summary>
         protected void OnPick<T>(Spinner spinner, Action<T> picked)

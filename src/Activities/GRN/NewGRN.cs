@@ -98,11 +98,6 @@ namespace MelvoBex.Activities.GRN
                 }));
         }
 
-        void GetList(Spinner spinner, string prompt, Func<UserInfo, Task<StockPointListforNewSale>> call, Func<StockpointTable, string> text)
-        {
-            Call(call, list => Fill(spinner, prompt, list.Data?.Table, text));
-        }
-
         /// <summary>
         /// Sends one change; on success the screen shows the lines and total the reply carries.
         /// </summary>

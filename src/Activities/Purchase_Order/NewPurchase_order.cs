@@ -112,11 +112,6 @@ namespace MelvoBex.Activities.Purchase_Order
                 }));
         }
 
-        void GetList(Spinner spinner, string prompt, Func<UserInfo, Task<StockPointListforNewSale>> call)
-        {
-            Call(call, list => Fill(spinner, prompt, list.Data?.Table, r => r.Name));
-        }
-
         void GetMaterials(Func<UserInfo, Task<StockPointListforNewSale>> call)
         {
             Call(call, list =>

@@ -86,11 +86,6 @@ namespace MelvoBex.Activities.Purchase_Retrun
                 }));
         }
 
-        void GetList(Spinner spinner, string prompt, Func<UserInfo, Task<StockPointListforNewSale>> call)
-        {
-            Call(call, list => Fill(spinner, prompt, list.Data?.Table, r => r.Name));
-        }
-
         /// <summary>
         /// Sends one change; on success the screen shows the lines the reply carries.
         /// </summary>

@@ -134,11 +134,6 @@ namespace MelvoBex.Activities.SalesOrder
                 }));
         }
 
-        void GetList(Spinner spinner, string prompt, Func<UserInfo, Task<StockPointListforNewSale>> call, Func<StockpointTable, string> text)
-        {
-            Call(call, list => Fill(spinner, prompt, list.Data?.Table, text));
-        }
-
         void GetMaterials(Func<UserInfo, Task<StockPointListforNewSale>> call)
         {
             Call(call, list =>
