@@ -534,208 +534,211 @@ namespace MelvoBex
 			public const int text_view_quantity = 2131230887;
 			
 			// aapt resource value: 0x7F0800A8
-			public const int text_view_StockPoint1 = 2131230888;
+			public const int text_view_StockPoint = 2131230888;
 			
 			// aapt resource value: 0x7F0800A9
-			public const int text_view_UOM = 2131230889;
+			public const int text_view_StockPoint1 = 2131230889;
 			
 			// aapt resource value: 0x7F0800AA
-			public const int textEntrySearch = 2131230890;
+			public const int text_view_UOM = 2131230890;
 			
 			// aapt resource value: 0x7F0800AB
-			public const int textmessage = 2131230891;
+			public const int textEntrySearch = 2131230891;
 			
 			// aapt resource value: 0x7F0800AC
-			public const int textViewalertMessage = 2131230892;
+			public const int textmessage = 2131230892;
 			
 			// aapt resource value: 0x7F0800AD
-			public const int textviewCreditAmount = 2131230893;
+			public const int textViewalertMessage = 2131230893;
 			
 			// aapt resource value: 0x7F0800AE
-			public const int textviewDueAmount = 2131230894;
+			public const int textviewCreditAmount = 2131230894;
 			
 			// aapt resource value: 0x7F0800AF
-			public const int textViewMessage = 2131230895;
+			public const int textviewDueAmount = 2131230895;
 			
 			// aapt resource value: 0x7F0800B0
-			public const int textViewNodatafound = 2131230896;
+			public const int textViewMessage = 2131230896;
 			
 			// aapt resource value: 0x7F0800B1
-			public const int textViewTitle = 2131230897;
+			public const int textViewNodatafound = 2131230897;
 			
 			// aapt resource value: 0x7F0800B2
-			public const int thumb = 2131230898;
+			public const int textViewTitle = 2131230898;
 			
 			// aapt resource value: 0x7F0800B3
-			public const int title_textview = 2131230899;
+			public const int thumb = 2131230899;
 			
 			// aapt resource value: 0x7F0800B4
-			public const int tv_location = 2131230900;
+			public const int title_textview = 2131230900;
 			
 			// aapt resource value: 0x7F0800B5
-			public const int tv_status = 2131230901;
+			public const int tv_location = 2131230901;
 			
 			// aapt resource value: 0x7F0800B6
-			public const int tv_stockqty = 2131230902;
+			public const int tv_status = 2131230902;
 			
 			// aapt resource value: 0x7F0800B7
-			public const int txtAkzcostatus = 2131230903;
+			public const int tv_stockqty = 2131230903;
 			
 			// aapt resource value: 0x7F0800B8
-			public const int txtAmount = 2131230904;
+			public const int txtAkzcostatus = 2131230904;
 			
 			// aapt resource value: 0x7F0800B9
-			public const int txtApproved = 2131230905;
+			public const int txtAmount = 2131230905;
 			
 			// aapt resource value: 0x7F0800BA
-			public const int txtBillingType = 2131230906;
+			public const int txtApproved = 2131230906;
 			
 			// aapt resource value: 0x7F0800BB
-			public const int txtBranchname = 2131230907;
+			public const int txtBillingType = 2131230907;
 			
 			// aapt resource value: 0x7F0800BC
-			public const int txtCompanyName = 2131230908;
+			public const int txtBranchname = 2131230908;
 			
 			// aapt resource value: 0x7F0800BD
-			public const int txtContactCode = 2131230909;
+			public const int txtCompanyName = 2131230909;
 			
 			// aapt resource value: 0x7F0800BE
-			public const int txtContactName = 2131230910;
+			public const int txtContactCode = 2131230910;
 			
 			// aapt resource value: 0x7F0800BF
-			public const int txtCustomer = 2131230911;
+			public const int txtContactName = 2131230911;
 			
 			// aapt resource value: 0x7F0800C0
-			public const int txtCustomerDetails = 2131230912;
+			public const int txtCustomer = 2131230912;
 			
 			// aapt resource value: 0x7F0800C1
-			public const int txtDate = 2131230913;
+			public const int txtCustomerDetails = 2131230913;
 			
 			// aapt resource value: 0x7F0800C2
-			public const int txtDetails = 2131230914;
+			public const int txtDate = 2131230914;
 			
 			// aapt resource value: 0x7F0800C3
-			public const int txtdiscount = 2131230915;
+			public const int txtDetails = 2131230915;
 			
 			// aapt resource value: 0x7F0800C4
-			public const int txtDocName = 2131230916;
+			public const int txtdiscount = 2131230916;
 			
 			// aapt resource value: 0x7F0800C5
-			public const int txtmatcPicklistConfm = 2131230917;
+			public const int txtDocName = 2131230917;
 			
 			// aapt resource value: 0x7F0800C6
-			public const int txtmatcPicklistCustomer = 2131230918;
+			public const int txtmatcPicklistConfm = 2131230918;
 			
 			// aapt resource value: 0x7F0800C7
-			public const int txtmatcPicklistFOC = 2131230919;
+			public const int txtmatcPicklistCustomer = 2131230919;
 			
 			// aapt resource value: 0x7F0800C8
-			public const int txtmatcSalesOrdr = 2131230920;
+			public const int txtmatcPicklistFOC = 2131230920;
 			
 			// aapt resource value: 0x7F0800C9
-			public const int txtMaterial = 2131230921;
+			public const int txtmatcSalesOrdr = 2131230921;
 			
 			// aapt resource value: 0x7F0800CA
-			public const int txtMaterialCodeq = 2131230922;
+			public const int txtMaterial = 2131230922;
 			
 			// aapt resource value: 0x7F0800CB
-			public const int txtMaterialNameq = 2131230923;
+			public const int txtMaterialCodeq = 2131230923;
 			
 			// aapt resource value: 0x7F0800CC
-			public const int txtmaterialq = 2131230924;
+			public const int txtMaterialNameq = 2131230924;
 			
 			// aapt resource value: 0x7F0800CD
-			public const int txtMaterialView = 2131230925;
+			public const int txtmaterialq = 2131230925;
 			
 			// aapt resource value: 0x7F0800CE
-			public const int txtmatPicklistDate = 2131230926;
+			public const int txtMaterialView = 2131230926;
 			
 			// aapt resource value: 0x7F0800CF
-			public const int txtmatrlConfrmNo = 2131230927;
+			public const int txtmatPicklistDate = 2131230927;
 			
 			// aapt resource value: 0x7F0800D0
-			public const int txtNewfragmentTitle = 2131230928;
+			public const int txtmatrlConfrmNo = 2131230928;
 			
 			// aapt resource value: 0x7F0800D1
-			public const int txtPendingQty = 2131230929;
+			public const int txtNewfragmentTitle = 2131230929;
 			
 			// aapt resource value: 0x7F0800D2
-			public const int txtQty = 2131230930;
+			public const int txtPendingQty = 2131230930;
 			
 			// aapt resource value: 0x7F0800D3
-			public const int txtReqDateValidity = 2131230931;
+			public const int txtQty = 2131230931;
 			
 			// aapt resource value: 0x7F0800D4
-			public const int txtReturnedQty = 2131230932;
+			public const int txtReqDateValidity = 2131230932;
 			
 			// aapt resource value: 0x7F0800D5
-			public const int txtschemecode = 2131230933;
+			public const int txtReturnedQty = 2131230933;
 			
 			// aapt resource value: 0x7F0800D6
-			public const int txtschemename = 2131230934;
+			public const int txtschemecode = 2131230934;
 			
 			// aapt resource value: 0x7F0800D7
-			public const int txtSelectedLine = 2131230935;
+			public const int txtschemename = 2131230935;
 			
 			// aapt resource value: 0x7F0800D8
-			public const int txtstatus = 2131230936;
+			public const int txtSelectedLine = 2131230936;
 			
 			// aapt resource value: 0x7F0800D9
-			public const int txtStatus = 2131230937;
+			public const int txtstatus = 2131230937;
 			
 			// aapt resource value: 0x7F0800DA
-			public const int txtTitle = 2131230938;
+			public const int txtStatus = 2131230938;
 			
 			// aapt resource value: 0x7F0800DB
-			public const int txtTotal = 2131230939;
+			public const int txtTitle = 2131230939;
 			
 			// aapt resource value: 0x7F0800DC
-			public const int txtTotals = 2131230940;
+			public const int txtTotal = 2131230940;
 			
 			// aapt resource value: 0x7F0800DD
-			public const int txtVewDocDate = 2131230941;
+			public const int txtTotals = 2131230941;
 			
 			// aapt resource value: 0x7F0800DE
-			public const int txtVewDocName = 2131230942;
+			public const int txtVewDocDate = 2131230942;
 			
 			// aapt resource value: 0x7F0800DF
-			public const int txtViewBaseCode = 2131230943;
+			public const int txtVewDocName = 2131230943;
 			
 			// aapt resource value: 0x7F0800E0
-			public const int txtViewCustomerName = 2131230944;
+			public const int txtViewBaseCode = 2131230944;
 			
 			// aapt resource value: 0x7F0800E1
-			public const int txtViewDate = 2131230945;
+			public const int txtViewCustomerName = 2131230945;
 			
 			// aapt resource value: 0x7F0800E2
-			public const int txtViewDocName = 2131230946;
+			public const int txtViewDate = 2131230946;
 			
 			// aapt resource value: 0x7F0800E3
-			public const int txtViewGrandTotal = 2131230947;
+			public const int txtViewDocName = 2131230947;
 			
 			// aapt resource value: 0x7F0800E4
-			public const int txtViewLocation = 2131230948;
+			public const int txtViewGrandTotal = 2131230948;
 			
 			// aapt resource value: 0x7F0800E5
-			public const int txtViewOperator = 2131230949;
+			public const int txtViewLocation = 2131230949;
 			
 			// aapt resource value: 0x7F0800E6
-			public const int txtViewPicklist = 2131230950;
+			public const int txtViewOperator = 2131230950;
 			
 			// aapt resource value: 0x7F0800E7
-			public const int txtViewQuantity = 2131230951;
+			public const int txtViewPicklist = 2131230951;
 			
 			// aapt resource value: 0x7F0800E8
-			public const int txtViewRate = 2131230952;
+			public const int txtViewQuantity = 2131230952;
 			
 			// aapt resource value: 0x7F0800E9
-			public const int txtViewStockPointName = 2131230953;
+			public const int txtViewRate = 2131230953;
 			
 			// aapt resource value: 0x7F0800EA
-			public const int txtViewType = 2131230954;
+			public const int txtViewStockPointName = 2131230954;
 			
 			// aapt resource value: 0x7F0800EB
-			public const int uom = 2131230955;
+			public const int txtViewType = 2131230955;
+			
+			// aapt resource value: 0x7F0800EC
+			public const int uom = 2131230956;
 			
 			private Id()
 			{
@@ -911,55 +914,58 @@ namespace MelvoBex
 			public const int new_purchase_return = 2130903094;
 			
 			// aapt resource value: 0x7F030037
-			public const int pick_list_item_details = 2130903095;
+			public const int new_sales_invoice_list_materialItems = 2130903095;
 			
 			// aapt resource value: 0x7F030038
-			public const int picklist_confirmation_details = 2130903096;
+			public const int pick_list_item_details = 2130903096;
 			
 			// aapt resource value: 0x7F030039
-			public const int picklist_confirmation_item_layout = 2130903097;
+			public const int picklist_confirmation_details = 2130903097;
 			
 			// aapt resource value: 0x7F03003A
-			public const int picklist_filter = 2130903098;
+			public const int picklist_confirmation_item_layout = 2130903098;
 			
 			// aapt resource value: 0x7F03003B
-			public const int purchase_return_approval_detail = 2130903099;
+			public const int picklist_filter = 2130903099;
 			
 			// aapt resource value: 0x7F03003C
-			public const int purchase_returnapprovalitem_layout = 2130903100;
+			public const int purchase_return_approval_detail = 2130903100;
 			
 			// aapt resource value: 0x7F03003D
-			public const int sale_value_chart_fragment_layout = 2130903101;
+			public const int purchase_returnapprovalitem_layout = 2130903101;
 			
 			// aapt resource value: 0x7F03003E
-			public const int sales_order_list_item_layout = 2130903102;
+			public const int sale_value_chart_fragment_layout = 2130903102;
 			
 			// aapt resource value: 0x7F03003F
-			public const int scheme_itemlayout = 2130903103;
+			public const int sales_order_list_item_layout = 2130903103;
 			
 			// aapt resource value: 0x7F030040
-			public const int view_edit_dispatch = 2130903104;
+			public const int scheme_itemlayout = 2130903104;
 			
 			// aapt resource value: 0x7F030041
-			public const int view_edit_pick_list = 2130903105;
+			public const int view_edit_dispatch = 2130903105;
 			
 			// aapt resource value: 0x7F030042
-			public const int view_grn = 2130903106;
+			public const int view_edit_pick_list = 2130903106;
 			
 			// aapt resource value: 0x7F030043
-			public const int view_purchase_order = 2130903107;
+			public const int view_grn = 2130903107;
 			
 			// aapt resource value: 0x7F030044
-			public const int view_purchase_return = 2130903108;
+			public const int view_purchase_order = 2130903108;
 			
 			// aapt resource value: 0x7F030045
-			public const int view_sales_invoice = 2130903109;
+			public const int view_purchase_return = 2130903109;
 			
 			// aapt resource value: 0x7F030046
-			public const int view_sales_order = 2130903110;
+			public const int view_sales_invoice = 2130903110;
 			
 			// aapt resource value: 0x7F030047
-			public const int view_sales_return = 2130903111;
+			public const int view_sales_order = 2130903111;
+			
+			// aapt resource value: 0x7F030048
+			public const int view_sales_return = 2130903112;
 			
 			private Layout()
 			{

@@ -10,12 +10,15 @@ public static class Server
 {
     public static void Main(string[] args) => Build(args).Run();
 
-    public static WebApplication Build(string[] args)
+    /// <summary>The server; <paramref name="seed"/>, when given, may change the seed data before it is loaded.</summary>
+    public static WebApplication Build(string[] args, Action<JsonObject> seed = null)
     {
         var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
         builder.Logging.ClearProviders();
         var app = builder.Build();
-        var store = new Store(JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json"))).AsObject());
+        var data = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json"))).AsObject();
+        seed?.Invoke(data);
+        var store = new Store(data);
         var api = new Api(store);
         foreach (var (route, handler) in api.Routes)
             app.MapPost("/WEBAPI/api/" + route, async (HttpContext context) =>

@@ -18,9 +18,9 @@ public sealed class TestApp : IDisposable
     public string Screen { get; private set; }
     public string Url { get; }
 
-    public TestApp()
+    public TestApp(Action<System.Text.Json.Nodes.JsonObject> seed = null)
     {
-        server = ErpServer.Server.Build(new[] { "--urls", "http://127.0.0.1:0" });
+        server = ErpServer.Server.Build(new[] { "--urls", "http://127.0.0.1:0" }, seed);
         server.StartAsync().GetAwaiter().GetResult();
         Url = server.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First() + "/WEBAPI/api/";
         CommonMethods.AppSetting.apiURL = Url;

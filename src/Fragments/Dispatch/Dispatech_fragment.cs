@@ -46,6 +46,8 @@ namespace MelvoBex.Fragments.Dispatch
             AutoCompleteTextViewSearch.AfterTextChanged += AutoCompleteTextViewSearch_AfterTextChanged;
             imageViewNewSalesIcon = (ImageView)view.FindViewById(Resource.Id.imagViewNewSalesIcon);
             listViewobject.ItemClick += listviewObject_Itemclicked;
+            btnLoadMore = view.FindViewById<Button>(Resource.Id.btnLoadMore);
+            btnLoadMore.Click += btnLoadMore_Click;
             imageViewNewSalesIcon.Click += (c, e) =>
             {
                 Intent i = new Intent(Activity, typeof(AddNewDispatchItem));
@@ -205,7 +207,7 @@ namespace MelvoBex.Fragments.Dispatch
                         int index = this.listViewobject.FirstVisiblePosition;
                         this.listViewobject.SetSelectionFromTop(index, 0);
                         this.listViewobject.SetSelection(this.maxPosition);
-                        if (this.maxPosition < 50)
+                        if (source.Data.Table.Count < 50)
                         {
                             this.btnLoadMore.Visibility = ViewStates.Gone;
                         }

@@ -54,6 +54,8 @@ namespace MelvoBex.Fragments.Pick_List
             AutoCompleteTextViewSearch.AfterTextChanged += OnTextChanged;
 
             listViewobject.ItemClick += listViewobject_ItemClick;
+            btnLoadMore = view.FindViewById<Button>(Resource.Id.btnLoadMore);
+            btnLoadMore.Click += btnLoadMore_Click;
 
             imageViewNewSalesIcon.Click += delegate (object c, EventArgs e) {
                 var intent = new Android.Content.Intent(Activity, typeof(MelvoBex.Activities.PickList.AddNewPickListItem));
@@ -210,9 +212,6 @@ namespace MelvoBex.Fragments.Pick_List
             }
         }
 
-        /// <summary>
-        /// Nothing in this class assigns btnLoadMore or subscribes this handler.
-        /// </summary>
         public void btnLoadMore_Click(object sender, EventArgs e)
         {
             Task.Run(() =>

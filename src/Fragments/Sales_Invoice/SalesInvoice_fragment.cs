@@ -38,10 +38,6 @@ namespace MelvoBex.Fragments.Sales_Invoice
         /// the list count taken when a load-more was started.
         /// </summary>
         int currentPageNo = 0, maxPosition;
-        /// <summary>
-        /// btnLoadMore is never assigned in this class, so btnLoadMore_Click must not run unless it
-        /// is set from elsewhere.
-        /// </summary>
         Button btnLoadMore;
         AutoCompleteTextView AutoCompleteTextViewSearch;
         public override void OnCreate(Bundle savedInstanceState)
@@ -66,6 +62,8 @@ namespace MelvoBex.Fragments.Sales_Invoice
             // Taps resolve against salesInvoiceObject, so the handler must only fire once a
             // successful load has filled it.
             listViewobject.ItemClick += listviewObject_Itemclicked;
+            btnLoadMore = view.FindViewById<Button>(Resource.Id.btnLoadMore);
+            btnLoadMore.Click += btnLoadMore_Click;
             // The first page is requested here; the search box and the add icon stay hidden until
             // it returns.
             GetSalesInvoiceList();

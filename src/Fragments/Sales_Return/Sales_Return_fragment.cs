@@ -59,6 +59,8 @@ namespace MelvoBex.Fragments.Sales_Return
 
 
             listViewobject.ItemClick += listviewObject_Itemclicked;
+            btnLoadMore = view.FindViewById<Button>(Resource.Id.btnLoadMore);
+            btnLoadMore.Click += btnLoadMore_Click;
             GetSalesReturnList();
 
             return view;
