@@ -91,6 +91,15 @@ namespace MelvoBex.Activities
         }
 
         /// <summary>
+        /// Shows the spinner's first row that matches, or the prompt when none does.
+        /// </summary>
+        protected void Select<T>(Spinner spinner, Func<T, bool> match)
+        {
+            var rows = lookups.TryGetValue(spinner, out var list) ? list.Cast<T>().ToList() : new List<T>();
+            spinner.SetSelection(rows.FindIndex(r => match(r)) + 1);
+        }
+
+        /// <summary>
         /// A refused action shows the server's message; an accepted one runs done.
         /// </summary>
         protected void Outcome(bool successful, string message, Action done)

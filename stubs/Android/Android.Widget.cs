@@ -74,7 +74,7 @@ namespace Android.Widget
         public int SelectedItemPosition { get; protected set; } = -1;
         public event EventHandler<ItemClickEventArgs> ItemClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-        public void SetSelection(int position) { }
+        public virtual void SetSelection(int position) { }
 
         /// <summary>The row views the adapter gave for every position.</summary>
         public List<View> Rows { get; } = new List<View>();
@@ -161,6 +161,8 @@ namespace Android.Widget
                 if (SelectedItemPosition == 0) Device.Loop.Post(() => { if (base.Adapter == value) RaiseSelected(); });
             }
         }
+
+        public override void SetSelection(int position) => PerformSelect(position);
     }
 
     /// <summary>Shows every group expanded: a group's row, then its children's rows.</summary>

@@ -19,20 +19,24 @@ public class Api
         ("Authenticate/Login", Login),
         ("Authenticate/Logoff", Logoff),
         ("Authenticate/ChangePassword", ChangePassword),
-        ("Dms/LoadProfile", LoadProfile),
+        ("Dms/LoadProfile", Signed(LoadProfile)),
         ("Dms/Query", Signed(documents.Query)),
         ("Dms/Create", Signed((body, session) => documents.Open(body, session, true))),
         ("Dms/Update", Signed((body, session) => documents.Open(body, session, false))),
         ("Dms/apply", Signed(documents.Apply)),
     };
 
-    /// <summary>A handler that needs a live session; a refused token gets the error in the reply.</summary>
+    /// <summary>
+    /// A handler that needs a live session whose password need not be changed first; a refused
+    /// session gets the error in the reply.
+    /// </summary>
     Func<JsonObject, HttpContext, JsonObject> Signed(Func<JsonObject, Session, JsonObject> handler) => (body, context) =>
     {
         var session = store.Find(Text(body, "AuthenticationToken"));
-        if (session != null) return handler(body, session);
-        var refused = Failure(Expired);
-        refused["ActionResult"] = new JsonObject { ["ActionSuccessful"] = false, ["ActionMessage"] = Expired };
+        var error = session == null ? Expired : (bool?)session.User["MustChangePassword"] == true ? ChangeFirst : null;
+        if (error == null) return handler(body, session);
+        var refused = Failure(error);
+        refused["ActionResult"] = new JsonObject { ["ActionSuccessful"] = false, ["ActionMessage"] = error };
         return refused;
     };
 
@@ -49,6 +53,7 @@ public class Api
     };
 
     const string Expired = "Your session has expired. Please sign in again.";
+    const string ChangeFirst = "The password must be changed first.";
 
     JsonObject Login(JsonObject body, HttpContext context)
     {
@@ -110,10 +115,8 @@ public class Api
         return reply;
     }
 
-    JsonObject LoadProfile(JsonObject body, HttpContext context)
+    JsonObject LoadProfile(JsonObject body, Session session)
     {
-        var session = store.Find(Text(body, "AuthenticationToken"));
-        if (session == null) return Failure(Expired);
         var actions = new JsonArray(store.ProfileActions
             .Where(a => (long)a["ProfileID"] == (long)session.User["ProfileID"])
             .Select(a => (JsonNode)a.DeepClone()).ToArray());

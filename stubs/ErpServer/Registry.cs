@@ -55,6 +55,13 @@ public partial class Documents
         if (!doc.LineRows.Any(l => Number(l[qty]) > 0)) throw new Refusal("Please add a material with quantity");
     }
 
+    /// <summary>Keeps only the lines with a quantity; a document with none is refused.</summary>
+    static void KeepQuantities(Doc doc)
+    {
+        RequireQuantity(doc);
+        foreach (var line in doc.LineRows.Where(l => Number(l["Qty"]) == 0).ToList()) doc.Lines.Remove(line);
+    }
+
     /// <summary>Each line's scheme discount: the discount times the quantity of its selected, applied schemes.</summary>
     static string ApplySchemes(Documents docs, WorkingSet ws)
     {
@@ -378,7 +385,7 @@ public partial class Documents
             {
                 var doc = ws.Doc;
                 Require(doc.Header, "CreateFrom", "Please select purchase invoice");
-                RequireQuantity(doc);
+                KeepQuantities(doc);
                 doc.Header["Status"] = "Pending Approval";
                 doc.Header["StatusName"] = "Pending Approval";
                 var receipt = docs.Source("PurchaseInvoiceDocument", doc.Header["CreateFrom"]);
@@ -442,7 +449,7 @@ public partial class Documents
                 }
                 docs.Persist(order, "SO");
                 doc.Header["IsClosed"] ??= false;
-                doc.Header["StatusName"] ??= "Open";
+                if (doc.ID == 0) doc.Header["StatusName"] = "Open";
                 doc.Header["PicklistStatus"] ??= "Open";
                 docs.Persist(doc, "PL");
                 return "Pick List " + doc.Header["DocName"] + " saved.";
@@ -560,7 +567,7 @@ public partial class Documents
             {
                 var doc = ws.Doc;
                 Require(doc.Header, "CreateFrom", "Please select sales invoice");
-                RequireQuantity(doc);
+                KeepQuantities(doc);
                 var invoice = docs.Source("SaleInvoiceDocument", doc.Header["CreateFrom"]);
                 foreach (var line in doc.LineRows)
                 {

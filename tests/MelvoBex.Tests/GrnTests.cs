@@ -27,6 +27,7 @@ public class GrnTests
         app.Run("dialog OK", "pick spinnerStockpoint 1", "pick spinnerSupplierInvoice 1", "pick spinnerPurchaseOrder 1", "pick spinnerAccount 1");
         Assert.Equal(new[] { "[0] MAT-1001 | 3209 | 0.00 | 0.00 | 10 | 36000.00", "[1] MAT-1002 | 3209 | 0.00 | 0.00 | 5 | 9000.00" }, app.Rows("listLines"));
         app.Run("row listLines 0", "type editTextReceivedQty 8", "type editTextDamagedQty 2", "pick spinnerDamageReason 1", "tap btnSetLine");
+        Assert.Contains("spinnerDamageReason Spinner *0:", app.Run("row listLines 1"));
         Assert.Contains("dialog: Received and damaged quantity exceed the pending quantity 5.",
             app.Run("row listLines 1", "type editTextReceivedQty 6", "tap btnSetLine"));
         app.Run("dialog OK", "type editTextReceivedQty 4", "tap btnSetLine");

@@ -60,6 +60,16 @@ public class ChangePasswordTests
     }
 
     [Fact]
+    public void TheBackArrowDoesNotSkipTheChange()
+    {
+        using var app = ForcedChange();
+        Assert.Contains("dialog: Menu could not be loaded", app.Run("tap thumb"));
+        Assert.Empty(app.Rows("navList"));
+        app.Run("dialog OK", "tap iv_saleOrder");
+        Assert.Empty(app.Rows("list"));
+    }
+
+    [Fact]
     public async Task LogoutEndsTheSession()
     {
         using var app = ForcedChange();

@@ -56,6 +56,7 @@ namespace MelvoBex.Activities.GRN
                 txtSelectedLine.Text = selectedLine.ItemCode;
                 editTextReceivedQty.Text = selectedLine.VirtualQty;
                 editTextDamagedQty.Text = selectedLine.QtyDamaged;
+                Select<StockpointTable>(spinnerDamageReason, r => Convert.ToString(r.ID) == selectedLine.ReasonForDamage);
             };
             // The received quantity, then the damaged quantity, then the damage reason if one is
             // chosen; the first refusal stops it.

@@ -24,6 +24,7 @@ namespace MelvoBex.Activities.SalesReturn
         ListView listLines;
         List<PicklistMaterialList> lines = new List<PicklistMaterialList>();
         PicklistMaterialList selectedLine;
+        TextView txtSelectedLine;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -32,7 +33,7 @@ namespace MelvoBex.Activities.SalesReturn
             progressBar = FindViewById<LoadingView>(Resource.Id.progress_loading);
             var spinnerSalesInvoice = FindViewById<Spinner>(Resource.Id.spinnerSalesInvoice);
             var spinnerReturnReason = FindViewById<Spinner>(Resource.Id.spinnerReturnReason);
-            var txtSelectedLine = FindViewById<TextView>(Resource.Id.txtSelectedLine);
+            txtSelectedLine = FindViewById<TextView>(Resource.Id.txtSelectedLine);
             var editTextQty = FindViewById<EditText>(Resource.Id.editTextQty);
             listLines = FindViewById<ListView>(Resource.Id.listLines);
 
@@ -42,6 +43,7 @@ namespace MelvoBex.Activities.SalesReturn
                 selectedLine = lines[Convert.ToInt32(e.Id)];
                 txtSelectedLine.Text = selectedLine.ItemCode;
                 editTextQty.Text = selectedLine.Qty;
+                Select<DispatchTable>(spinnerReturnReason, r => Convert.ToString(r.ID) == selectedLine.CancellationType);
             };
             // The quantity, then the return reason if one is chosen; a refused quantity stops it.
             FindViewById<Button>(Resource.Id.btnSetLine).Click += (c, e) =>
@@ -78,7 +80,8 @@ namespace MelvoBex.Activities.SalesReturn
         }
 
         /// <summary>
-        /// Sends one change; on success the screen shows the lines the reply carries.
+        /// Sends one change; on success the screen shows the lines the reply carries, and a
+        /// selected line that is no longer among them is no longer selected.
         /// </summary>
         void SetValue(Func<UserInfo, Task<SetPropertyDispatch>> call, Action next = null)
         {
@@ -90,6 +93,11 @@ namespace MelvoBex.Activities.SalesReturn
                     entityKey = map.EntityKey;
                     lines = map.SaleReturnRequisitionLine ?? new List<PicklistMaterialList>();
                     listLines.Adapter = new NewSalesReturn_ListItems_MaterialDetails_Adapter(lines, this);
+                    if (selectedLine != null && !lines.Any(l => l.GUID == selectedLine.GUID))
+                    {
+                        selectedLine = null;
+                        txtSelectedLine.Text = "";
+                    }
                 }
                 next?.Invoke();
             }));
