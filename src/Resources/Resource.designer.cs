@@ -90,655 +90,673 @@ namespace MelvoBex
 			public const int btnSearchText = 2131230739;
 			
 			// aapt resource value: 0x7F080014
-			public const int btnSetLine = 2131230740;
+			public const int btnSetGenericDescription = 2131230740;
 			
 			// aapt resource value: 0x7F080015
-			public const int btnSetQty = 2131230741;
+			public const int btnSetLine = 2131230741;
 			
 			// aapt resource value: 0x7F080016
-			public const int button_change_password = 2131230742;
+			public const int btnSetQty = 2131230742;
 			
 			// aapt resource value: 0x7F080017
-			public const int buttonGenerate = 2131230743;
+			public const int btnSetRate = 2131230743;
 			
 			// aapt resource value: 0x7F080018
-			public const int buttonGenrateData = 2131230744;
+			public const int button_change_password = 2131230744;
 			
 			// aapt resource value: 0x7F080019
-			public const int buttonSubmit = 2131230745;
+			public const int buttonGenerate = 2131230745;
 			
 			// aapt resource value: 0x7F08001A
-			public const int checkBoxApprove = 2131230746;
+			public const int buttonGenrateData = 2131230746;
 			
 			// aapt resource value: 0x7F08001B
-			public const int checkBoxConfirmAll = 2131230747;
+			public const int buttonSubmit = 2131230747;
 			
 			// aapt resource value: 0x7F08001C
-			public const int checkBoxisApplied = 2131230748;
+			public const int checkBoxApprove = 2131230748;
 			
 			// aapt resource value: 0x7F08001D
-			public const int checkBoxisFOC = 2131230749;
+			public const int checkBoxConfirmAll = 2131230749;
 			
 			// aapt resource value: 0x7F08001E
-			public const int checkBoxselectSalesinvoice = 2131230750;
+			public const int checkBoxisApplied = 2131230750;
 			
 			// aapt resource value: 0x7F08001F
-			public const int customer = 2131230751;
+			public const int checkBoxisFOC = 2131230751;
 			
 			// aapt resource value: 0x7F080020
-			public const int customerSpinner = 2131230752;
+			public const int checkBoxselectSalesinvoice = 2131230752;
 			
 			// aapt resource value: 0x7F080021
-			public const int customHeaderTextView = 2131230753;
+			public const int checkConsiderGeneric = 2131230753;
 			
 			// aapt resource value: 0x7F080022
-			public const int date = 2131230754;
+			public const int customer = 2131230754;
 			
 			// aapt resource value: 0x7F080023
-			public const int dateTimeID = 2131230755;
+			public const int customerSpinner = 2131230755;
 			
 			// aapt resource value: 0x7F080024
-			public const int deliveryPlantTxtV = 2131230756;
+			public const int customHeaderTextView = 2131230756;
 			
 			// aapt resource value: 0x7F080025
-			public const int discount = 2131230757;
+			public const int date = 2131230757;
 			
 			// aapt resource value: 0x7F080026
-			public const int DispatchDocumentlist = 2131230758;
+			public const int dateTimeID = 2131230758;
 			
 			// aapt resource value: 0x7F080027
-			public const int doc = 2131230759;
+			public const int deliveryPlantTxtV = 2131230759;
 			
 			// aapt resource value: 0x7F080028
-			public const int edit_text_confirm_password = 2131230760;
+			public const int discount = 2131230760;
 			
 			// aapt resource value: 0x7F080029
-			public const int edit_text_new_password = 2131230761;
+			public const int DispatchDocumentlist = 2131230761;
 			
 			// aapt resource value: 0x7F08002A
-			public const int edit_text_old_password = 2131230762;
+			public const int doc = 2131230762;
 			
 			// aapt resource value: 0x7F08002B
-			public const int editTextApprovedQty = 2131230763;
+			public const int edit_text_confirm_password = 2131230763;
 			
 			// aapt resource value: 0x7F08002C
-			public const int editTextConfirmedQty = 2131230764;
+			public const int edit_text_new_password = 2131230764;
 			
 			// aapt resource value: 0x7F08002D
-			public const int editTextDamagedQty = 2131230765;
+			public const int edit_text_old_password = 2131230765;
 			
 			// aapt resource value: 0x7F08002E
-			public const int editTextEmail = 2131230766;
+			public const int editTextApprovedQty = 2131230766;
 			
 			// aapt resource value: 0x7F08002F
-			public const int editTextPassword = 2131230767;
+			public const int editTextConfirmedQty = 2131230767;
 			
 			// aapt resource value: 0x7F080030
-			public const int editTextPickedQty = 2131230768;
+			public const int editTextDamagedQty = 2131230768;
 			
 			// aapt resource value: 0x7F080031
-			public const int editTextPODDateTime = 2131230769;
+			public const int editTextEmail = 2131230769;
 			
 			// aapt resource value: 0x7F080032
-			public const int editTextQty = 2131230770;
+			public const int editTextGenericDescription = 2131230770;
 			
 			// aapt resource value: 0x7F080033
-			public const int editTextReceivedQty = 2131230771;
+			public const int editTextPassword = 2131230771;
 			
 			// aapt resource value: 0x7F080034
-			public const int editTextRemarks = 2131230772;
+			public const int editTextPickedQty = 2131230772;
 			
 			// aapt resource value: 0x7F080035
-			public const int editTextTransporter = 2131230773;
+			public const int editTextPODDateTime = 2131230773;
 			
 			// aapt resource value: 0x7F080036
-			public const int fragement_holder = 2131230774;
+			public const int editTextQty = 2131230774;
 			
 			// aapt resource value: 0x7F080037
-			public const int fragment_header = 2131230775;
+			public const int editTextRate = 2131230775;
 			
 			// aapt resource value: 0x7F080038
-			public const int fvr_report_listItem_text_view_Date_value = 2131230776;
+			public const int editTextReceivedQty = 2131230776;
 			
 			// aapt resource value: 0x7F080039
-			public const int fvr_report_listItem_text_view_for_division = 2131230777;
+			public const int editTextRemarks = 2131230777;
 			
 			// aapt resource value: 0x7F08003A
-			public const int fvr_report_listItem_text_view_for_Document_type = 2131230778;
+			public const int editTextTransporter = 2131230778;
 			
 			// aapt resource value: 0x7F08003B
-			public const int fvr_report_listItem_text_view_for_pending_quantity = 2131230779;
+			public const int fragement_holder = 2131230779;
 			
 			// aapt resource value: 0x7F08003C
-			public const int fvr_report_listItem_text_view_Quantity = 2131230780;
+			public const int fragment_header = 2131230780;
 			
 			// aapt resource value: 0x7F08003D
-			public const int fvr_report_listItem_text_view_to_distributor_name = 2131230781;
+			public const int fvr_report_listItem_text_view_Date_value = 2131230781;
 			
 			// aapt resource value: 0x7F08003E
-			public const int grandtotal = 2131230782;
+			public const int fvr_report_listItem_text_view_for_division = 2131230782;
 			
 			// aapt resource value: 0x7F08003F
-			public const int GRNlist = 2131230783;
+			public const int fvr_report_listItem_text_view_for_Document_type = 2131230783;
 			
 			// aapt resource value: 0x7F080040
-			public const int image_view_delete = 2131230784;
+			public const int fvr_report_listItem_text_view_for_pending_quantity = 2131230784;
 			
 			// aapt resource value: 0x7F080041
-			public const int ImageView1 = 2131230785;
+			public const int fvr_report_listItem_text_view_Quantity = 2131230785;
 			
 			// aapt resource value: 0x7F080042
-			public const int imageView_Progressbar = 2131230786;
+			public const int fvr_report_listItem_text_view_to_distributor_name = 2131230786;
 			
 			// aapt resource value: 0x7F080043
-			public const int imageViewAddnewSales = 2131230787;
+			public const int grandtotal = 2131230787;
 			
 			// aapt resource value: 0x7F080044
-			public const int imageViewBack = 2131230788;
+			public const int GRNlist = 2131230788;
 			
 			// aapt resource value: 0x7F080045
-			public const int ImageViewBack = 2131230789;
+			public const int image_view_delete = 2131230789;
 			
 			// aapt resource value: 0x7F080046
-			public const int imageViewLogout = 2131230790;
+			public const int ImageView1 = 2131230790;
 			
 			// aapt resource value: 0x7F080047
-			public const int ImageViewLogout = 2131230791;
+			public const int imageView_Progressbar = 2131230791;
 			
 			// aapt resource value: 0x7F080048
-			public const int imageViewNewSalesIcon = 2131230792;
+			public const int imageViewAddnewSales = 2131230792;
 			
 			// aapt resource value: 0x7F080049
-			public const int imageviewOne = 2131230793;
+			public const int imageViewBack = 2131230793;
 			
 			// aapt resource value: 0x7F08004A
-			public const int imageviewThree = 2131230794;
+			public const int ImageViewBack = 2131230794;
 			
 			// aapt resource value: 0x7F08004B
-			public const int imagViewNewSalesIcon = 2131230795;
+			public const int imageViewLogout = 2131230795;
 			
 			// aapt resource value: 0x7F08004C
-			public const int imarchivematinew = 2131230796;
+			public const int ImageViewLogout = 2131230796;
 			
 			// aapt resource value: 0x7F08004D
-			public const int imgBack = 2131230797;
+			public const int imageViewNewSalesIcon = 2131230797;
 			
 			// aapt resource value: 0x7F08004E
-			public const int Imgdashboard = 2131230798;
+			public const int imageviewOne = 2131230798;
 			
 			// aapt resource value: 0x7F08004F
-			public const int imgReturnIcon = 2131230799;
+			public const int imageviewThree = 2131230799;
 			
 			// aapt resource value: 0x7F080050
-			public const int invoceRet = 2131230800;
+			public const int imagViewNewSalesIcon = 2131230800;
 			
 			// aapt resource value: 0x7F080051
-			public const int isApplied = 2131230801;
+			public const int imarchivematinew = 2131230801;
 			
 			// aapt resource value: 0x7F080052
-			public const int isFoc = 2131230802;
+			public const int imgBack = 2131230802;
 			
 			// aapt resource value: 0x7F080053
-			public const int iv_change_password = 2131230803;
+			public const int Imgdashboard = 2131230803;
 			
 			// aapt resource value: 0x7F080054
-			public const int iv_procrument = 2131230804;
+			public const int imgReturnIcon = 2131230804;
 			
 			// aapt resource value: 0x7F080055
-			public const int iv_report = 2131230805;
+			public const int invoceRet = 2131230805;
 			
 			// aapt resource value: 0x7F080056
-			public const int iv_saleOrder = 2131230806;
+			public const int isApplied = 2131230806;
 			
 			// aapt resource value: 0x7F080057
-			public const int linear_Background = 2131230807;
+			public const int isFoc = 2131230807;
 			
 			// aapt resource value: 0x7F080058
-			public const int LinechartSaleValue = 2131230808;
+			public const int iv_change_password = 2131230808;
 			
 			// aapt resource value: 0x7F080059
-			public const int list = 2131230809;
+			public const int iv_procrument = 2131230809;
 			
 			// aapt resource value: 0x7F08005A
-			public const int listLines = 2131230810;
+			public const int iv_report = 2131230810;
 			
 			// aapt resource value: 0x7F08005B
-			public const int listMaterials = 2131230811;
+			public const int iv_saleOrder = 2131230811;
 			
 			// aapt resource value: 0x7F08005C
-			public const int listSchemes = 2131230812;
+			public const int layoutGeneric = 2131230812;
 			
 			// aapt resource value: 0x7F08005D
-			public const int listView1 = 2131230813;
+			public const int linear_Background = 2131230813;
 			
 			// aapt resource value: 0x7F08005E
-			public const int listView_salesOrder = 2131230814;
+			public const int LinechartSaleValue = 2131230814;
 			
 			// aapt resource value: 0x7F08005F
-			public const int listViewobject = 2131230815;
+			public const int list = 2131230815;
 			
 			// aapt resource value: 0x7F080060
-			public const int loading_view = 2131230816;
+			public const int listLines = 2131230816;
 			
 			// aapt resource value: 0x7F080061
-			public const int loadingOverlayView1 = 2131230817;
+			public const int listMaterials = 2131230817;
 			
 			// aapt resource value: 0x7F080062
-			public const int loadingView = 2131230818;
+			public const int listSchemes = 2131230818;
 			
 			// aapt resource value: 0x7F080063
-			public const int LoginName = 2131230819;
+			public const int listView1 = 2131230819;
 			
 			// aapt resource value: 0x7F080064
-			public const int logout = 2131230820;
+			public const int listView_salesOrder = 2131230820;
 			
 			// aapt resource value: 0x7F080065
-			public const int logoutimg = 2131230821;
+			public const int listViewobject = 2131230821;
 			
 			// aapt resource value: 0x7F080066
-			public const int material = 2131230822;
+			public const int loading_view = 2131230822;
 			
 			// aapt resource value: 0x7F080067
-			public const int mikePhilChartView = 2131230823;
+			public const int loadingOverlayView1 = 2131230823;
 			
 			// aapt resource value: 0x7F080068
-			public const int myListView = 2131230824;
+			public const int loadingView = 2131230824;
 			
 			// aapt resource value: 0x7F080069
-			public const int navGroupTitle = 2131230825;
+			public const int LoginName = 2131230825;
 			
 			// aapt resource value: 0x7F08006A
-			public const int navItemTitle = 2131230826;
+			public const int logout = 2131230826;
 			
 			// aapt resource value: 0x7F08006B
-			public const int navList = 2131230827;
+			public const int logoutimg = 2131230827;
 			
 			// aapt resource value: 0x7F08006C
-			public const int navLoading = 2131230828;
+			public const int material = 2131230828;
 			
 			// aapt resource value: 0x7F08006D
-			public const int newSalesDockIcon = 2131230829;
+			public const int mikePhilChartView = 2131230829;
 			
 			// aapt resource value: 0x7F08006E
-			public const int nodata_found = 2131230830;
+			public const int myListView = 2131230830;
 			
 			// aapt resource value: 0x7F08006F
-			public const int pdb_LoadingProgress = 2131230831;
+			public const int navGroupTitle = 2131230831;
 			
 			// aapt resource value: 0x7F080070
-			public const int pickedby = 2131230832;
+			public const int navItemTitle = 2131230832;
 			
 			// aapt resource value: 0x7F080071
-			public const int plus = 2131230833;
+			public const int navList = 2131230833;
 			
 			// aapt resource value: 0x7F080072
-			public const int Pos = 2131230834;
+			public const int navLoading = 2131230834;
 			
 			// aapt resource value: 0x7F080073
-			public const int process_bar_holder = 2131230835;
+			public const int newSalesDockIcon = 2131230835;
 			
 			// aapt resource value: 0x7F080074
-			public const int progress_loading = 2131230836;
+			public const int nodata_found = 2131230836;
 			
 			// aapt resource value: 0x7F080075
-			public const int progressBar = 2131230837;
+			public const int pdb_LoadingProgress = 2131230837;
 			
 			// aapt resource value: 0x7F080076
-			public const int progressView = 2131230838;
+			public const int pickedby = 2131230838;
 			
 			// aapt resource value: 0x7F080077
-			public const int purchaseLoadingView = 2131230839;
+			public const int plus = 2131230839;
 			
 			// aapt resource value: 0x7F080078
-			public const int PurchaseReturnListview = 2131230840;
+			public const int Pos = 2131230840;
 			
 			// aapt resource value: 0x7F080079
-			public const int schemeCode = 2131230841;
+			public const int process_bar_holder = 2131230841;
 			
 			// aapt resource value: 0x7F08007A
-			public const int schemeName = 2131230842;
+			public const int progress_loading = 2131230842;
 			
 			// aapt resource value: 0x7F08007B
-			public const int searchView = 2131230843;
+			public const int progressBar = 2131230843;
 			
 			// aapt resource value: 0x7F08007C
-			public const int select = 2131230844;
+			public const int progressView = 2131230844;
 			
 			// aapt resource value: 0x7F08007D
-			public const int signout_user_login = 2131230845;
+			public const int purchaseLoadingView = 2131230845;
 			
 			// aapt resource value: 0x7F08007E
-			public const int spinnerAccount = 2131230846;
+			public const int PurchaseReturnListview = 2131230846;
 			
 			// aapt resource value: 0x7F08007F
-			public const int spinnerBillingType = 2131230847;
+			public const int schemeCode = 2131230847;
 			
 			// aapt resource value: 0x7F080080
-			public const int spinnerCancellationType = 2131230848;
+			public const int schemeName = 2131230848;
 			
 			// aapt resource value: 0x7F080081
-			public const int spinnerCustomer = 2131230849;
+			public const int searchView = 2131230849;
 			
 			// aapt resource value: 0x7F080082
-			public const int spinnerDamageReason = 2131230850;
+			public const int select = 2131230850;
 			
 			// aapt resource value: 0x7F080083
-			public const int spinnerDispatch = 2131230851;
+			public const int signout_user_login = 2131230851;
 			
 			// aapt resource value: 0x7F080084
-			public const int spinnerDistributor = 2131230852;
+			public const int spinnerAccount = 2131230852;
 			
 			// aapt resource value: 0x7F080085
-			public const int spinnerDSR = 2131230853;
+			public const int spinnerBillingType = 2131230853;
 			
 			// aapt resource value: 0x7F080086
-			public const int spinnerOperator = 2131230854;
+			public const int spinnerCancellationType = 2131230854;
 			
 			// aapt resource value: 0x7F080087
-			public const int spinnerPickedBy = 2131230855;
+			public const int spinnerCustomer = 2131230855;
 			
 			// aapt resource value: 0x7F080088
-			public const int spinnerPickedby = 2131230856;
+			public const int spinnerDamageReason = 2131230856;
 			
 			// aapt resource value: 0x7F080089
-			public const int spinnerPicklist = 2131230857;
+			public const int spinnerDispatch = 2131230857;
 			
 			// aapt resource value: 0x7F08008A
-			public const int spinnerPOS = 2131230858;
+			public const int spinnerDistributor = 2131230858;
 			
 			// aapt resource value: 0x7F08008B
-			public const int spinnerPurchaseInvoice = 2131230859;
+			public const int spinnerDSR = 2131230859;
 			
 			// aapt resource value: 0x7F08008C
-			public const int spinnerPurchaseOrder = 2131230860;
+			public const int spinnerOperator = 2131230860;
 			
 			// aapt resource value: 0x7F08008D
-			public const int spinnerRefDoc = 2131230861;
+			public const int spinnerPickedBy = 2131230861;
 			
 			// aapt resource value: 0x7F08008E
-			public const int spinnerReturnReason = 2131230862;
+			public const int spinnerPickedby = 2131230862;
 			
 			// aapt resource value: 0x7F08008F
-			public const int spinnerSalesAccount = 2131230863;
+			public const int spinnerPicklist = 2131230863;
 			
 			// aapt resource value: 0x7F080090
-			public const int spinnerSalesInvoice = 2131230864;
+			public const int spinnerPOS = 2131230864;
 			
 			// aapt resource value: 0x7F080091
-			public const int spinnerSalesOrder = 2131230865;
+			public const int spinnerPurchaseInvoice = 2131230865;
 			
 			// aapt resource value: 0x7F080092
-			public const int spinnerShipToParty = 2131230866;
+			public const int spinnerPurchaseOrder = 2131230866;
 			
 			// aapt resource value: 0x7F080093
-			public const int spinnerSRN = 2131230867;
+			public const int spinnerRefDoc = 2131230867;
 			
 			// aapt resource value: 0x7F080094
-			public const int spinnerStockpoint = 2131230868;
+			public const int spinnerReturnReason = 2131230868;
 			
 			// aapt resource value: 0x7F080095
-			public const int spinnerSupplierInvoice = 2131230869;
+			public const int spinnerSalesAccount = 2131230869;
 			
 			// aapt resource value: 0x7F080096
-			public const int statusImage = 2131230870;
+			public const int spinnerSalesInvoice = 2131230870;
 			
 			// aapt resource value: 0x7F080097
-			public const int StockPoint = 2131230871;
+			public const int spinnerSalesOrder = 2131230871;
 			
 			// aapt resource value: 0x7F080098
-			public const int text_view_Amount = 2131230872;
+			public const int spinnerShipToParty = 2131230872;
 			
 			// aapt resource value: 0x7F080099
-			public const int text_view_BaseCode = 2131230873;
+			public const int spinnerSRN = 2131230873;
 			
 			// aapt resource value: 0x7F08009A
-			public const int text_view_billDate = 2131230874;
+			public const int spinnerStockpoint = 2131230874;
 			
 			// aapt resource value: 0x7F08009B
-			public const int text_view_CDDistcount = 2131230875;
+			public const int spinnerSupplierInvoice = 2131230875;
 			
 			// aapt resource value: 0x7F08009C
-			public const int text_view_DocNo = 2131230876;
+			public const int statusImage = 2131230876;
 			
 			// aapt resource value: 0x7F08009D
-			public const int text_view_FenbelixBillDate = 2131230877;
+			public const int StockPoint = 2131230877;
 			
 			// aapt resource value: 0x7F08009E
-			public const int text_view_FenbelixBillNo = 2131230878;
+			public const int text_view_Amount = 2131230878;
 			
 			// aapt resource value: 0x7F08009F
-			public const int text_view_HODiscount = 2131230879;
+			public const int text_view_BaseCode = 2131230879;
 			
 			// aapt resource value: 0x7F0800A0
-			public const int text_view_HSNCode = 2131230880;
+			public const int text_view_billDate = 2131230880;
 			
 			// aapt resource value: 0x7F0800A1
-			public const int text_view_Material = 2131230881;
+			public const int text_view_CDDistcount = 2131230881;
 			
 			// aapt resource value: 0x7F0800A2
-			public const int text_view_MaterialCode = 2131230882;
+			public const int text_view_DocNo = 2131230882;
 			
 			// aapt resource value: 0x7F0800A3
-			public const int text_view_MaterialDes = 2131230883;
+			public const int text_view_FenbelixBillDate = 2131230883;
 			
 			// aapt resource value: 0x7F0800A4
-			public const int text_view_Pending = 2131230884;
+			public const int text_view_FenbelixBillNo = 2131230884;
 			
 			// aapt resource value: 0x7F0800A5
-			public const int text_view_PickedQTY = 2131230885;
+			public const int text_view_HODiscount = 2131230885;
 			
 			// aapt resource value: 0x7F0800A6
-			public const int text_view_QTY = 2131230886;
+			public const int text_view_HSNCode = 2131230886;
 			
 			// aapt resource value: 0x7F0800A7
-			public const int text_view_quantity = 2131230887;
+			public const int text_view_Material = 2131230887;
 			
 			// aapt resource value: 0x7F0800A8
-			public const int text_view_StockPoint = 2131230888;
+			public const int text_view_MaterialCode = 2131230888;
 			
 			// aapt resource value: 0x7F0800A9
-			public const int text_view_StockPoint1 = 2131230889;
+			public const int text_view_MaterialDes = 2131230889;
 			
 			// aapt resource value: 0x7F0800AA
-			public const int text_view_UOM = 2131230890;
+			public const int text_view_Pending = 2131230890;
 			
 			// aapt resource value: 0x7F0800AB
-			public const int textEntrySearch = 2131230891;
+			public const int text_view_PickedQTY = 2131230891;
 			
 			// aapt resource value: 0x7F0800AC
-			public const int textmessage = 2131230892;
+			public const int text_view_QTY = 2131230892;
 			
 			// aapt resource value: 0x7F0800AD
-			public const int textViewalertMessage = 2131230893;
+			public const int text_view_quantity = 2131230893;
 			
 			// aapt resource value: 0x7F0800AE
-			public const int textviewCreditAmount = 2131230894;
+			public const int text_view_StockPoint = 2131230894;
 			
 			// aapt resource value: 0x7F0800AF
-			public const int textviewDueAmount = 2131230895;
+			public const int text_view_StockPoint1 = 2131230895;
 			
 			// aapt resource value: 0x7F0800B0
-			public const int textViewMessage = 2131230896;
+			public const int text_view_UOM = 2131230896;
 			
 			// aapt resource value: 0x7F0800B1
-			public const int textViewNodatafound = 2131230897;
+			public const int textEntrySearch = 2131230897;
 			
 			// aapt resource value: 0x7F0800B2
-			public const int textViewTitle = 2131230898;
+			public const int textmessage = 2131230898;
 			
 			// aapt resource value: 0x7F0800B3
-			public const int thumb = 2131230899;
+			public const int textViewalertMessage = 2131230899;
 			
 			// aapt resource value: 0x7F0800B4
-			public const int title_textview = 2131230900;
+			public const int textviewCreditAmount = 2131230900;
 			
 			// aapt resource value: 0x7F0800B5
-			public const int tv_location = 2131230901;
+			public const int textviewDueAmount = 2131230901;
 			
 			// aapt resource value: 0x7F0800B6
-			public const int tv_status = 2131230902;
+			public const int textViewMessage = 2131230902;
 			
 			// aapt resource value: 0x7F0800B7
-			public const int tv_stockqty = 2131230903;
+			public const int textViewNodatafound = 2131230903;
 			
 			// aapt resource value: 0x7F0800B8
-			public const int txtAkzcostatus = 2131230904;
+			public const int textViewTitle = 2131230904;
 			
 			// aapt resource value: 0x7F0800B9
-			public const int txtAmount = 2131230905;
+			public const int thumb = 2131230905;
 			
 			// aapt resource value: 0x7F0800BA
-			public const int txtApproved = 2131230906;
+			public const int title_textview = 2131230906;
 			
 			// aapt resource value: 0x7F0800BB
-			public const int txtBillingType = 2131230907;
+			public const int tv_location = 2131230907;
 			
 			// aapt resource value: 0x7F0800BC
-			public const int txtBranchname = 2131230908;
+			public const int tv_status = 2131230908;
 			
 			// aapt resource value: 0x7F0800BD
-			public const int txtCompanyName = 2131230909;
+			public const int tv_stockqty = 2131230909;
 			
 			// aapt resource value: 0x7F0800BE
-			public const int txtContactCode = 2131230910;
+			public const int txtAkzcostatus = 2131230910;
 			
 			// aapt resource value: 0x7F0800BF
-			public const int txtContactName = 2131230911;
+			public const int txtAmount = 2131230911;
 			
 			// aapt resource value: 0x7F0800C0
-			public const int txtCustomer = 2131230912;
+			public const int txtApproved = 2131230912;
 			
 			// aapt resource value: 0x7F0800C1
-			public const int txtCustomerDetails = 2131230913;
+			public const int txtBillingType = 2131230913;
 			
 			// aapt resource value: 0x7F0800C2
-			public const int txtDate = 2131230914;
+			public const int txtBranchname = 2131230914;
 			
 			// aapt resource value: 0x7F0800C3
-			public const int txtDetails = 2131230915;
+			public const int txtCompanyName = 2131230915;
 			
 			// aapt resource value: 0x7F0800C4
-			public const int txtdiscount = 2131230916;
+			public const int txtContactCode = 2131230916;
 			
 			// aapt resource value: 0x7F0800C5
-			public const int txtDocName = 2131230917;
+			public const int txtContactName = 2131230917;
 			
 			// aapt resource value: 0x7F0800C6
-			public const int txtmatcPicklistConfm = 2131230918;
+			public const int txtCustomer = 2131230918;
 			
 			// aapt resource value: 0x7F0800C7
-			public const int txtmatcPicklistCustomer = 2131230919;
+			public const int txtCustomerDetails = 2131230919;
 			
 			// aapt resource value: 0x7F0800C8
-			public const int txtmatcPicklistFOC = 2131230920;
+			public const int txtDate = 2131230920;
 			
 			// aapt resource value: 0x7F0800C9
-			public const int txtmatcSalesOrdr = 2131230921;
+			public const int txtDetails = 2131230921;
 			
 			// aapt resource value: 0x7F0800CA
-			public const int txtMaterial = 2131230922;
+			public const int txtdiscount = 2131230922;
 			
 			// aapt resource value: 0x7F0800CB
-			public const int txtMaterialCodeq = 2131230923;
+			public const int txtDocName = 2131230923;
 			
 			// aapt resource value: 0x7F0800CC
-			public const int txtMaterialNameq = 2131230924;
+			public const int txtmatcPicklistConfm = 2131230924;
 			
 			// aapt resource value: 0x7F0800CD
-			public const int txtmaterialq = 2131230925;
+			public const int txtmatcPicklistCustomer = 2131230925;
 			
 			// aapt resource value: 0x7F0800CE
-			public const int txtMaterialView = 2131230926;
+			public const int txtmatcPicklistFOC = 2131230926;
 			
 			// aapt resource value: 0x7F0800CF
-			public const int txtmatPicklistDate = 2131230927;
+			public const int txtmatcSalesOrdr = 2131230927;
 			
 			// aapt resource value: 0x7F0800D0
-			public const int txtmatrlConfrmNo = 2131230928;
+			public const int txtMaterial = 2131230928;
 			
 			// aapt resource value: 0x7F0800D1
-			public const int txtNewfragmentTitle = 2131230929;
+			public const int txtMaterialCodeq = 2131230929;
 			
 			// aapt resource value: 0x7F0800D2
-			public const int txtPendingQty = 2131230930;
+			public const int txtMaterialNameq = 2131230930;
 			
 			// aapt resource value: 0x7F0800D3
-			public const int txtQty = 2131230931;
+			public const int txtmaterialq = 2131230931;
 			
 			// aapt resource value: 0x7F0800D4
-			public const int txtReqDateValidity = 2131230932;
+			public const int txtMaterialView = 2131230932;
 			
 			// aapt resource value: 0x7F0800D5
-			public const int txtReturnedQty = 2131230933;
+			public const int txtmatPicklistDate = 2131230933;
 			
 			// aapt resource value: 0x7F0800D6
-			public const int txtschemecode = 2131230934;
+			public const int txtmatrlConfrmNo = 2131230934;
 			
 			// aapt resource value: 0x7F0800D7
-			public const int txtschemename = 2131230935;
+			public const int txtNewfragmentTitle = 2131230935;
 			
 			// aapt resource value: 0x7F0800D8
-			public const int txtSelectedLine = 2131230936;
+			public const int txtPendingQty = 2131230936;
 			
 			// aapt resource value: 0x7F0800D9
-			public const int txtstatus = 2131230937;
+			public const int txtQty = 2131230937;
 			
 			// aapt resource value: 0x7F0800DA
-			public const int txtStatus = 2131230938;
+			public const int txtReqDateValidity = 2131230938;
 			
 			// aapt resource value: 0x7F0800DB
-			public const int txtTitle = 2131230939;
+			public const int txtReturnedQty = 2131230939;
 			
 			// aapt resource value: 0x7F0800DC
-			public const int txtTotal = 2131230940;
+			public const int txtschemecode = 2131230940;
 			
 			// aapt resource value: 0x7F0800DD
-			public const int txtTotals = 2131230941;
+			public const int txtschemename = 2131230941;
 			
 			// aapt resource value: 0x7F0800DE
-			public const int txtVewDocDate = 2131230942;
+			public const int txtSelectedLine = 2131230942;
 			
 			// aapt resource value: 0x7F0800DF
-			public const int txtVewDocName = 2131230943;
+			public const int txtstatus = 2131230943;
 			
 			// aapt resource value: 0x7F0800E0
-			public const int txtViewBaseCode = 2131230944;
+			public const int txtStatus = 2131230944;
 			
 			// aapt resource value: 0x7F0800E1
-			public const int txtViewCustomerName = 2131230945;
+			public const int txtTitle = 2131230945;
 			
 			// aapt resource value: 0x7F0800E2
-			public const int txtViewDate = 2131230946;
+			public const int txtTotal = 2131230946;
 			
 			// aapt resource value: 0x7F0800E3
-			public const int txtViewDocName = 2131230947;
+			public const int txtTotals = 2131230947;
 			
 			// aapt resource value: 0x7F0800E4
-			public const int txtViewGrandTotal = 2131230948;
+			public const int txtVewDocDate = 2131230948;
 			
 			// aapt resource value: 0x7F0800E5
-			public const int txtViewLocation = 2131230949;
+			public const int txtVewDocName = 2131230949;
 			
 			// aapt resource value: 0x7F0800E6
-			public const int txtViewOperator = 2131230950;
+			public const int txtViewBaseCode = 2131230950;
 			
 			// aapt resource value: 0x7F0800E7
-			public const int txtViewPicklist = 2131230951;
+			public const int txtViewCustomerName = 2131230951;
 			
 			// aapt resource value: 0x7F0800E8
-			public const int txtViewQuantity = 2131230952;
+			public const int txtViewDate = 2131230952;
 			
 			// aapt resource value: 0x7F0800E9
-			public const int txtViewRate = 2131230953;
+			public const int txtViewDocName = 2131230953;
 			
 			// aapt resource value: 0x7F0800EA
-			public const int txtViewStockPointName = 2131230954;
+			public const int txtViewGrandTotal = 2131230954;
 			
 			// aapt resource value: 0x7F0800EB
-			public const int txtViewType = 2131230955;
+			public const int txtViewLocation = 2131230955;
 			
 			// aapt resource value: 0x7F0800EC
-			public const int uom = 2131230956;
+			public const int txtViewOperator = 2131230956;
+			
+			// aapt resource value: 0x7F0800ED
+			public const int txtViewPicklist = 2131230957;
+			
+			// aapt resource value: 0x7F0800EE
+			public const int txtViewQuantity = 2131230958;
+			
+			// aapt resource value: 0x7F0800EF
+			public const int txtViewRate = 2131230959;
+			
+			// aapt resource value: 0x7F0800F0
+			public const int txtViewStockPointName = 2131230960;
+			
+			// aapt resource value: 0x7F0800F1
+			public const int txtViewType = 2131230961;
+			
+			// aapt resource value: 0x7F0800F2
+			public const int uom = 2131230962;
 			
 			private Id()
 			{

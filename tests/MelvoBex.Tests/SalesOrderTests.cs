@@ -69,3 +69,25 @@ public class SalesOrderTests
         Assert.Single(app.Rows("listLines"));
     }
 }
+
+public class GenericMaterialTests
+{
+    [Fact]
+    public void AGenericLineTakesADescriptionAndItsOwnRate()
+    {
+        using var app = new TestApp();
+        app.OpenMenu("Sales Order");
+        app.Run("tap newSalesDockIcon", "pick spinnerStockpoint 1", "pick spinnerDSR 1", "pick spinnerCustomer 1",
+            "row listMaterials 0", "row listLines 0", "type editTextQty 2", "tap btnSetQty");
+        Assert.DoesNotContain("checkConsiderGeneric", app.Screen);
+        app.Run("row listMaterials 2", "row listLines 1", "type editTextQty 5", "tap btnSetQty", "check checkConsiderGeneric",
+            "type editTextGenericDescription Custom shade", "tap btnSetGenericDescription", "type editTextRate 700", "tap btnSetRate");
+        Assert.Equal("[1] MAT-2001 | WP | TIN | SP01 | 5 | 700", app.Rows("listLines")[1]);
+        Assert.Contains("txtTotal TextView \"Total 11900.00\"", app.Screen);
+        Assert.Contains("dialog: Alert | Sale Order SO000004 saved.", app.Run("tap btnSave"));
+        app.Run("dialog OK");
+        Assert.Contains("| 11900 |", app.OpenMenu("Sales Order"));
+        app.Run("row list 0");
+        Assert.Contains("[1] MAT-2001 | WP | TIN | SP01 | 5 | 700", app.Screen);
+    }
+}

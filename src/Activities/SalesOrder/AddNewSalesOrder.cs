@@ -31,7 +31,9 @@ namespace MelvoBex.Activities.SalesOrder
         PicklistMaterialList selectedLine;
         TextView txtCustomerDetails, txtSelectedLine, txtTotal;
         AutoCompleteTextView autoCompleteMaterial;
-        EditText editTextQty;
+        EditText editTextQty, editTextGenericDescription, editTextRate;
+        LinearLayout layoutGeneric;
+        CheckBox checkConsiderGeneric;
         long customerID;
 
         protected override void OnCreate(Bundle savedInstanceState)
@@ -53,6 +55,10 @@ namespace MelvoBex.Activities.SalesOrder
             listLines = FindViewById<ListView>(Resource.Id.listLines);
             txtSelectedLine = FindViewById<TextView>(Resource.Id.txtSelectedLine);
             editTextQty = FindViewById<EditText>(Resource.Id.editTextQty);
+            layoutGeneric = FindViewById<LinearLayout>(Resource.Id.layoutGeneric);
+            checkConsiderGeneric = FindViewById<CheckBox>(Resource.Id.checkConsiderGeneric);
+            editTextGenericDescription = FindViewById<EditText>(Resource.Id.editTextGenericDescription);
+            editTextRate = FindViewById<EditText>(Resource.Id.editTextRate);
             listSchemes = FindViewById<ListView>(Resource.Id.listSchemes);
             txtTotal = FindViewById<TextView>(Resource.Id.txtTotal);
 
@@ -92,6 +98,11 @@ namespace MelvoBex.Activities.SalesOrder
                 selectedLine = lines[Convert.ToInt32(e.Id)];
                 txtSelectedLine.Text = selectedLine.ItemCode;
                 editTextQty.Text = selectedLine.Qty;
+                // Only a line whose material has a generic code takes these.
+                layoutGeneric.Visibility = selectedLine.IsGenericCode ? Android.Views.ViewStates.Visible : Android.Views.ViewStates.Gone;
+                checkConsiderGeneric.Checked = selectedLine.ConsiderGenericMaterial;
+                editTextGenericDescription.Text = selectedLine.GenericMaterialDescription;
+                editTextRate.Text = selectedLine.Rate;
             };
             FindViewById<Button>(Resource.Id.btnSetQty).Click += (c, e) =>
             {
@@ -103,6 +114,19 @@ namespace MelvoBex.Activities.SalesOrder
                 {
                     AlertDialogManager.ShowAlertDialog(this, "Select Material");
                 }
+            };
+            // Click, not CheckedChange, so that showing a line's value sends nothing.
+            checkConsiderGeneric.Click += (c, e) =>
+            {
+                SetValue(user => new SalesOrderBAL().SetPropertyIsGeneric(user.AuthenticationToken, managerKey, entityKey, selectedLine.GUID, checkConsiderGeneric.Checked));
+            };
+            FindViewById<Button>(Resource.Id.btnSetGenericDescription).Click += (c, e) =>
+            {
+                SetValue(user => new SalesOrderBAL().SetGenricDes(user.AuthenticationToken, managerKey, entityKey, selectedLine.GUID, editTextGenericDescription.Text.Trim()));
+            };
+            FindViewById<Button>(Resource.Id.btnSetRate).Click += (c, e) =>
+            {
+                SetValue(user => new SalesOrderBAL().ModifyDPLforGenericCode(user.AuthenticationToken, managerKey, editTextRate.Text.Trim(), entityKey, selectedLine.GUID));
             };
             FindViewById<Button>(Resource.Id.btnApplyScheme).Click += (c, e) =>
             {
