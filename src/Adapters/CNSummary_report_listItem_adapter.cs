@@ -50,6 +50,7 @@ namespace MelvoBex.Adapters
 
             currentDate.GrandTotal.Text = pickListTablesObject[position].TotalAmount;
             string date = pickListTablesObject[position].DocDate;
+            currentDate.DocDate.Text = "";
             if (date != null)
             {
                 string[] split = date.Split('T');

@@ -69,7 +69,9 @@ namespace MelvoBex.Adapters
             holder.Division.Text = fvrCustomEntity181[position].BillingType;
             var docDate = fvrCustomEntity181[position].DocDate;
             // Only the text before the first 'T' is shown, which drops a time part. Split always
-            // returns at least one element, so dt[0] exists even when there is no 'T'.
+            // returns at least one element, so dt[0] exists even when there is no 'T'. A record
+            // with no date shows none, not the date of the row's earlier record.
+            holder.DocDate.Text = "";
             if (docDate != null)
             {
                 var dt = docDate.Split('T');

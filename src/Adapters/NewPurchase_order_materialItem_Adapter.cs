@@ -69,14 +69,17 @@ namespace MelvoBex.Adapters
                 }
 
                 // The handler is attached once per inflated row, not on each bind, so recycled
-                // rows do not stack handlers. When callback is null the icon is Gone and cannot be
-                // tapped, so this never runs.
+                // rows do not stack handlers. It reads the position from the icon's Tag, set on
+                // every bind. When callback is null the icon is Gone and cannot be tapped, so this
+                // never runs.
                 deleteMaterial.Click += (c,e)=> 
                 {
+                    int itemPosition = (int)deleteMaterial.Tag;
                     // The line is identified to the callback by both ItemCode and GUID.
-                    callback.deleteListitem(materilItemsList[position].ItemCode, materilItemsList[position].GUID);
+                    callback.deleteListitem(materilItemsList[itemPosition].ItemCode, materilItemsList[itemPosition].GUID);
                 };
             }
+                row.FindViewById<ImageView>(Resource.Id.image_view_delete).Tag = position;
                 // Every column is rewritten on each bind, so a recycled row shows only the current
                 // line.
                 holder = (PurchaseOrderListMaterialViewHolder)row.Tag;

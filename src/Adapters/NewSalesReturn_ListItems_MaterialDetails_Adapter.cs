@@ -58,7 +58,8 @@ namespace MelvoBex.Adapters
                 var deleteMaterial=row.FindViewById<ImageView>(Resource.Id.image_view_delete);
                 row.Tag = new salesReturnListMaterialViewHolder { Material = Material,BaseCode=BaseCode, HsnCode= HsnCode, Pending = Pending, QTY = QTY };
                 // Visibility and the handler are set only when a row is inflated. Since callback
-                // never changes after construction, recycled rows keep the right state.
+                // never changes after construction, recycled rows keep the right state; the
+                // handler reads the position from the icon's Tag, set on every bind.
                 if (callback == null)
                 {
                     deleteMaterial.Visibility = ViewStates.Gone;
@@ -68,12 +69,14 @@ namespace MelvoBex.Adapters
                     deleteMaterial.Visibility = ViewStates.Visible;
                     deleteMaterial.Click += (c,e)=>
                     {
+                        int itemPosition = (int)deleteMaterial.Tag;
                         // The line is identified to the callback by both ItemCode and GUID.
-                        callback.deleteListitem(salesReturnListObject[position].ItemCode, salesReturnListObject[position].GUID);
+                        callback.deleteListitem(salesReturnListObject[itemPosition].ItemCode, salesReturnListObject[itemPosition].GUID);
 
                     };
                 }
             }
+            row.FindViewById<ImageView>(Resource.Id.image_view_delete).Tag = position;
             holder = (salesReturnListMaterialViewHolder)row.Tag;
 
             holder.Material.Text = salesReturnListObject[position].ItemCode;

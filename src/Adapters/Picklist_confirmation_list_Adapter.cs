@@ -73,8 +73,9 @@ namespace MelvoBex.Adapters
             holder.CustomerName.Text = picklistConfirmationList[position].CustomerName;
             var docDtae = picklistConfirmationList[position].DocDate;
 
-            // When the date is null, the text is left as it was; a recycled row can then keep the
-            // date of an earlier row.
+            // When the date is null, the text is cleared, so a recycled row does not keep the date
+            // of an earlier row.
+            holder.DocDate.Text = "";
             if (docDtae != null)
             {
                 // Keeps only the part before the first 'T'. For example, "2020-01-05T10:00:00"

@@ -67,9 +67,10 @@ namespace MelvoBex.Adapters
             holder.DocName.Text = purchaseReturnApprovalList[position].DocName;
             holder.Material.Text = purchaseReturnApprovalList[position].Material;
             holder.SaleInvoice.Text = purchaseReturnApprovalList[position].SupplierInvoiceNo;
-            // A null date leaves the previous text in a recycled row. Otherwise only the part
+            // A null date clears the previous text in a recycled row. Otherwise only the part
             // before 'T' is shown.
             var docDtae = purchaseReturnApprovalList[position].DocDate;
+            holder.DocDate.Text = "";
 
             if (docDtae != null)
             {

@@ -71,6 +71,7 @@ namespace MelvoBex.Adapters
             }
 
             var holder = (SalesInvoiceSchemeViewHolder)view.Tag;
+            holder.Position = position;
 
             holder.SchemeCode.Text = schemeList[position].SchemeCode;
             holder.SchemeName.Text = schemeList[position].SchemeName;
@@ -114,21 +115,24 @@ namespace MelvoBex.Adapters
 
             }
 
-            // These handlers are added on every bind, not only when the row is inflated. A
-            // recycled row therefore fires one callback per earlier bind, each capturing the
-            // position of that bind.
+            // These handlers are added only when the row is inflated: a recycled row already has
+            // them, and they read the position the row was bound to last.
+            if (convertView != null)
+            {
+                return view;
+            }
             holder.IsFOC.Click += delegate
             {
                 // The click fires after the checkbox has toggled, so Checked is already the new
                 // state.
                 if (holder.IsFOC.Checked)
                 {
-                    callback.getIsFOCID(schemeList[position].SchemeCode, true);
+                    callback.getIsFOCID(schemeList[holder.Position].SchemeCode, true);
                 }
 
                 else
                 {
-                    callback.getIsFOCID(schemeList[position].SchemeCode, false);
+                    callback.getIsFOCID(schemeList[holder.Position].SchemeCode, false);
                 }
 
             };
@@ -137,12 +141,12 @@ namespace MelvoBex.Adapters
             {
                 if (holder.IsApplied.Checked)
                 {
-                    callback.getIsAppliedID(schemeList[position].SchemeCode, true);
+                    callback.getIsAppliedID(schemeList[holder.Position].SchemeCode, true);
                 }
 
                 else
                 {
-                    callback.getIsAppliedID(schemeList[position].SchemeCode, false);
+                    callback.getIsAppliedID(schemeList[holder.Position].SchemeCode, false);
                 }
 
 
@@ -155,13 +159,13 @@ namespace MelvoBex.Adapters
 
                 if (holder.Select.Checked)
                 {
-                    callback.getIsSelectID(schemeList[position].SchemeCode, true, schemeList[position].GUID);
+                    callback.getIsSelectID(schemeList[holder.Position].SchemeCode, true, schemeList[holder.Position].GUID);
                 }
 
                 else
                 {
 
-                    callback.getIsSelectID(schemeList[position].SchemeCode, false, schemeList[position].GUID);
+                    callback.getIsSelectID(schemeList[holder.Position].SchemeCode, false, schemeList[holder.Position].GUID);
                 }
 
             };
@@ -185,6 +189,7 @@ namespace MelvoBex.Adapters
         public CheckBox IsApplied { get; set; }
         public TextView Discount { get; set; }
         public CheckBox Select { get; set; }
+        public int Position { get; set; }
 
     }
 }

@@ -76,6 +76,7 @@ namespace MelvoBex.Adapters
                 };
             }
             SalesOrderSchemeViewHolder holder = (SalesOrderSchemeViewHolder)row.Tag;
+            holder.Position = position;
             holder.SchemeCode.Text = schemeList[position].SchemeCode;
             holder.SchemeName.Text = schemeList[position].SchemeName;
 
@@ -112,8 +113,12 @@ namespace MelvoBex.Adapters
 
 
             // Click, not CheckedChange, is used, so setting Checked above while binding does not
-            // call back. Each GetView adds another handler to the same recycled box without
-            // removing the earlier ones.
+            // call back. The handlers are added only to a newly inflated row; a recycled row
+            // already has them, and they read the position the row was bound to last.
+            if (convertView != null)
+            {
+                return row;
+            }
             holder.IsFOC.Click += (c, e) =>
             {
 
@@ -121,12 +126,12 @@ namespace MelvoBex.Adapters
                 // state the user chose.
                 if (holder.IsFOC.Checked)
                 {
-                    callback.getIsFOCID(schemeList[position].SchemeCode,true);
+                    callback.getIsFOCID(schemeList[holder.Position].SchemeCode,true);
 
                 }
                 else
                 {
-                    callback.getIsFOCID(schemeList[position].SchemeCode,false);
+                    callback.getIsFOCID(schemeList[holder.Position].SchemeCode,false);
                 }
 
 
@@ -135,12 +140,12 @@ namespace MelvoBex.Adapters
             {
                 if (holder.IsApplied.Checked)
                 {
-                    callback.getIsAppliedID(schemeList[position].SchemeCode,true);
+                    callback.getIsAppliedID(schemeList[holder.Position].SchemeCode,true);
 
                 }
                 else
                 {
-                    callback.getIsAppliedID(schemeList[position].SchemeCode,false);
+                    callback.getIsAppliedID(schemeList[holder.Position].SchemeCode,false);
                 }
             };
             // Only the select box passes the scheme GUID along with the code.
@@ -148,12 +153,12 @@ namespace MelvoBex.Adapters
             {
                 if (holder.Select.Checked)
                 {
-                    callback.getIsSelect(schemeList[position].SchemeCode,true,schemeList[position].GUID);
+                    callback.getIsSelect(schemeList[holder.Position].SchemeCode,true,schemeList[holder.Position].GUID);
 
                 }
                 else
                 {
-                    callback.getIsSelect(schemeList[position].SchemeCode,false,schemeList[position].GUID);
+                    callback.getIsSelect(schemeList[holder.Position].SchemeCode,false,schemeList[holder.Position].GUID);
 
                 }
 
@@ -185,7 +190,7 @@ namespace MelvoBex.Adapters
         public CheckBox IsApplied { get; set; }
         public TextView Discount { get; set; }
         public CheckBox Select { get; set; }
-        
+        public int Position { get; set; }
     }
 
 
