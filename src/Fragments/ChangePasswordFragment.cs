@@ -71,11 +71,11 @@ namespace MelvoBex.Fragments
                                 if (editTextNewpws.Text.Trim() == editTextConfirmPws.Text.Trim())
                                 {
                                     // If no user is stored the call below is skipped and the
-                                    // progress view is never hidden.
-                                    progressbar.Show();
+                                    // progress view is not shown.
                                     var userinfo = Utils.ANLoginManager.getInstance().GetLastLoggedUser();
                                     if (userinfo != null)
                                     {
+                                        progressbar.Show();
                                         // A null result throws at the check below and ends in the
                                         // generic catch message.
                                         Models.UserInfo mUserinfo = await new ViewModel.AccountBAL().ChangePasswordCall(userinfo.AuthenticationToken, userinfo.Name, editTextOldPws.Text.Trim(), editTextNewpws.Text.Trim());

@@ -34,4 +34,32 @@ public class LoadMoreTests
         Assert.Equal(stored, app.Rows(list).Count);
         Assert.DoesNotContain("btnLoadMore", app.Screen);
     }
+
+    [Theory]
+    [InlineData("Sales Order", "list", "SaleOrderDocument")]
+    [InlineData("PickList", "myListView", "SaleAllocationReqDocument")]
+    [InlineData("Dispatch", "DispatchDocumentlist", "DispatchDocument")]
+    [InlineData("Sales Invoice", "listViewobject", "SaleInvoiceDocument")]
+    [InlineData("Sales Return", "list", "SaleReturnRequisitionDocument")]
+    public void LoadMoreOnAnEmptyListFindsNothingMore(string menu, string list, string type)
+    {
+        using var app = new TestApp(seed => seed["documents"].AsArray().Where(d => (string)d["Type"] == type).ToList().ForEach(d => seed["documents"].AsArray().Remove(d)));
+        app.OpenMenu(menu);
+        app.Run("tap btnLoadMore");
+        Assert.Empty(app.Rows(list));
+        Assert.DoesNotContain("btnLoadMore", app.Screen);
+    }
+
+    [Theory]
+    [InlineData("Sales Order", "list")]
+    [InlineData("PickList", "myListView")]
+    public void LoadMoreWithTheServerGoneKeepsTheList(string menu, string list)
+    {
+        using var app = new TestApp();
+        app.OpenMenu(menu);
+        var rows = app.Rows(list);
+        app.StopServer();
+        Assert.DoesNotContain("LoadingView", app.Run("tap btnLoadMore"));
+        Assert.Equal(rows, app.Rows(list));
+    }
 }

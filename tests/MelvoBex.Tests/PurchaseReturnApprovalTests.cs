@@ -18,6 +18,8 @@ public class PurchaseReturnApprovalTests
             "[2] PR000002 | 2026-12-08 | MAT-1001 | INV-5300",
         }, app.Rows("listView1"));
         Assert.Contains("nodata_found TextView \"No data found\"", app.Run("pick spinnerDistributor 2", "tap BtnGenrateData"));
+        // A distributor picked while the server can't be told is not generated for.
+        Assert.Contains("dialog: Select Distributor", app.Run("network off", "pick spinnerDistributor 1", "network on", "tap BtnGenrateData"));
     }
 
     [Fact]

@@ -50,5 +50,8 @@ public sealed class TestApp : IDisposable
     public List<string> Rows(string listId) => Screen.Split('\n').SkipWhile(l => !l.Trim().StartsWith(listId + " ")).Skip(1)
         .TakeWhile(l => l.TrimStart().StartsWith("[")).Select(l => l.Trim()).ToList();
 
+    /// <summary>Takes the server away, as when the phone can no longer reach it.</summary>
+    public void StopServer() => server.StopAsync().GetAwaiter().GetResult();
+
     public void Dispose() => server.DisposeAsync().AsTask().GetAwaiter().GetResult();
 }

@@ -597,6 +597,7 @@ namespace MelvoBex.Activities.PickList
             }
             catch (Exception ex)
             {
+                progressBar.Hide();
                 Utility.ShowToasts(ex.Message, this);
             }
         }

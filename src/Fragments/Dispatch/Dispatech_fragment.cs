@@ -25,7 +25,7 @@ namespace MelvoBex.Fragments.Dispatch
         private ListView listViewobject;
         private ImageView imageViewNewSalesIcon;
         private LoadingView progressBar;
-        private List<DispatchTable> dispatchesObject;
+        private List<DispatchTable> dispatchesObject = new List<DispatchTable>();
         private int currentPageNo;
         private int maxPosition;
         private Button btnLoadMore;
@@ -118,7 +118,8 @@ namespace MelvoBex.Fragments.Dispatch
                         DispatchBAL dispatchBAL = new DispatchBAL();
 
                         DispatchList dispatchList = await dispatchBAL.GetDispatchListBasedOnSearchKey(entitiUserInfo.AuthenticationToken, entitiUserInfo.ProfileManagerKey, searchKeyWord, entitiUserInfo.DefaultCompanyID);
-                        if (dispatchList.IsRequestSuccessful && dispatchList.Data.Table.Count > 0)
+                        // A reply to a search text that has since changed is not shown.
+                        if (dispatchList.IsRequestSuccessful && searchKeyWord == AutoCompleteTextViewSearch.Text.Trim())
                         {
                             dispatchesObject = new List<DispatchTable>();
                             foreach (var res in dispatchList.Data.Table)
@@ -139,6 +140,7 @@ namespace MelvoBex.Fragments.Dispatch
             }
             catch (Exception e)
             {
+                progressBar.Hide();
                 MelvoBex.Utils.Utility.ShowToasts(e.Message, Activity);
             }
         }
@@ -179,6 +181,8 @@ namespace MelvoBex.Fragments.Dispatch
             }
             catch (Exception)
             {
+                progressBar.Hide();
+                imageViewNewSalesIcon.Visibility = ViewStates.Visible;
                 Utility.ShowToasts("something went wrong", Activity);
             }
         }

@@ -139,6 +139,8 @@ namespace MelvoBex.Fragments.GRN
             }
             catch (Exception e)
             {
+                progressbar.Hide();
+                imageViewNewSalesIcon.Visibility = ViewStates.Visible;
                 MelvoBex.Utils.Utility.ShowToasts(e.Message, Context);
             }
         }
@@ -157,7 +159,8 @@ namespace MelvoBex.Fragments.GRN
                         GRNBAL gRBAL = new GRNBAL();
 
                         SalesOrderList salesOrderList = await gRBAL.GetGRNListBasedOnSearchKey(entitiUserInfo.AuthenticationToken, entitiUserInfo.ProfileManagerKey, searchKeyWord, entitiUserInfo.DefaultCompanyID);
-                        if (salesOrderList.IsRequestSuccessful && salesOrderList.Data.Table.Count > 0)
+                        // A reply to a search text that has since changed is not shown.
+                        if (salesOrderList.IsRequestSuccessful && searchKeyWord == AutoCompleteTextViewSearch.Text.Trim())
                         {
                             tableObject = new List<Table>();
                             foreach (var res in salesOrderList.Data.Table)
@@ -180,6 +183,7 @@ namespace MelvoBex.Fragments.GRN
             }
             catch (Exception e)
             {
+                progressbar.Hide();
                 MelvoBex.Utils.Utility.ShowToasts(e.Message, Activity);
             }
         }

@@ -24,7 +24,7 @@ namespace MelvoBex.Fragments.Pick_List
         ListView listViewobject;
         ImageView imageViewNewSalesIcon;
         MelvoBex.Views.LoadingView progressbar;
-        List<Table> tableObject;
+        List<Table> tableObject = new List<Table>();
         /// <summary>
         /// Starts at 0, so the first page requested is page 0.
         /// </summary>
@@ -132,9 +132,9 @@ namespace MelvoBex.Fragments.Pick_List
                         SalesOrderList data = await new PickListBAL().GetPicklistListBasedOnSearchKey(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, searchKeyWord, userInfo.DefaultCompanyID);
                         if (data.IsRequestSuccessful)
                         {
-							// An empty result keeps the previous list on screen instead of
-							// clearing it.
-							if (data.Data.Table.Count > 0) {
+							// An empty result empties the list; a reply to a search text that
+							// has since changed is not shown.
+							if (searchKeyWord == AutoCompleteTextViewSearch.Text.Trim()) {
 								tableObject = new List<Table>();
 								foreach (var item in data.Data.Table) {
 									// Dates arrive as ISO date-time text, and only the part before
@@ -150,8 +150,8 @@ namespace MelvoBex.Fragments.Pick_List
 							}
                         }
                     }
-                    // Reached without an earlier Show when no user is logged in. Exceptions skip
-                    // this line, so the progress bar stays up.
+                    // Reached without an earlier Show when no user is logged in. The catch hides
+                    // it after an exception.
                     progressbar.Hide();
                 }
                 else
@@ -161,6 +161,7 @@ namespace MelvoBex.Fragments.Pick_List
             }
             catch (Exception e)
             {
+                progressbar.Hide();
                 Utility.ShowToasts(e.Message, Activity);
             }
         }
@@ -208,6 +209,8 @@ namespace MelvoBex.Fragments.Pick_List
             }
             catch (Exception e)
             {
+                progressbar.Hide();
+                imageViewNewSalesIcon.Visibility = ViewStates.Visible;
                 Utility.ShowToasts(e.Message, Context);
             }
         }
@@ -225,7 +228,7 @@ namespace MelvoBex.Fragments.Pick_List
                         currentPageNo = currentPageNo + 1;
                         UserInfo userInfo = ANLoginManager.getInstance().GetLastLoggedUser();
                         SalesOrderList data = await new PickListBAL().GetPickList(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, userInfo.DefaultCompanyID,currentPageNo);
-                        if (data != null)
+                        if (data.Data != null)
                         {
 							foreach (var item in data.Data.Table)
 							{

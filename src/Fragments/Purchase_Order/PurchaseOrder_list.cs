@@ -162,6 +162,8 @@ namespace MelvoBex.Fragments.Purchase_Order
             }
             catch (System.Exception e)
             {
+                progressbar.Hide();
+                imageViewNewSalesIcon.Visibility = ViewStates.Visible;
                 Utility.ShowToasts(e.Message, Context);
             }
 
@@ -179,10 +181,11 @@ namespace MelvoBex.Fragments.Purchase_Order
                         progressbar.Show();
                         var listsalesOrderdataObject = await new PurchaseOrderBAL().GetPurchaseOrderListBasedOnSearchKey(
                             userdata.AuthenticationToken, userdata.ProfileManagerKey, searchKeyWord, userdata.DefaultCompanyID);
-                        if (listsalesOrderdataObject.IsRequestSuccessful && listsalesOrderdataObject.Data.Table.Count > 0)
+                        // A reply to a search text that has since changed is not shown.
+                        if (listsalesOrderdataObject.IsRequestSuccessful && searchKeyWord == AutoCompleteTextViewSearch.Text.Trim())
                         {
-                            // tableObject is replaced only when results are found, so it stays in
-                            // step with the adapter set just below.
+                            // tableObject is replaced with the results, none included, so it stays
+                            // in step with the adapter set just below.
                             tableObject = new List<Table>();
                             foreach (Table data in listsalesOrderdataObject.Data.Table)
                             {
@@ -192,8 +195,6 @@ namespace MelvoBex.Fragments.Purchase_Order
                             }
                             listViewobject.Adapter = new Purshace_Order_listAdapter(tableObject);
                         }
-                        // The progress bar is hidden only on the normal path; an exception leaves
-                        // it showing.
                         progressbar.Hide();
                     }
                 }
@@ -204,6 +205,7 @@ namespace MelvoBex.Fragments.Purchase_Order
             }
             catch (System.Exception e)
             {
+                progressbar.Hide();
                 Utility.ShowToasts(e.Message, Activity);
             }
 

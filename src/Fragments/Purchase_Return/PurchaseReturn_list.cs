@@ -185,7 +185,8 @@ namespace MelvoBex.Fragments.Purchase_Return
             }
             catch (Exception ex)
             {
-
+                progressbar.Hide();
+                imageViewNewSalesIcon.Visibility = ViewStates.Visible;
                 Utility.ShowToasts(ex.Message, Context);
             }
         }
@@ -205,7 +206,8 @@ namespace MelvoBex.Fragments.Purchase_Return
                         progressbar.Show();
                         PurchaseReturnBAL purchaseReturn = new PurchaseReturnBAL();
                         SalesOrderList responserecords = await purchaseReturn.GetPurchaseReturnListBasedOnSearchKey(UserInfo.AuthenticationToken, UserInfo.ProfileManagerKey, searchKeyWord, UserInfo.DefaultCompanyID);
-                        if (responserecords.IsRequestSuccessful && responserecords.Data.Table.Count > 0)
+                        // A reply to a search text that has since changed is not shown.
+                        if (responserecords.IsRequestSuccessful && searchKeyWord == AutoCompleteTextViewSearch.Text.Trim())
                         {
                             tableObject = new List<Table>();
                             foreach (var item in responserecords.Data.Table)
@@ -216,8 +218,7 @@ namespace MelvoBex.Fragments.Purchase_Return
                             }
                             listViewobject.Adapter = new PurchaseReturn_list_Adapter(tableObject);
                         }
-                        // Runs only when a user is found; an exception skips it and leaves the
-                        // loading view showing.
+                        // Runs only when a user is found; the catch hides it after an exception.
                         progressbar.Hide();
                     }
 
@@ -229,6 +230,7 @@ namespace MelvoBex.Fragments.Purchase_Return
             }
             catch (Exception ex)
             {
+                progressbar.Hide();
                 Utility.ShowToasts(ex.Message, Activity);
             }
         }

@@ -60,9 +60,9 @@ namespace MelvoBex.Fragments.Purchase_Return
             GetInfoForNewPurchaseReturnApproval();
             buttonGenrateData.Click += (object c, EventArgs e) =>
             {
-                // Generating requires a real distributor, so only positions above the prompt at 0
-                // proceed.
-                if (spinner_Distributor.SelectedItemPosition > 0)
+                // Generating requires a real distributor that the server has taken, so only
+                // positions above the prompt at 0 with a set key proceed.
+                if (spinner_Distributor.SelectedItemPosition > 0 && getEntityKeyforGenrateData != null)
                 {
                     SetGenrateData();
                 }
@@ -199,6 +199,8 @@ namespace MelvoBex.Fragments.Purchase_Return
         /// </summary>
         public async void SetDistributorlist(long getID)
         {
+            // Until the server takes this distributor, Generate has no key to send.
+            getEntityKeyforGenrateData = null;
             try
             {
                 if (Utility.IsNetworkAvailable(Context))
@@ -210,8 +212,6 @@ namespace MelvoBex.Fragments.Purchase_Return
                             userdata.AuthenticationToken, newPurchaseReturnApprovalObject.ManagerKey, getID, newPurchaseReturnApprovalObject.EntityDataMap[0].EntityKey);
                         if (setPicklistConfirmation.ActionResult.ActionSuccessful)
                         {
-                            // If no distributor has been chosen yet, this key is still unset when
-                            // Generate is pressed.
                             getEntityKeyforGenrateData = setPicklistConfirmation.EntityDataMap[0].EntityKey;
                         }
                         else 

@@ -156,7 +156,8 @@ namespace MelvoBex.Fragments.Reports
                     {
                         progressBar.Show();
                         var response = await new ReportBAL().GetCNSummaryList(LastLoggedUser.AuthenticationToken, LastLoggedUser.ProfileManagerKey, LastLoggedUser.DefaultCompanyID, searchKeyWord);
-                        if (response.IsRequestSuccessful)
+                        // A reply to a search text that has since changed is not shown.
+                        if (response.IsRequestSuccessful && searchKeyWord == autoCompleteTextView.Text.Trim())
                         {
                             if (response.Data.Table.Count > 0)
                             {
@@ -166,6 +167,7 @@ namespace MelvoBex.Fragments.Reports
                             else
                             {
                                 textViewNodatafound.Visibility = ViewStates.Visible;
+                                listViewobject.Adapter = null;
                             }
                         }
                         progressBar.Hide();

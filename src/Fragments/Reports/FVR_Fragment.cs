@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 using Android.App;
@@ -299,23 +300,22 @@ namespace MelvoBex.Fragments.Reports
                         SetPropertyPicklistConfirmation setpropertyResult = await new ReportBAL().SetGenerateData(userinfo.AuthenticationToken, picklistConfirmation.ManagerKey, picklistConfirmation.EntityDataMap[0].EntityKey);
                         if (setpropertyResult.ActionResult.ActionSuccessful)
                         {
-                            // With zero rows the previous totals and list stay on screen
-                            // unchanged; only the message view has been hidden.
-                            if (setpropertyResult.EntityDataSet[0].CustomEntity181.Count > 0)
+                            // With zero rows the totals read 0, the list is emptied and the no-data
+                            // view is shown.
+                            textViewNodatafound.Visibility = setpropertyResult.EntityDataSet[0].CustomEntity181.Count > 0 ? ViewStates.Gone : ViewStates.Visible;
+                            entityDataSetPicklistConfirmation = setpropertyResult.EntityDataSet[0];
+                            // The server sends amounts with a '.' decimal point, whatever the
+                            // device's locale.
+                            foreach (CustomEntity181 custom in entityDataSetPicklistConfirmation.CustomEntity181)
                             {
-                                entityDataSetPicklistConfirmation = setpropertyResult.EntityDataSet[0];
-                                foreach (CustomEntity181 custom in entityDataSetPicklistConfirmation.CustomEntity181)
-                                {
-                                    totalAmt = totalAmt + Convert.ToDouble(custom.UnAdjustedAmount);
-                                    dueAmt = dueAmt + Convert.ToDouble(custom.BalanceAmount);
-                                }
-                                // Convert.ToString on a double uses the current culture and no
-                                // fixed decimals, so 150.0 is shown as "150".
-                                textviewCreditAmount.Text = Convert.ToString(totalAmt);
-                                textviewDueAmount.Text = Convert.ToString(dueAmt);
-                                listViewobject.Adapter = new FVR_report_listItem_adapter(entityDataSetPicklistConfirmation.CustomEntity181);
-
+                                totalAmt = totalAmt + Convert.ToDouble(custom.UnAdjustedAmount, CultureInfo.InvariantCulture);
+                                dueAmt = dueAmt + Convert.ToDouble(custom.BalanceAmount, CultureInfo.InvariantCulture);
                             }
+                            // Convert.ToString on a double uses the current culture and no
+                            // fixed decimals, so 150.0 is shown as "150".
+                            textviewCreditAmount.Text = Convert.ToString(totalAmt);
+                            textviewDueAmount.Text = Convert.ToString(dueAmt);
+                            listViewobject.Adapter = new FVR_report_listItem_adapter(entityDataSetPicklistConfirmation.CustomEntity181);
                         }
                         else
                         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Android.App;
 using Android.Content;
@@ -123,10 +124,9 @@ namespace MelvoBex.Fragments.Reports
                             float xAxis = item.ToHr.Hour + ((float)item.ToHr.Minute * 0.01f);
                             if (!string.IsNullOrEmpty(item.SalesAmount))
                             {
-                                // float.Parse uses the current culture, so a comma-decimal locale
-                                // reads "12.5" differently or throws, which aborts the whole
-                                // chart.
-                                SaleValue = float.Parse(item.SalesAmount);
+                                // The server sends a '.' decimal point, so the amount is read the
+                                // same whatever the device's locale.
+                                SaleValue = float.Parse(item.SalesAmount, CultureInfo.InvariantCulture);
                             }
                             else
                             {
@@ -147,7 +147,7 @@ namespace MelvoBex.Fragments.Reports
 
                             if (!string.IsNullOrEmpty(item.InvoiceAmount))
                             {
-                                InvoiceAmount = float.Parse(item.InvoiceAmount);
+                                InvoiceAmount = float.Parse(item.InvoiceAmount, CultureInfo.InvariantCulture);
                             }
                             else
                             {

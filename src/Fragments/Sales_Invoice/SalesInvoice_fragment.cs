@@ -32,7 +32,7 @@ namespace MelvoBex.Fragments.Sales_Invoice
         ListView listViewobject;
         ImageView imageViewNewSalesIcon;
         LoadingView progressBar;
-        List<DispatchTable> salesInvoiceObject;
+        List<DispatchTable> salesInvoiceObject = new List<DispatchTable>();
         /// <summary>
         /// currentPageNo starts at 0 and is only advanced by btnLoadMore_Click; maxPosition holds
         /// the list count taken when a load-more was started.
@@ -122,8 +122,8 @@ namespace MelvoBex.Fragments.Sales_Invoice
             return v;
         }
         /// <summary>
-        /// Replaces the whole list with the search results; a search that returns no rows leaves
-        /// the previous list and data unchanged.
+        /// Replaces the whole list with the search results; a search that returns no rows empties
+        /// it.
         /// </summary>
         public async void GetSalesinvoiceListBySearchKeyword(string searchKeyWord)
         {
@@ -136,8 +136,9 @@ namespace MelvoBex.Fragments.Sales_Invoice
                     {
                         progressBar.Show();
                         DispatchList result = await new SalesInvoiceBAL().GetSalesInvoiceListBasedOnSearchKey(LastLoggedUser.AuthenticationToken, LastLoggedUser.ProfileManagerKey, searchKeyWord, LastLoggedUser.DefaultCompanyID);
-                        // Only a successful, non-empty result rebuilds the list and the adapter.
-                        if (result.IsRequestSuccessful && result.Data.Table.Count > 0)
+                        // Only a successful result for the text still in the search box rebuilds the
+                        // list and the adapter.
+                        if (result.IsRequestSuccessful && searchKeyWord == AutoCompleteTextViewSearch.Text.Trim())
                         {
                             salesInvoiceObject = new List<DispatchTable>();
                             foreach (var item in result.Data.Table)
@@ -150,8 +151,7 @@ namespace MelvoBex.Fragments.Sales_Invoice
                             }
                             listViewobject.Adapter = new Sales_InvoiceList_Adapter(salesInvoiceObject);
                         }
-                        // If the request throws, this line is skipped and the progress indicator
-                        // stays visible.
+                        // If the request throws, the catch hides the progress indicator.
                         progressBar.Hide();
                     }
                 }
@@ -162,6 +162,7 @@ namespace MelvoBex.Fragments.Sales_Invoice
             }
             catch (Exception ex)
             {
+                progressBar.Hide();
                 Utility.ShowToasts(ex.Message, Activity);
             }
         }
@@ -210,6 +211,8 @@ namespace MelvoBex.Fragments.Sales_Invoice
             }
             catch (Exception ex)
             {
+                progressBar.Hide();
+                imageViewNewSalesIcon.Visibility = ViewStates.Visible;
                 Utility.ShowToasts(ex.Message, Context);
             }
         }

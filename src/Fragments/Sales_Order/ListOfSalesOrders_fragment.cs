@@ -28,7 +28,7 @@ namespace MelvoBex.Fragments.Sales_Order
     {
         ListView listViewobject;
         ImageView imageViewNewSalesIcon;
-        List<Table> tableObject;
+        List<Table> tableObject = new List<Table>();
         LoadingView progressbar;
         int currentPageNo;
         int maxPosition;
@@ -164,9 +164,9 @@ namespace MelvoBex.Fragments.Sales_Order
 
                         if (obj.IsRequestSuccessful)
                         {
-                            // An empty search result leaves the previous list and adapter in
-                            // place.
-                            if (obj.Data.Table.Count > 0)
+                            // An empty search result empties the list; a reply to a search text
+                            // that has since changed is not shown.
+                            if (searchKeyWord == AutoCompleteTextViewSearch.Text.Trim())
                             {
                                 tableObject = new List<Table>();
                                 foreach (Table item in obj.Data.Table)
@@ -185,8 +185,7 @@ namespace MelvoBex.Fragments.Sales_Order
 
 
                         }
-                        // On an exception the progress bar is not hidden, because the catch skips
-                        // this line.
+                        // On an exception the catch hides the progress bar.
                         progressbar.Hide();
                     }
 
@@ -199,6 +198,7 @@ namespace MelvoBex.Fragments.Sales_Order
             }
             catch (Exception e)
             {
+                progressbar.Hide();
                 Utility.ShowToasts(e.Message, Activity);
             }
         }
@@ -254,6 +254,8 @@ namespace MelvoBex.Fragments.Sales_Order
             }
             catch (Exception e)
             {
+                progressbar.Hide();
+                imageViewNewSalesIcon.Visibility = ViewStates.Visible;
                 Utility.ShowToasts(e.Message, Context);
             }
         }
@@ -274,7 +276,7 @@ namespace MelvoBex.Fragments.Sales_Order
 
                     SalesOrderList obj = await new SalesOrderBAL().GetSalesOrderList(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, userInfo.DefaultCompanyID, currentPageNo);
 
-                    if (obj != null)
+                    if (obj.Data != null)
                     {
                         foreach (Table item in obj.Data.Table)
                         {

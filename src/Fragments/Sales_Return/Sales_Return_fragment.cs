@@ -28,7 +28,7 @@ namespace MelvoBex.Fragments.Sales_Return
         ListView listViewobject;
         ImageView imageViewNewSalesIcon;
         LoadingView progressBar;
-        List<DispatchTable> salesReturnObject;
+        List<DispatchTable> salesReturnObject = new List<DispatchTable>();
         SwipeRefreshLayout swipeRefreshLayout;
         int currentPageNo;
         int maxPosition;
@@ -153,9 +153,9 @@ namespace MelvoBex.Fragments.Sales_Return
 
                         if (obj.IsRequestSuccessful)
                         {
-                            // An empty result keeps the previous adapter and list, so a search
-                            // with no matches shows the old entries.
-                            if (obj.Data.Table.Count > 0)
+                            // An empty result empties the list; a reply to a search text that has
+                            // since changed is not shown.
+                            if (searchKeyWord == AutoCompleteTextViewSearch.Text.Trim())
                             {
                                 salesReturnObject = new List<DispatchTable>();
                                 foreach (DispatchTable item in obj.Data.Table)
@@ -174,8 +174,7 @@ namespace MelvoBex.Fragments.Sales_Return
 
                             }
                         }
-                        // The progress bar is hidden only on this path; an exception from the call
-                        // skips it and leaves it showing.
+                        // The catch hides the progress bar after an exception from the call.
                         progressBar.Hide();
                     }
 
@@ -188,6 +187,7 @@ namespace MelvoBex.Fragments.Sales_Return
             }
             catch (Exception e)
             {
+                progressBar.Hide();
                 Utility.ShowToasts(e.Message, Activity);
 
             }
@@ -246,6 +246,8 @@ namespace MelvoBex.Fragments.Sales_Return
             }
             catch (Exception e)
             {
+                progressBar.Hide();
+                imageViewNewSalesIcon.Visibility = ViewStates.Visible;
                 Utility.ShowToasts(e.Message, Context);
 
             }
