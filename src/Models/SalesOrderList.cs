@@ -29,8 +29,8 @@ namespace MelvoBex.Models
     }
 
     /// <summary>
-    /// One sales order row; TotalAmount is a long here, so a fractional amount in the reply makes
-    /// deserialization fail, unlike the string amounts in SalesInvoice.
+    /// One sales order row; TotalAmount is a decimal, so a fractional amount in the reply reads as
+    /// it is sent.
     /// </summary>
     public class Table
     {
@@ -93,7 +93,7 @@ namespace MelvoBex.Models
         public string CompanyName { get; set; }
 
         [JsonProperty("TotalAmount")]
-        public long TotalAmount { get; set; }
+        public decimal TotalAmount { get; set; }
 
         [JsonProperty("CreateFrom")]
         public string CreateFrom { get; set; }

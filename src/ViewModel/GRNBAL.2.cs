@@ -88,7 +88,7 @@ namespace MelvoBex.ViewModel
                 // A fresh object is assigned before the request, so a failure returns an empty
                 // NewSaleOrder rather than an earlier result.
                 newSaleOrderObject = new NewSaleOrder();
-                using (var client = new HttpClient())
+                using (var client = new HttpClient(new HttpClientHandler() { UseCookies = false }))
                 {
                     var userInfoObj = ANLoginManager.getInstance().GetLastLoggedUser();
 

@@ -24,7 +24,7 @@ namespace MelvoBex.ViewModel
                 // Needs a signed-in user. If there is none, the exception is caught below and the
                 // empty result is returned.
                 UserInfo objUserInfo = ANLoginManager.getInstance().GetLastLoggedUser();
-                using (var client = new HttpClient())
+                using (var client = new HttpClient(new HttpClientHandler() { UseCookies = false }))
                 {
                     dynamic sendServiceSearchString = new System.Dynamic.ExpandoObject();
                     // A null token or key makes Trim throw, which also ends in the empty result.

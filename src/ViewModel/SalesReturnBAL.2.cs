@@ -83,7 +83,7 @@ namespace MelvoBex.ViewModel
                 UserInfo objUserInfo = ANLoginManager.getInstance().GetLastLoggedUser();
                 // Reset for the same reason as the list field, so stale data is never returned.
                 newDispatchlist = new NewDispatchlist();
-                using (var client = new HttpClient())
+                using (var client = new HttpClient(new HttpClientHandler() { UseCookies = false }))
                 {
                     dynamic jsonKey = new ExpandoObject();
                     jsonKey.AuthenticationToken = authenticationToken.Trim();

@@ -46,7 +46,7 @@ namespace MelvoBex.ViewModel
                     // result.
                     json.AuthenticationToken = authenticationToken.Trim();
                     json.ManagerKey = managerKey.Trim();
-                    json.EntityType = "SalrReturnRequistionLine";//EntityName
+                    json.EntityType = "SaleReturnRequisitionLine";//EntityName
 
                     json.EntityID = "";
                     json.EntityViewID = "1000044"; //ViewID
