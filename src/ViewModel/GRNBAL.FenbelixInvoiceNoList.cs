@@ -54,10 +54,9 @@ namespace MelvoBex.ViewModel
                     content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
 
                     var response = await client.PostAsync(URL, content);
-                    var catchNameList = response;
-                    if (catchNameList.IsSuccessStatusCode)
+                    if (response.IsSuccessStatusCode)
                     { 
-                        var responsestring = await catchNameList.Content.ReadAsStringAsync();
+                        var responsestring = await response.Content.ReadAsStringAsync();
                         stockPointDataobject = JsonConvert.DeserializeObject<StockPointListforNewSale>(responsestring);
                     }
                 }

@@ -58,10 +58,9 @@ namespace MelvoBex.ViewModel
                     if (response.IsSuccessStatusCode)
                     {
                         var responseBody = await response.Content.ReadAsStringAsync();
-                        var responseData = responseBody;
 
                         // The response body is the server's updated stock-point list.
-                        qtyObject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(responseData);
+                        qtyObject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(responseBody);
                     }
                 }
             }

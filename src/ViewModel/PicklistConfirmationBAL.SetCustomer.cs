@@ -57,10 +57,9 @@ namespace MelvoBex.ViewModel
                     if (response.IsSuccessStatusCode)
                     {
                         string responseString = await response.Content.ReadAsStringAsync();
-                        var data = responseString;
                         // Deserializing an empty or "null" body yields null, so a success status
                         // can still return null.
-                        setPicklistObject = JsonConvert.DeserializeObject<SetPropertyPicklistConfirmation>(data);
+                        setPicklistObject = JsonConvert.DeserializeObject<SetPropertyPicklistConfirmation>(responseString);
                     }
 
                 }

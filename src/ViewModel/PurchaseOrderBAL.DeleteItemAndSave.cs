@@ -63,13 +63,11 @@ namespace MelvoBex.ViewModel
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + lastLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + lastLoggedUser.SessionKey + ";" + "AWSELB=" + lastLoggedUser.AWSELB ?? "");
                     httpContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
-                    var request = await client.PostAsync(apiurl, httpContent);
+                    var response = await client.PostAsync(apiurl, httpContent);
 
-                    var result = request;
-
-                    if (result.IsSuccessStatusCode)
+                    if (response.IsSuccessStatusCode)
                     {
-                        var contents = await result.Content.ReadAsStringAsync();
+                        var contents = await response.Content.ReadAsStringAsync();
                         stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(contents);
                     }
                 }
@@ -129,13 +127,11 @@ namespace MelvoBex.ViewModel
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + lastLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + lastLoggedUser.SessionKey + ";" + "AWSELB=" + lastLoggedUser.AWSELB ?? "");
                     httpContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
-                    var request = await client.PostAsync(apiurl, httpContent);
+                    var response = await client.PostAsync(apiurl, httpContent);
 
-                    var result = request;
-
-                    if (result.IsSuccessStatusCode)
+                    if (response.IsSuccessStatusCode)
                     {
-                        var contents = await result.Content.ReadAsStringAsync();
+                        var contents = await response.Content.ReadAsStringAsync();
                         saveObject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(contents);
                     }
                 }

@@ -53,9 +53,8 @@ namespace MelvoBex.ViewModel
                     if (response.IsSuccessStatusCode)
                     {
                         var responseObject = await response.Content.ReadAsStringAsync();
-                        string strResponse = responseObject;
                         // A body of JSON null makes this null, replacing the empty default.
-                        stockPointDataobject = JsonConvert.DeserializeObject<StockPointListforNewSale>(strResponse);
+                        stockPointDataobject = JsonConvert.DeserializeObject<StockPointListforNewSale>(responseObject);
                     }
                 }
             }

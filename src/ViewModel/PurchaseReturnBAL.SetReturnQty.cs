@@ -68,10 +68,9 @@ namespace MelvoBex.ViewModel
                     if (response.IsSuccessStatusCode)
                     {
                         var responseResult = await response.Content.ReadAsStringAsync();
-                        var responseData = responseResult;
 
                         // A body of JSON null deserializes to null, which is then returned.
-                        qtyObject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(responseData);
+                        qtyObject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(responseResult);
 
                     }
 

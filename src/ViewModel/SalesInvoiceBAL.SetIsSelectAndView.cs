@@ -63,8 +63,7 @@ namespace MelvoBex.ViewModel
                     if (httpResultInfo.IsSuccessStatusCode)
                     {
                         var response = await httpResultInfo.Content.ReadAsStringAsync();
-                        var responseobj = response;
-                        stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(responseobj);
+                        stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(response);
                     }
                 }
             }
@@ -112,8 +111,7 @@ namespace MelvoBex.ViewModel
                     if (httpResultInfo.IsSuccessStatusCode)
                     {
                         var response = await httpResultInfo.Content.ReadAsStringAsync();
-                        var responseobj = response;
-                        newDispatchlist = JsonConvert.DeserializeObject<NewDispatchlist>(responseobj);
+                        newDispatchlist = JsonConvert.DeserializeObject<NewDispatchlist>(response);
                     }
                 }
             }

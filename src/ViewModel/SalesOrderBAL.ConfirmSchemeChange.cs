@@ -51,12 +51,11 @@ namespace MelvoBex.ViewModel
                     // posting.
                     httpContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                     var message = await client.PostAsync(Targeturl, httpContent);
-                    var input = message;
                     // On a non-success status the body is ignored and the freshly created empty
                     // list is returned.
-                    if (input.IsSuccessStatusCode)
+                    if (message.IsSuccessStatusCode)
                     {
-                        var response = await input.Content.ReadAsStringAsync();
+                        var response = await message.Content.ReadAsStringAsync();
                         picklistDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(response);
                     }
                 }

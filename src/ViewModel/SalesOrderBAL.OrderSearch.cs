@@ -68,8 +68,7 @@ namespace MelvoBex.ViewModel
                     {
                         var sTemp = await response.Content.ReadAsStringAsync();
 
-                        string sJsonResult = sTemp;
-                        materialListDataobject = JsonConvert.DeserializeObject<SalesOrderList>(sJsonResult);
+                        materialListDataobject = JsonConvert.DeserializeObject<SalesOrderList>(sTemp);
                     }
                 }
             }

@@ -58,12 +58,11 @@ namespace MelvoBex.ViewModel
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                     
                     var response = await client.PostAsync(SaveStockPointAPI, content);
-                    var result = response;
                         // Only a success status replaces the empty result with the server's
                         // answer.
-                        if (result.IsSuccessStatusCode)
+                        if (response.IsSuccessStatusCode)
                         {
-                            string json = await result.Content.ReadAsStringAsync();
+                            string json = await response.Content.ReadAsStringAsync();
                             stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(json);
                         }
                 }

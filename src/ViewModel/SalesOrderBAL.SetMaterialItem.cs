@@ -58,8 +58,7 @@ namespace MelvoBex.ViewModel
                     if (resp.IsSuccessStatusCode)
                     {
                         var response = await resp.Content.ReadAsStringAsync();
-                        var successResult = response;
-                        materialitemObject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(successResult);
+                        materialitemObject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(response);
                     }
                 }
             }

@@ -54,10 +54,9 @@ namespace MelvoBex.ViewModel
                     if (responseBonus.IsSuccessStatusCode)
                     {
                         var result = await responseBonus.Content.ReadAsStringAsync();
-                        var content = result;
                         // A success body of "null" deserializes to null, so this is the one path
                         // where null is returned.
-                        stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(content);
+                        stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(result);
                     }
                 }
             }

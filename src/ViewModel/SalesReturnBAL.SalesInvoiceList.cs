@@ -65,8 +65,7 @@ namespace MelvoBex.ViewModel
                     {
                         //Succsess
                         var apidata = await response.Content.ReadAsStringAsync();
-                        var senddata = apidata;
-                        dispatchlistObject = Newtonsoft.Json.JsonConvert.DeserializeObject<DispatchList>(senddata);                
+                        dispatchlistObject = Newtonsoft.Json.JsonConvert.DeserializeObject<DispatchList>(apidata);                
 
                     }
                     

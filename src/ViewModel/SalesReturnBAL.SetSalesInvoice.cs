@@ -60,8 +60,7 @@ public async Task<SetPropertyDispatch> SetSalesInvoicelistValues(string authenti
                     if (result.IsSuccessStatusCode)
                     {
                         var res = await result.Content.ReadAsStringAsync();
-                        var responseContent = res;
-                        picklistDataobject = JsonConvert.DeserializeObject<SetPropertyDispatch>(responseContent);
+                        picklistDataobject = JsonConvert.DeserializeObject<SetPropertyDispatch>(res);
                     }
                 }
             }
