@@ -94,7 +94,6 @@ namespace MelvoBex.ViewModel
                 // The message is dropped. A null argument reaching Trim, a network error or bad
                 // JSON all end up returning the blank object, so callers cannot tell a failure
                 // from an empty reply.
-                String Error = ex.Message;
             }
             return userInfoObject;
         }
@@ -147,7 +146,6 @@ namespace MelvoBex.ViewModel
             }
             catch(Exception ex)
             {
-                String Error = ex.Message;
             }
             // This is an empty ProfileDetails unless the reply was a success and parsed.
             return profileDetails;
@@ -197,7 +195,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String Error = ex.Message;
             }
             return userInfoObject;
         }
@@ -243,7 +240,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String Error = ex.Message;
             }
             return userInfoChangeObject;
         }

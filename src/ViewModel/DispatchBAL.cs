@@ -71,7 +71,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string stErrorMsg = ex.Message;
             }
             return dispatchObject;
         }
@@ -127,7 +126,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string stErrorMsg = ex.Message;
             }
             return materialListDataobject;
         }
@@ -169,7 +167,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string stErrorMsg = ex.Message;
             }
             return newDispatchlist;
         }
@@ -220,7 +217,6 @@ namespace MelvoBex.ViewModel
 			}
 			catch (Exception ex)
 			{
-				string stErrorMsg = ex.Message;
 			}
 			return dispatchlistObject;
 		}
@@ -270,7 +266,6 @@ namespace MelvoBex.ViewModel
 			}
 			catch (Exception ex)
 			{
-				string stErrorMsg = ex.Message;
 			}
 			return picklistDataobject;
 		}
@@ -316,7 +311,6 @@ namespace MelvoBex.ViewModel
 			}
 			catch (Exception ex)
 			{
-				string stErrorMsg = ex.Message;
 			}
 			return saveObject;
 		}
@@ -358,7 +352,6 @@ namespace MelvoBex.ViewModel
 			}
 			catch (Exception ex)
 			{
-				string stErrorMsg = ex.Message;
 			}
 			return newDispatchlist;
 		}
@@ -407,7 +400,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string stErrorMsg = ex.Message;
             }
 
             return qtyObject;
@@ -457,7 +449,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string stErrorMsg = ex.Message;
             }
 
             return qtyObject;

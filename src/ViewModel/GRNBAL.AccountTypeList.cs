@@ -63,7 +63,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string msg = ex.Message;
             }
             // Any failure or non-success status gives back the empty list made at the start, never
             // null unless the body deserializes to null.

@@ -70,7 +70,6 @@ namespace MelvoBex.ViewModel
             }
             catch (System.Exception ex)
             {
-                string resultEX = ex.Message;
             }
             return stockPointDataobject;
         }

@@ -63,7 +63,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string msg = ex.Message;
             }
             
             // On a failed status or any exception, the caller gets the empty object created at the

@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
                 // Every failure is absorbed here, and callers only see the empty result.
-                var msg = ex.Message;
             }
             return saveObject;
 

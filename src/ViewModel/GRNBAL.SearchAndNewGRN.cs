@@ -74,7 +74,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string errormessage = ex.Message;
             }
             return materialListDataobject;
 
@@ -124,7 +123,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string errormessage = ex.Message;
             }
             return newSaleOrderObject;
 

@@ -68,7 +68,6 @@ namespace MelvoBex.ViewModel
                 }
             }catch(Exception ex)
             {
-                var abc = ex.Message;
             }
             return stockPointDataobject;
         }
@@ -117,7 +116,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var abc = ex.Message;
             }
             return newSaleOrderObject;
         }

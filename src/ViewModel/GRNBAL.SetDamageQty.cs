@@ -78,7 +78,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
 
-                var lol = ex.Message;
             }
             return QtyObject;
 

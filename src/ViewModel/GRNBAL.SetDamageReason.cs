@@ -70,7 +70,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string error = ex.Message;
             }
             return qtyObject;
         }

@@ -65,7 +65,6 @@ namespace MelvoBex.ViewModel
                     }
                 }
             } catch (Exception ex) {
-                var error = ex.Message;
             }
             // Any failure returns the empty object created at the start: a non-success status, a
             // thrown exception, or a missing logged-in user.

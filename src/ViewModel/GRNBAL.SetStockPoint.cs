@@ -74,7 +74,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var a=ex.Message;
             }
             return stockPointDataobject;
         }

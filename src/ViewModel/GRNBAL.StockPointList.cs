@@ -64,7 +64,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
                 // The exception is swallowed; only the empty result signals the failure.
-                var Message = ex.Message;
             }
             return stockPointDataobject;
         }

@@ -61,7 +61,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string API = ex.Message;
             }
             // Empty list on a non-success status or any exception; the parsed list otherwise.
             return tableObject;

@@ -62,7 +62,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
                 // Errors are swallowed here, including a null last-logged user.
-                var msg = ex.Message;
             }
             return picklistDataobject;
         }

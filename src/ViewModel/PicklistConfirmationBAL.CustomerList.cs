@@ -70,7 +70,6 @@ namespace MelvoBex.ViewModel
             {
                 // Any exception, including a network failure, falls through to return the empty
                 // default.
-                var error = e.Message;
 
             }
 

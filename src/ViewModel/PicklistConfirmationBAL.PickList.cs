@@ -69,7 +69,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string msg = ex.Message;
             }
 
             return picklistDataobject;

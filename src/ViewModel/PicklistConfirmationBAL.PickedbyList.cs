@@ -72,7 +72,6 @@ namespace MelvoBex.ViewModel
             {
                 // The error is kept only in this local; callers cannot tell failure from an empty
                 // list.
-                String strError = ex.Message;
             }
             return picklistDataobject;
         }

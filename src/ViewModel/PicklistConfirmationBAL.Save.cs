@@ -64,7 +64,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception e)
             {
-                var message = e.Message;
             }
 
 

@@ -70,7 +70,6 @@ namespace MelvoBex.ViewModel
                 // Any failure, including network errors and bad JSON, falls through to return the
                 // empty object created above, so callers cannot tell a failed call from an empty
                 // confirmation.
-                var error = ex.Message;
             }
             return qtyObject;
         }

@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception esx)
             {
-                var aa = esx.Message;
             }
             return qtyObject;
         }

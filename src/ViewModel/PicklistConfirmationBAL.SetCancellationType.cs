@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
                 // Any exception ends the call here, and the caller receives the empty result.
-                string str = ex.Message;
             }
             return qtyObject;
         }

@@ -65,7 +65,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string message = ex.Message;
             }
             return qtyObject;
         }

@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string a = ex.Message;
             }
             return setPicklistObject;
 

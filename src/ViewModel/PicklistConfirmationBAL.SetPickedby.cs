@@ -63,7 +63,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string message = ex.Message;
             }
             return setPicklistObject;
         }

@@ -73,7 +73,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var data = ex.Message;
             }
 
             return setPicklistObject;

@@ -71,7 +71,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception exception)
             {
-                var exep = exception.Message;
             }
 
             // The field keeps this result after the call returns, until the next call replaces it.
@@ -120,7 +119,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var exception = ex.Message;
             }
 
             return picklistDataobject;

@@ -64,7 +64,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
                 // Every error stops here, and the method still returns normally.
-                string message = ex.Message;
             }
             return billingTypeobject;
         }

@@ -74,7 +74,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string err = ex.Message;
             }
 
             return stockPointDataobject;
@@ -138,7 +137,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string err = ex.Message;
             }
 
             return saveObject;

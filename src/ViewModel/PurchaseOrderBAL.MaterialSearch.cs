@@ -56,7 +56,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string msg = ex.Message;
             }
             return materialListDataobject;
         }

@@ -60,7 +60,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var y3 = ex.Message;
             }
             return placeofSupplyobject;
         }

@@ -63,7 +63,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
                 // Every exception is swallowed here, including network, timeout and JSON errors.
-                string res = ex.Message;
             }
             return placeofSupplyobject;
 

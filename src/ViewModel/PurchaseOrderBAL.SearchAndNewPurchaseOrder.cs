@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception objException)
             {
-                string msg = objException.Message;
             }
             return materialListDataobject;
         }
@@ -113,7 +112,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception objException)
             {
-                string msg = objException.Message;
             }
             return newSaleOrderObject;
         }

@@ -63,7 +63,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string str = ex.Message;
             }
             // On a failed status or any exception the caller gets an empty, newly constructed
             // object, never null, so an empty result also stands for failure.

@@ -71,7 +71,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string E = ex.Message;
             }
 
 

@@ -68,7 +68,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string str = ex.Message;
             }
             return stockPointDataobject;
         }

@@ -63,7 +63,6 @@ namespace MelvoBex.ViewModel
 			}
 			catch (Exception ex)
 			{
-				var Message = ex.Message;
 			}
 			return qtyObject;
 		}

@@ -69,7 +69,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var Message = ex.Message;
             }
 
 

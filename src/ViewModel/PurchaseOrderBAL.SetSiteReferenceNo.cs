@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string msg = ex.Message;
             }
 
             return stockPointDataobject;

@@ -61,7 +61,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var err = ex.Message;
             }
             return stockPointDataobject;
         }

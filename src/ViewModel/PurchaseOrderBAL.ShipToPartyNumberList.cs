@@ -77,7 +77,6 @@ namespace MelvoBex.ViewModel
             catch (System.Exception error)
             {
 
-                string ss = error.Message;
 
             }
             return siteReferenceObject;

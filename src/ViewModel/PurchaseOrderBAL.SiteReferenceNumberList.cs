@@ -71,7 +71,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string sd = ex.Message;
             }
             return siteReferenceObject;
         }

@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             {
                 // Every exception, network or parsing, is swallowed. Callers cannot tell a failure
                 // from an order with no data.
-                string de = ex.Message;
             }           
             return newSaleOrderObject;
         }
@@ -119,7 +118,6 @@ namespace MelvoBex.ViewModel
             {
                 // Failures are swallowed here too, so an unapproved order looks the same as an
                 // empty reply.
-                string de = ex.Message;
             }
             return picklistDataobject;
         }

@@ -74,7 +74,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string error = ex.Message;
             }
 
             // Exceptions are swallowed above, so callers see failure only as an empty list.

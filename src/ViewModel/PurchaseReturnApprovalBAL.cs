@@ -96,7 +96,6 @@ namespace MelvoBex.ViewModel
             {
                 // The message is captured but not used further, so a failure is visible to callers
                 // only as an empty result.
-                var exception = ex.Message;
             }
             return newSaleOrderObject;
         }
@@ -155,7 +154,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var exception = ex.Message;
             }
             return picklistDataobject;
         }
@@ -213,7 +211,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var exception = ex.Message;
             }
             return setPicklistObject;
         }
@@ -269,7 +266,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var exception = ex.Message;
             }
             return setPicklistObject;
         }
@@ -326,7 +322,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var exception = ex.Message;
             }
             return qtyObject;
         }
@@ -384,7 +379,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var exception = ex.Message;
             }
             return qtyObject;
         }
@@ -440,7 +434,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var exception = ex.Message;
             }
             return qtyObject;
         }
@@ -495,7 +488,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var exception = ex.Message;
             }
             return qtyObject;
         }

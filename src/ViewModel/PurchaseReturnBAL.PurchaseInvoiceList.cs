@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ee)
             {
-                var m = ee.Message;
             }
 
             return stockPointDataobject;

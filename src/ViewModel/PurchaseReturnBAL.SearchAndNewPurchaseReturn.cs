@@ -58,7 +58,6 @@ namespace MelvoBex.ViewModel
 
             catch (Exception ex)
             {
-                string errorMessage = ex.Message;
             }
 
             return materialListDataobject;
@@ -102,7 +101,6 @@ namespace MelvoBex.ViewModel
 
             catch (Exception ex)
             {
-                string errorMessage = ex.Message;
             }
 
             return newSaleOrderObject;

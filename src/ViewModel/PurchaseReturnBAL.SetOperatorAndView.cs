@@ -70,7 +70,6 @@ namespace MelvoBex.ViewModel
             {
                 // Exceptions, network failures included, are swallowed here; callers cannot tell a
                 // failure from an empty result.
-                var Message = ex.Message;
             }
             return stockPointDataobject;
         }
@@ -120,7 +119,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var Message = ex.Message;
             }
             return newSaleOrderObject;
         }

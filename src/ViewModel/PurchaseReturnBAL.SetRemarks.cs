@@ -68,7 +68,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var tttt = ex.Message;
             }
             return qtyObject;
         }

@@ -80,7 +80,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var msg = ex.Message;
             }
 
 

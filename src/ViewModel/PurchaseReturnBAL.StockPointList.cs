@@ -78,7 +78,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
                 // The message is only captured; callers see an empty list with no error.
-                string ErrorType = ex.Message;
 
 
             }

@@ -65,7 +65,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var msgStr = ex.Message;
             }
             return tableObject;
         }

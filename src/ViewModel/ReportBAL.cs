@@ -72,7 +72,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String logmsg = ex.Message;
             }
             // Every failure returns the same object. This covers a non-success status, a network
             // error, bad JSON, and a null token argument, where Trim throws. In those cases the
@@ -131,7 +130,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String logmsg = ex.Message;
             }
             return picklistDataobject;
         }
@@ -187,7 +185,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String logmsg = ex.Message;
             }
             return setPicklistObject;
         }
@@ -240,7 +237,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String logmsg = ex.Message;
             }
             return setPicklistObject;
         }
@@ -296,7 +292,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String logmsg = ex.Message;
             }
             return setPicklistObject;
         }
@@ -352,7 +347,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String logmsg = ex.Message;
             }
             return picklistDataobject;
         }
@@ -402,7 +396,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String logmsg = ex.Message;
             }
             return saleChartDataobject;
         }
@@ -455,7 +448,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String logmsg = ex.Message;
             }
             return saleChartDataobject;
         }

@@ -69,7 +69,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
                 // The exception is swallowed and only its message is kept.
-                string strExMsg = ex.Message;
             }
             return tablelistObject;
 

@@ -84,7 +84,6 @@ namespace MelvoBex.ViewModel
             {
                 // The message is captured but not logged or rethrown, so callers cannot tell a
                 // failure from an empty list.
-                var ex1 = ex.Message;
             }
             return dispatchlistObject;
         }

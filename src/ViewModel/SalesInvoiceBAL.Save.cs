@@ -71,7 +71,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception Ex)
             {
-                string error = Ex.Message;
             }
             return saveObject;
         }

@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             {
                 // Any failure, including a null token, key or user, is swallowed here and the
                 // empty list is returned.
-                var exMsg = e.Message;
             }
 
             return materialListDataobject;
@@ -110,7 +109,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception e)
             {
-                var exMsg = e.Message;
             }
 
             return newDispatchlist;

@@ -78,7 +78,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string str = ex.Message;
             }
             return stockPointDataobject;
 

@@ -69,7 +69,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string message = ex.Message;
             }
             return stockPointDataobject;
         }
@@ -117,7 +116,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string message = ex.Message;
             }
 
             return newDispatchlist;

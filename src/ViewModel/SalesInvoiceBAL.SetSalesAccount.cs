@@ -70,7 +70,6 @@ namespace MelvoBex.ViewModel
             
             catch (Exception ex)
             {
-                string s = ex.Message;
             }
             return stockPointDataobject;
         }

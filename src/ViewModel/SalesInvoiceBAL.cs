@@ -62,7 +62,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string ss = ex.Message;
             }
             return dispatchObject;
         }

@@ -65,7 +65,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception e)
             {
-                String sources = e.Message;
 
             }
             return picklistDataobject;

@@ -61,7 +61,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
                 // Failures are swallowed so the screen always receives a list object.
-                var exception = ex.Message;
 
             }
             return billingTypeobject;

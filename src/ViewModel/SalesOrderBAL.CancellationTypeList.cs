@@ -70,7 +70,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var strMsg = ex.Message;
             }
 
             return billingTypeobject;

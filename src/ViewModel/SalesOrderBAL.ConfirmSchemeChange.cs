@@ -64,7 +64,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string message = ex.Message;
             }
             return picklistDataobject;
         }

@@ -67,7 +67,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
             }
             return customerDataobject;
         }

@@ -71,7 +71,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string msg = ex.Message;
             }
 
             return stockPointDataobject;
@@ -133,7 +132,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string msg = ex.Message;
             }
 
             return newSaleOrderObject;

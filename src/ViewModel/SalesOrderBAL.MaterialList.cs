@@ -70,7 +70,6 @@ namespace MelvoBex.ViewModel
                 {
                     // Any exception, including a null token or key at Trim or a null user, ends
                     // here and leaves the empty list.
-                    string message = ex.Message;
                 }
             }
             return materialListDataobject;

@@ -82,7 +82,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var err = ex.Message;
             }
             return materialitemObject;
         }

@@ -76,7 +76,6 @@ namespace MelvoBex.ViewModel
             {
                 // Any exception also returns that empty list, so callers cannot tell failure from
                 // no matches.
-                var message = ex.Message;
             }
             return materialListDataobject;
         }

@@ -69,7 +69,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception e)
             {
-                string emsg = e.Message;
             }
             return paymentTermsobject;
         }

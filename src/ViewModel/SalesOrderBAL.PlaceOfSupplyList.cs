@@ -72,7 +72,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String str = ex.Message;
 
             }
             return PlaceofSupplyobject;

@@ -68,7 +68,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string strError = ex.Message;
             }
             return referencedocobject;
         }

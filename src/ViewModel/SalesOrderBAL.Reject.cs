@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception e)
             {
-                string errorMsg = e.Message;
 
             }
             return picklistDataobject;

@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                String message = ex.Message;
             }
             return saveObject;
         }

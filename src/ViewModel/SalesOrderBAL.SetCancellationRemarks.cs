@@ -78,7 +78,6 @@ namespace MelvoBex.ViewModel
             {
                 // Any failure, including a non-success status, leaves the new empty object as the
                 // result.
-                string msg = ex.Message;
             }
 
             return picklistDataobject;

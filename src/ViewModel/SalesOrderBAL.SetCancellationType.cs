@@ -66,7 +66,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var messgae = ex.Message;
 
             }
             return picklistDataobject;

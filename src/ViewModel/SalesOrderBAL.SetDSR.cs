@@ -63,7 +63,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception e)
             {
-                string error = e.Message;
             }
             return stockPointDataobject;
         }

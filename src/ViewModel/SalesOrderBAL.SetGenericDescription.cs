@@ -74,7 +74,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string ex1 = ex.Message;
             }
             return picklistDataobject;
         }

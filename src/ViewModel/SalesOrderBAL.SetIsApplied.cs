@@ -65,7 +65,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-               var str=ex.Message;
             }
             return stockPointDataobject;
         }

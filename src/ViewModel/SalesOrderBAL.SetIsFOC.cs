@@ -63,7 +63,6 @@ namespace MelvoBex.ViewModel
             }
             catch(Exception ex)
             {
-                string str = ex.Message;
             }
             return stockPointDataobject;
         }

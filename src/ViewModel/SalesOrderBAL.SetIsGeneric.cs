@@ -68,7 +68,6 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
                 // Every failure, network or JSON, ends here and is otherwise ignored.
-                var message = ex.Message;
             }
             return picklistDataobject;
         }

@@ -70,7 +70,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var responsesData = ex.Message;
             }
 
             return stockPointDataobject;

@@ -59,7 +59,7 @@ namespace MelvoBex.ViewModel
                 }
             }
             catch (Exception ex)
-            { string sm = ex.Message; }
+            { }
             return qtyObject;
         }
     }

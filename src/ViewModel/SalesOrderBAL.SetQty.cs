@@ -58,7 +58,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string exception = ex.Message;
             }
             return qtyObject;
         }

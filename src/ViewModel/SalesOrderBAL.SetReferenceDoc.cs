@@ -62,7 +62,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string message = ex.Message;
             }
             return stockPointDataobject;
         }

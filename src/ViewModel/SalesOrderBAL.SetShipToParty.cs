@@ -79,7 +79,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
             }
             return stockPointDataobject;
         }

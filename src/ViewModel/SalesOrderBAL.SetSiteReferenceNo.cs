@@ -57,7 +57,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var exceptionMsg = ex.Message;
 
             }
             return stockPointDataobject;

@@ -60,7 +60,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception e)
             {
-                var msg = e.Message;
             }
             return stockPointDataobject;
         }

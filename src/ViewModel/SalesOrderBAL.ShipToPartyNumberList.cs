@@ -77,7 +77,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string ErrMess = ex.Message;
             }
 
             return siteReferenceObject;

@@ -69,7 +69,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception e)
             {
-                var mse = e.Message;
             }
             return siteReferenceObject;
         }

@@ -60,7 +60,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
             }
             return stockPointDataobject;
         }   

@@ -74,7 +74,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string exx = ex.Message;
             }
             return tableObject;
         }
@@ -118,7 +117,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string exx = ex.Message;
             }
             return newSaleOrderObject;
         }

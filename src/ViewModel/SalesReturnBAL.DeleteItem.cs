@@ -61,7 +61,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string msg = ex.Message;
 
             }
             // Any thrown failure or non-success status yields the empty object made at the start,

@@ -67,7 +67,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception error)
             {
-                var x = error.Message;
             }
             return dispatchObject;
         }
@@ -112,7 +111,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception error)
             {
-                var x = error.Message;
             }
             return newDispatchlist;
         }

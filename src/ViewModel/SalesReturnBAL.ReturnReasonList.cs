@@ -62,7 +62,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string e = ex.Message;
             }
             return dispatchlistObject;
         }

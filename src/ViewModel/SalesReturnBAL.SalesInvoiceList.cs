@@ -73,7 +73,6 @@ namespace MelvoBex.ViewModel
             }
             catch (Exception ex)
             {
-                string result = ex.Message;
             }
             return dispatchlistObject;
         }

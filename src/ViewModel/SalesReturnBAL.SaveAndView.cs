@@ -65,7 +65,6 @@ namespace MelvoBex.ViewModel
             {
                 // Exceptions, including a null token, key or guid reaching Trim, are swallowed
                 // here and the default object is returned.
-                String msg = e.Message;
             }
 
             return saveObject;
@@ -112,7 +111,6 @@ namespace MelvoBex.ViewModel
             catch (Exception e)
             {
 
-                String msg = e.Message;
             }
 
             return newDispatchlist;

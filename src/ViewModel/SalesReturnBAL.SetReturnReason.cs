@@ -68,7 +68,6 @@ namespace MelvoBex.ViewModel
             {
                 // Exceptions are swallowed here, so callers cannot tell a failed request from an
                 // empty reply.
-                string aja = ex.Message;
             }
             return picklistDataobject;
         }

@@ -66,7 +66,6 @@ public async Task<SetPropertyDispatch> SetSalesInvoicelistValues(string authenti
             }
             catch (Exception e)
             {
-                string error = e.Message;
 
             }
             return picklistDataobject;

@@ -63,7 +63,6 @@ namespace MelvoBex.ViewModel
 			}
 			catch (Exception e)
 			{
-				var str = e.Message;
 			}
 			return materialListDataobject;
 		}
