@@ -28,27 +28,27 @@ namespace MelvoBex.ViewModel
                 {
                     var user = Utils.ANLoginManager.getInstance().GetLastLoggedUser();
 
-                    dynamic json1 = new System.Dynamic.ExpandoObject();
+                    dynamic payload = new System.Dynamic.ExpandoObject();
                     // Trim throws on a null argument; the exception is caught and the empty result
                     // is returned.
-                    json1.AuthenticationToken = authenticationToken.Trim();
-                    json1.ManagerKey = managerKey.Trim();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
 
-                    json1.EntityType = "PurchaseInvoiceLine";
-                    json1.EntityID = "";
-                    json1.EntityViewID = "1000011";
-                    json1.ActionType = "SetProperty";
-                    json1.PropertyName = "ReasonForDamage";
+                    payload.EntityType = "PurchaseInvoiceLine";
+                    payload.EntityID = "";
+                    payload.EntityViewID = "1000011";
+                    payload.ActionType = "SetProperty";
+                    payload.PropertyName = "ReasonForDamage";
               
-                    json1.PropertyStringValue = propertyStringValue;
+                    payload.PropertyStringValue = propertyStringValue;
                     // The row Guid is sent untrimmed, unlike the parent Guid.
-                    json1.Guid = rowGuID;
-                    json1.ParentGuid = ParentGUid.Trim();
-                    json1.RelationName = "";
+                    payload.Guid = rowGuID;
+                    payload.ParentGuid = ParentGUid.Trim();
+                    payload.RelationName = "";
 
                     var APIURL = AppSetting.apiURL + "dms/apply";
 
-                    var stringJson = JsonConvert.SerializeObject(json1);
+                    var stringJson = JsonConvert.SerializeObject(payload);
                     var content = new StringContent(stringJson);
 
                     // Session values from the last signed-in user are sent as cookies alongside

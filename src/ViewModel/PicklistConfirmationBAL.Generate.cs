@@ -53,8 +53,8 @@ namespace MelvoBex.ViewModel
 
                     if (response.IsSuccessStatusCode)
                     {
-                        var response1 = await response.Content.ReadAsStringAsync();
-                        setPicklistObject = JsonConvert.DeserializeObject<SetPropertyPicklistConfirmation>(response1);
+                        var responseString = await response.Content.ReadAsStringAsync();
+                        setPicklistObject = JsonConvert.DeserializeObject<SetPropertyPicklistConfirmation>(responseString);
                     }
                 }
             }

@@ -43,8 +43,8 @@ namespace MelvoBex.ViewModel
                     Param.RelationName = "CustomEntity113";
 
                     var url = AppSetting.apiURL + "dms/apply";
-                    var obj = JsonConvert.SerializeObject(Param);
-                    var data = new StringContent(obj);
+                    var json = JsonConvert.SerializeObject(Param);
+                    var data = new StringContent(json);
 
                     // StringContent defaults to text/plain, so the JSON media type is set
                     // explicitly.

@@ -34,7 +34,7 @@ namespace MelvoBex.ViewModel
                     UseCookies = false,
                 };
 
-                using (var hc = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
                     string escapedKeyword = (searchKeyword ?? "").Replace("'", "''");
                     dynamic query = new ExpandoObject();
@@ -53,9 +53,9 @@ namespace MelvoBex.ViewModel
                     string purchaseOrderList = AppSetting.apiURL + "dms/Query";
                     var jsonToPost = JsonConvert.SerializeObject(query);
                     var content = new StringContent(jsonToPost);
-                    hc.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + objLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + objLoggedUser.SessionKey + ";AWSELB=" + objLoggedUser.AWSELB + "" ?? "");
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + objLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + objLoggedUser.SessionKey + ";AWSELB=" + objLoggedUser.AWSELB + "" ?? "");
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                    var getSalesOrderListData = await hc.PostAsync(purchaseOrderList, content);
+                    var getSalesOrderListData = await client.PostAsync(purchaseOrderList, content);
                     if (getSalesOrderListData.IsSuccessStatusCode)
                     {
                         string jsonString = await getSalesOrderListData.Content.ReadAsStringAsync();
@@ -87,7 +87,7 @@ namespace MelvoBex.ViewModel
                     UseCookies = false,
                 };
 
-                using (var hc = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
                     dynamic query = new ExpandoObject();
                     query.AuthenticationToken = authenticationToken.Trim();
@@ -100,9 +100,9 @@ namespace MelvoBex.ViewModel
                     string newSaleOrderURL = AppSetting.apiURL + "Dms/Create";
                     var jsonToPost = JsonConvert.SerializeObject(query);
                     var content = new StringContent(jsonToPost);
-                    hc.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + objLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + objLoggedUser.SessionKey + ";AWSELB=" + objLoggedUser.AWSELB + "" ?? "");
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + objLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + objLoggedUser.SessionKey + ";AWSELB=" + objLoggedUser.AWSELB + "" ?? "");
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                    var getNewSaleOrderObject = await hc.PostAsync(newSaleOrderURL, content);
+                    var getNewSaleOrderObject = await client.PostAsync(newSaleOrderURL, content);
                     if (getNewSaleOrderObject.IsSuccessStatusCode)
                     {
                         string jsonString = await getNewSaleOrderObject.Content.ReadAsStringAsync();

@@ -19,7 +19,7 @@ namespace MelvoBex.ViewModel
             SetPropertyStockPointList stockPointDataobject = new SetPropertyStockPointList();
             try
             {
-                UserInfo obj = ANLoginManager.getInstance().GetLastLoggedUser();
+                UserInfo userInfo = ANLoginManager.getInstance().GetLastLoggedUser();
 
                 // Cookies are disabled on the handler so the Cookie header set by hand below is
                 // sent as written rather than managed by the handler.
@@ -47,7 +47,7 @@ namespace MelvoBex.ViewModel
                     string url = AppSetting.apiURL + @"dms/apply";
                     var jsonObj = Newtonsoft.Json.JsonConvert.SerializeObject(myObject);
                     var content = new StringContent(jsonObj);
-                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + obj.CookiesAuthenticationToken + "; SessionKey=" + obj.SessionKey + ";AWSELB=" + obj.AWSELB ?? "");
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userInfo.CookiesAuthenticationToken + "; SessionKey=" + userInfo.SessionKey + ";AWSELB=" + userInfo.AWSELB ?? "");
 
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                     //POST request

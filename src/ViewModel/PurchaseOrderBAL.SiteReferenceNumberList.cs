@@ -22,11 +22,11 @@ namespace MelvoBex.ViewModel
                 // Cookie values come from the last logged-in user, separate from the token and key
                 // passed in.
                 UserInfo userinfo = ANLoginManager.getInstance().GetLastLoggedUser();
-                HttpClientHandler handler1 = new HttpClientHandler();
+                HttpClientHandler handler = new HttpClientHandler();
                 // Handler cookies are off so the manually built Cookie header below is sent as
                 // written instead of being replaced from a cookie container.
-                handler1.UseCookies = false;
-                using (HttpClient client = new HttpClient(handler1))
+                handler.UseCookies = false;
+                using (HttpClient client = new HttpClient(handler))
                 {
                     dynamic searchRequest = new System.Dynamic.ExpandoObject();
                     // A null token or key throws here, which the catch turns into the empty

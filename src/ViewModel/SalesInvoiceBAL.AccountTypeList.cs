@@ -29,24 +29,24 @@ namespace MelvoBex.ViewModel
                 var handler = new HttpClientHandler() { UseCookies = false };
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic d = new System.Dynamic.ExpandoObject();
+                    dynamic payload = new System.Dynamic.ExpandoObject();
                     // A null token or key throws here. The catch handles it and the empty list is
                     // returned.
-                    d.AuthenticationToken = authenticationToken.Trim();
-                    d.ManagerKey = managerKey.Trim();
-                    d.FieldID = "7014";
-                    d.ViewID = "1000038";
-                    d.FilterCompanyID = companyID;
-                    d.SelectString = "";
-                    d.FilterString = "";
-                    d.SortString = "";
-                    d.IsDistinct = "false";
-                    d.PageNumber = "";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = "7014";
+                    payload.ViewID = "1000038";
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
                     // Only one page of at most 50 rows is asked for.
-                    d.PageSize = "50";
+                    payload.PageSize = "50";
                     string url = CommonMethods.AppSetting.apiURL + "dms/Query";
-                    var d1 = Newtonsoft.Json.JsonConvert.SerializeObject(d);
-                    StringContent stringContent = new StringContent(d1);
+                    var json = Newtonsoft.Json.JsonConvert.SerializeObject(payload);
+                    StringContent stringContent = new StringContent(json);
                     // The session cookies come from the last logged-in user. If there is no such
                     // user, this throws and the empty list is returned.
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userInfo.CookiesAuthenticationToken + "; SessionKey=" + userInfo.SessionKey + ";AWSELB=" + userInfo.AWSELB??"");

@@ -55,9 +55,9 @@ namespace MelvoBex.ViewModel
                     {
                         if (response.IsSuccessStatusCode)
                         {
-                            string content1 = await response.Content.ReadAsStringAsync();
+                            string responseString = await response.Content.ReadAsStringAsync();
                             // An empty or "null" body makes this null, replacing the empty object.
-                            picklistDataobject = JsonConvert.DeserializeObject<SetPropertyDispatch>(content1);
+                            picklistDataobject = JsonConvert.DeserializeObject<SetPropertyDispatch>(responseString);
                         }
                     }
                 }

@@ -61,12 +61,12 @@ namespace MelvoBex.ViewModel
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + lastlogginUserToken.CookiesAuthenticationToken + "; SessionKey=" + lastlogginUserToken.SessionKey + ";AWSELB=" + lastlogginUserToken.AWSELB ?? "");
                     content.Headers.ContentType = new
        MediaTypeHeaderValue("application/json");
-                    HttpResponseMessage job2 = await client.PostAsync(uri, content);
-                    if (job2.IsSuccessStatusCode)
+                    HttpResponseMessage response = await client.PostAsync(uri, content);
+                    if (response.IsSuccessStatusCode)
                     {
 
 
-                        string responseString = await job2.Content.ReadAsStringAsync();
+                        string responseString = await response.Content.ReadAsStringAsync();
 
 
                         // If the body is the JSON literal null, this returns null.

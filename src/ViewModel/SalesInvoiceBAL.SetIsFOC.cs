@@ -25,9 +25,9 @@ namespace MelvoBex.ViewModel
 
                 // Cookies are turned off on the handler so the session cookie header added by hand
                 // below is sent exactly as built.
-                var handler1 = new HttpClientHandler() { UseCookies = false };
+                var handler = new HttpClientHandler() { UseCookies = false };
 
-                using (var client = new System.Net.Http.HttpClient(handler1))
+                using (var client = new System.Net.Http.HttpClient(handler))
                 {
                     dynamic TradingAccessBindingJson = new ExpandoObject();
                     TradingAccessBindingJson.AuthenticationToken = authenticationToken.Trim();

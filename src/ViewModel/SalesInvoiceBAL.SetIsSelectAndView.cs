@@ -53,8 +53,8 @@ namespace MelvoBex.ViewModel
                     expandoObj.ParentGuid = Parentguid;
                     expandoObj.RelationName = "SchemeDetails";
                     var url = AppSetting.apiURL + "dms/apply";
-                    string json1 = JsonConvert.SerializeObject(expandoObj);
-                    var content = new StringContent(json1);
+                    string json = JsonConvert.SerializeObject(expandoObj);
+                    var content = new StringContent(json);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + args.CookiesAuthenticationToken + "; SessionKey=" + args.SessionKey + ";AWSELB=" + args.AWSELB ?? "");
                     // StringContent defaults to text/plain, so the JSON content type has to be set
                     // explicitly.
@@ -102,8 +102,8 @@ namespace MelvoBex.ViewModel
                     // Unlike SetPropertyIsSelect, no ActionType is sent here. The request carries
                     // only the entity and view identifiers.
                     var url = AppSetting.apiURL + "Dms/Update";
-                    string json1 = JsonConvert.SerializeObject(expandoObj);
-                    var content = new StringContent(json1);
+                    string json = JsonConvert.SerializeObject(expandoObj);
+                    var content = new StringContent(json);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + args.CookiesAuthenticationToken + "; SessionKey=" + args.SessionKey + ";AWSELB=" + args.AWSELB ?? "");
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                     HttpResponseMessage httpResultInfo = await client.PostAsync(url, content);

@@ -32,29 +32,29 @@ namespace MelvoBex.ViewModel
                 using (var client = new HttpClient(new HttpClientHandler() { UseCookies = false }))
                 {
 
-                    dynamic d = new System.Dynamic.ExpandoObject();
+                    dynamic payload = new System.Dynamic.ExpandoObject();
                     // Trim throws on a null token or key, which lands in the catch and yields the
                     // empty list.
-                    d.AuthenticationToken = authenticationToken.Trim();
-                    d.ManagerKey = managerKey.Trim();
-                    d.FieldID = AppSetting.psFieldID;
-                    d.ViewID = AppSetting.psViewID;
-                    d.FilterCompanyID = companyID;
-                    d.SelectString = "";
-                    d.FilterString = "";
-                    d.SortString = "";
-                    d.IsDistinct = "false";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = AppSetting.psFieldID;
+                    payload.ViewID = AppSetting.psViewID;
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
 
-                    d.PageNumber = "";
+                    payload.PageNumber = "";
                     // Only the first 50 entries are requested; PageNumber is left empty.
-                    d.PageSize = "50";
+                    payload.PageSize = "50";
 
 
 
                     string url = AppSetting.apiURL + "dms/Query";
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + objUserInfo.CookiesAuthenticationToken + "; SessionKey=" + objUserInfo.SessionKey + ";AWSELB=" + objUserInfo.AWSELB);
 
-                    HttpContent httpContent = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(d));
+                    HttpContent httpContent = new StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(payload));
                     httpContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
                     HttpResponseMessage response = await client.PostAsync(url, httpContent);

@@ -54,10 +54,10 @@ namespace MelvoBex.ViewModel
                     var result = await client.PostAsync(url, content);
                     if (result.IsSuccessStatusCode)
                     {
-                        var result1 = await result.Content.ReadAsStringAsync();
+                        var responseString = await result.Content.ReadAsStringAsync();
                         // A successful reply with an empty or "null" body deserializes to null,
                         // which is then returned.
-                        stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(result1);
+                        stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(responseString);
                     }
                 }
             }

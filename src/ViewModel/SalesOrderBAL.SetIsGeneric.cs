@@ -30,7 +30,7 @@ namespace MelvoBex.ViewModel
             {
                 var lastLoggedUser = ANLoginManager.getInstance().GetLastLoggedUser();
                 // Cookies are off in the handler so only the Cookie header added below is sent.
-                using (HttpClientHandler obj = new HttpClientHandler() { UseCookies = false })
+                using (HttpClientHandler handler = new HttpClientHandler() { UseCookies = false })
                 {
                     dynamic dataModel = new ExpandoObject();
                     dataModel.AuthenticationToken = authenticationToken.Trim();
@@ -47,15 +47,15 @@ namespace MelvoBex.ViewModel
                     dataModel.ParentGuid = parentGUID.Trim();
                     dataModel.RelationName = "SaleOrderLines";
 
-                    string s = CommonMethods.AppSetting.apiURL + "dms/apply";
+                    string url = CommonMethods.AppSetting.apiURL + "dms/apply";
                     StringContent stringContent = new StringContent(JsonConvert.SerializeObject(dataModel));
-                    using (var client = new HttpClient(obj))
+                    using (var client = new HttpClient(handler))
                     {
                         // The ?? never applies because concatenation is never null. Missing
                         // session values become empty text, giving "SessionKey=;".
                         client.DefaultRequestHeaders.Add("Cookie", ("AuthenticationToken=" + lastLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + lastLoggedUser.SessionKey + ";AWSELB=" + lastLoggedUser.AWSELB) ?? "");
                         stringContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                        var response = await client.PostAsync(s, stringContent);
+                        var response = await client.PostAsync(url, stringContent);
                         if (response.IsSuccessStatusCode)
                         {
                             string result = await response.Content.ReadAsStringAsync();
