@@ -517,7 +517,7 @@ namespace MelvoBex.ViewModel
         /// This sends the save action for the document identified by guid. Entity type, view and
         /// action come from AppSetting rather than being written inline.
         /// </summary>
-        public async Task<SetPropertyPicklistList> DataSaveInNewSalesOrder(string authenticationToken, string managerKey, string guid)
+        public async Task<SetPropertyPicklistList> DataSaveInNewPickList(string authenticationToken, string managerKey, string guid)
         {
             SetPropertyPicklistList saveObject = new SetPropertyPicklistList();
             try

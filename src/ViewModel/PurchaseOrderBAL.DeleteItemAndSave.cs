@@ -82,10 +82,9 @@ namespace MelvoBex.ViewModel
         }
 
         /// <summary>
-        /// Saves a whole PurchaseOrderDocument identified by entityID and guid, despite the sales
-        /// order name.
+        /// Saves a whole PurchaseOrderDocument identified by entityID and guid.
         /// </summary>
-        public async Task<SetPropertyStockPointList> DataSaveInNewSalesOrder(string authenticationToken,
+        public async Task<SetPropertyStockPointList> DataSaveInNewPurchaseOrder(string authenticationToken,
             string managerKey, string guid, string entityID)
         {
 

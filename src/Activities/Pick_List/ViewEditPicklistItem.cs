@@ -53,7 +53,7 @@ namespace MelvoBex.Activities.Pick_List
             };
             FindViewById<Button>(Resource.Id.btnSave).Click += (c, e) =>
             {
-                Call(user => new PickListBAL().DataSaveInNewSalesOrder(user.AuthenticationToken, managerKey, entityKey),
+                Call(user => new PickListBAL().DataSaveInNewPickList(user.AuthenticationToken, managerKey, entityKey),
                     reply => Outcome(reply.ActionResult?.ActionSuccessful == true, reply.ActionResult?.ActionMessage, () => ShowAndFinish(reply.ActionResult.ActionMessage)));
             };
             FindViewById<ImageView>(Resource.Id.imgBack).Click += (c, e) =>

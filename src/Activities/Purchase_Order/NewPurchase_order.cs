@@ -88,7 +88,7 @@ namespace MelvoBex.Activities.Purchase_Order
             };
             FindViewById<Button>(Resource.Id.btnSave).Click += (c, e) =>
             {
-                Call(user => new PurchaseOrderBAL().DataSaveInNewSalesOrder(user.AuthenticationToken, managerKey, entityKey, entityID),
+                Call(user => new PurchaseOrderBAL().DataSaveInNewPurchaseOrder(user.AuthenticationToken, managerKey, entityKey, entityID),
                     reply => Outcome(reply.ActionResult?.ActionSuccessful == true, reply.ActionResult?.ActionMessage, () => ShowAndFinish(reply.ActionResult.ActionMessage)));
             };
             FindViewById<ImageView>(Resource.Id.imgBack).Click += (c, e) =>
