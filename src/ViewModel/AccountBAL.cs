@@ -113,16 +113,16 @@ namespace MelvoBex.ViewModel
                 HttpClientHandler handler = new HttpClientHandler { UseCookies = false };
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic postDeviceCmdSummaryObject = new ExpandoObject();
-                    postDeviceCmdSummaryObject.AuthenticationToken = authkey.Trim();
-                    postDeviceCmdSummaryObject.ManagerKey = managerKey.Trim();
-                    postDeviceCmdSummaryObject.EntityType = "Profile";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authkey.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "Profile";
                     // The include flags are also sent as the string "True".
-                    postDeviceCmdSummaryObject.IncludeAttributes = "True";
-                    postDeviceCmdSummaryObject.IncludeActions = "True";
-                    postDeviceCmdSummaryObject.IncludeRelations = "True";
-                    postDeviceCmdSummaryObject.IncludeViews = "True";
-                    postDeviceCmdSummaryObject.IncludeViewRlations = "True";
+                    payload.IncludeAttributes = "True";
+                    payload.IncludeActions = "True";
+                    payload.IncludeRelations = "True";
+                    payload.IncludeViews = "True";
+                    payload.IncludeViewRlations = "True";
 
                     //Load Profile
                     string apiUrl =  AppSetting.apiURL + "Dms/LoadProfile";                    
@@ -132,7 +132,7 @@ namespace MelvoBex.ViewModel
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + loggedUser.CookiesAuthenticationToken + "; SessionKey=" + loggedUser.SessionKey + ";AWSELB=" + loggedUser.AWSELB ?? "" + "");
 
 
-                    var GetProfileLinksCall = new StringContent(JsonConvert.SerializeObject(postDeviceCmdSummaryObject));
+                    var GetProfileLinksCall = new StringContent(JsonConvert.SerializeObject(payload));
                     GetProfileLinksCall.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
 
                     var GetProfileLinksTask = await client.PostAsync(apiUrl, GetProfileLinksCall);

@@ -25,28 +25,28 @@ namespace MelvoBex.ViewModel
                 {
                     var LastLoggedUser = ANLoginManager.getInstance().GetLastLoggedUser();
                     
-                    dynamic consumerDataObject = new ExpandoObject();
+                    dynamic payload = new ExpandoObject();
                     // A null token or key throws here, and the catch below turns that into an
                     // empty result.
-                    consumerDataObject.AuthenticationToken = authenticationToken.Trim();
-                    consumerDataObject.ManagerKey = managerKey.Trim();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
 
-                    consumerDataObject.FieldID = "1000916";
-                    consumerDataObject.ViewID = "1000068";
+                    payload.FieldID = "1000916";
+                    payload.ViewID = "1000068";
 
-                    consumerDataObject.FilterCompanyID = companyID;
-                    consumerDataObject.SelectString = "";
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
                     // The company is sent twice, as a typed field and inside the filter text, and
                     // both use the same companyID.
-                    consumerDataObject.FilterString = "CompanyID=" + companyID;
-                    consumerDataObject.SortString = "";  
-                    consumerDataObject.IsDistinct = "false";
-                    consumerDataObject.PageNumber = "";
+                    payload.FilterString = "CompanyID=" + companyID;
+                    payload.SortString = "";  
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
                     // Page size and flags are sent as strings, not numbers or booleans.
-                    consumerDataObject.PageSize = "50"; 
+                    payload.PageSize = "50"; 
                      
                     string URL = CommonMethods.AppSetting.apiURL + "dms/Query";
-                    var data = JsonConvert.SerializeObject(consumerDataObject);
+                    var data = JsonConvert.SerializeObject(payload);
                     var content = new StringContent(data);
                     // The session cookies come from the last signed-in user, not from the token
                     // parameters, which travel only in the JSON body.

@@ -28,22 +28,22 @@ namespace MelvoBex.ViewModel
 
                 using (HttpClient client = new HttpClient(handler))
                 {
-                    dynamic setTapIndicatorObj = new System.Dynamic.ExpandoObject();
+                    dynamic payload = new System.Dynamic.ExpandoObject();
                     // Trim throws on a null token or key; the catch then returns the empty result.
-                    setTapIndicatorObj.AuthenticationToken = authenticationToken.Trim();
-                    setTapIndicatorObj.ManagerKey = managerKey.Trim();
-                    setTapIndicatorObj.EntityType = "CustomEntity112";
-                    setTapIndicatorObj.EntityID = "";
-                    setTapIndicatorObj.EntityViewID = "1000060";
-                    setTapIndicatorObj.ActionId = "1000157";
-                    setTapIndicatorObj.ActionType = "Save";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "CustomEntity112";
+                    payload.EntityID = "";
+                    payload.EntityViewID = "1000060";
+                    payload.ActionId = "1000157";
+                    payload.ActionType = "Save";
                     // The picklist record goes in Guid, while ParentGuid is sent empty.
-                    setTapIndicatorObj.Guid = parentGuid;
-                    setTapIndicatorObj.ParentGuid = "";
-                    setTapIndicatorObj.RelationName = "";
+                    payload.Guid = parentGuid;
+                    payload.ParentGuid = "";
+                    payload.RelationName = "";
 
                     string url = AppSetting.apiURL + "dms/apply";
-                    var SetSXProductStagingJson = JsonConvert.SerializeObject(setTapIndicatorObj);
+                    var SetSXProductStagingJson = JsonConvert.SerializeObject(payload);
                     var httpContent = new StringContent(SetSXProductStagingJson);
                     // The handler has cookie handling turned off, so the session cookies reach the
                     // server only through this hand-built header.

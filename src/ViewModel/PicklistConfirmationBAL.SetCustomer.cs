@@ -29,26 +29,26 @@ namespace MelvoBex.ViewModel
                 };
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic _ViewModel = new ExpandoObject();
+                    dynamic payload = new ExpandoObject();
                     // Trim throws on a null argument, which lands in the catch and returns the
                     // empty result.
-                    _ViewModel.AuthenticationToken = authenticationToken.Trim();
-                    _ViewModel.ManagerKey = managerKey.Trim();
-                    _ViewModel.EntityType = "CustomEntity112";
-                    _ViewModel.EntityID = "";
-                    _ViewModel.EntityViewID = "1000060";
-                    _ViewModel.ActionType = "SetProperty";
-                    _ViewModel.PropertyName = "CustomerCode";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "CustomEntity112";
+                    payload.EntityID = "";
+                    payload.EntityViewID = "1000060";
+                    payload.ActionType = "SetProperty";
+                    payload.PropertyName = "CustomerCode";
                     // The long is serialized as a JSON number, not a string.
-                    _ViewModel.PropertyStringValue = propertyValue;
-                    _ViewModel.Guid = guid.Trim();
-                    _ViewModel.ParentGuid = "";
-                    _ViewModel.RelationName = "";
+                    payload.PropertyStringValue = propertyValue;
+                    payload.Guid = guid.Trim();
+                    payload.ParentGuid = "";
+                    payload.RelationName = "";
 
                     string apiURI = AppSetting.apiURL + "dms/apply";
 
-                    var _ViewModelJson = JsonConvert.SerializeObject(_ViewModel);
-                    var httpContent = new StringContent(_ViewModelJson);
+                    var json = JsonConvert.SerializeObject(payload);
+                    var httpContent = new StringContent(json);
                     // The ?? binds to the whole concatenated string, which is never null, so it
                     // has no effect; a null AWSELB just becomes empty text through concatenation.
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + currentUser.CookiesAuthenticationToken + "; SessionKey=" + currentUser.SessionKey + ";AWSELB=" + currentUser.AWSELB ?? "");

@@ -26,22 +26,22 @@ namespace MelvoBex.ViewModel
                 handler.UseCookies = false;
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic QueryBuilder = new ExpandoObject();
+                    dynamic payload = new ExpandoObject();
                     // A null token or key throws here; the catch below turns that into the empty
                     // result.
-                    QueryBuilder.AuthenticationToken = authenticationToken.Trim();
-                    QueryBuilder.ManagerKey = managerKey.Trim();
-                    QueryBuilder.FieldID = "1001454";
-                    QueryBuilder.ViewID = "1000011";
-                    QueryBuilder.FilterCompanyID = companyID;
-                    QueryBuilder.SelectString = "";
-                    QueryBuilder.FilterString = "";
-                    QueryBuilder.SortString = "";
-                    QueryBuilder.IsDistinct = "false";
-                    QueryBuilder.PageNumber = "";
-                    QueryBuilder.PageSize = "50";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = "1001454";
+                    payload.ViewID = "1000011";
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
+                    payload.PageSize = "50";
                     string RequestUri = (AppSetting.apiURL + "dms/Query");
-                    var json = JsonConvert.SerializeObject(QueryBuilder);
+                    var json = JsonConvert.SerializeObject(payload);
                     var content = new StringContent(json);
                     // Session values come from the last logged-in user, not from the token and key
                     // passed in.

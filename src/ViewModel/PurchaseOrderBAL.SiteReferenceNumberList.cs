@@ -50,8 +50,8 @@ namespace MelvoBex.ViewModel
 
                     string theURL = AppSetting.apiURL + "dms/Query";
 
-                    dynamic paynowReqobject = JsonConvert.SerializeObject(searchRequest);
-                    StringContent queryString = new StringContent(paynowReqobject);
+                    dynamic payload = JsonConvert.SerializeObject(searchRequest);
+                    StringContent queryString = new StringContent(payload);
 
 
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userinfo.CookiesAuthenticationToken

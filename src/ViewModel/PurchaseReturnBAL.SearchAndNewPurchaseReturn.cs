@@ -28,21 +28,21 @@ namespace MelvoBex.ViewModel
                   using (var client = new HttpClient(handler))
                   {
                       string safeKeyword = (searchKeyword ?? "").Replace("'", "''");
-                      dynamic uploadData = new ExpandoObject();
-                      uploadData.AuthenticationToken = authenticationToken.Trim();
-                      uploadData.ManagerKey = managerKey.Trim();
-                      uploadData.FieldID = "";
-                      uploadData.ViewID = "1000082";
-                      uploadData.FilterCompanyID = companyID;
-                      uploadData.SelectString = "";
-                      uploadData.FilterString = "DocName like '%" + safeKeyword + "%' OR BillingTypeName like '%" + safeKeyword + "%' OR Status like '%" + safeKeyword + "%'";
-                      uploadData.SortString = "";
-                      uploadData.IsDistinct = "false";
-                      uploadData.PageNumber = "";
-                      uploadData.PageSize = "50";
+                      dynamic payload = new ExpandoObject();
+                      payload.AuthenticationToken = authenticationToken.Trim();
+                      payload.ManagerKey = managerKey.Trim();
+                      payload.FieldID = "";
+                      payload.ViewID = "1000082";
+                      payload.FilterCompanyID = companyID;
+                      payload.SelectString = "";
+                      payload.FilterString = "DocName like '%" + safeKeyword + "%' OR BillingTypeName like '%" + safeKeyword + "%' OR Status like '%" + safeKeyword + "%'";
+                      payload.SortString = "";
+                      payload.IsDistinct = "false";
+                      payload.PageNumber = "";
+                      payload.PageSize = "50";
 
                       var url = AppSetting.apiURL + "dms/Query";
-                      dynamic itemObj = JsonConvert.SerializeObject(uploadData);
+                      dynamic itemObj = JsonConvert.SerializeObject(payload);
                       var content = new StringContent(itemObj, Encoding.UTF8, "application/json");
                       client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + lastLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + lastLoggedUser.SessionKey + ";AWSELB=" + lastLoggedUser.AWSELB);
                       content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
@@ -76,16 +76,16 @@ namespace MelvoBex.ViewModel
                 };
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic uploadData = new ExpandoObject();
-                    uploadData.AuthenticationToken = authenticationToken.Trim();
-                    uploadData.ManagerKey = managerKey.Trim();
-                    uploadData.EntityType = "PurchaseRetRequisitionDocument";
-                    uploadData.EntityID = "0";
-                    uploadData.CompanyID = companyID;
-                    uploadData.EntityViewID = "1000081";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "PurchaseRetRequisitionDocument";
+                    payload.EntityID = "0";
+                    payload.CompanyID = companyID;
+                    payload.EntityViewID = "1000081";
       
                     var url = AppSetting.apiURL + "Dms/Create";
-                    dynamic itemObj = JsonConvert.SerializeObject(uploadData);
+                    dynamic itemObj = JsonConvert.SerializeObject(payload);
                     var content = new StringContent(itemObj, Encoding.UTF8, "application/json");
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + lastLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + lastLoggedUser.SessionKey + ";AWSELB=" + lastLoggedUser.AWSELB);
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");

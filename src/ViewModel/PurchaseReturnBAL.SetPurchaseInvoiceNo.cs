@@ -32,22 +32,22 @@ namespace MelvoBex.ViewModel
                 {
                     // The request targets the requisition document's CreateFrom property, so the
                     // chosen invoice becomes the document's source.
-                    dynamic objectupload = new ExpandoObject();
+                    dynamic payload = new ExpandoObject();
                     // A null token, manager key or guid makes Trim throw, which is caught below
                     // and yields the empty result.
-                    objectupload.AuthenticationToken = authenticationToken.Trim();
-                    objectupload.ManagerKey = managerKey.Trim();
-                    objectupload.EntityType = "PurchaseRetRequisitionDocument";
-                    objectupload.EntityID = "";
-                    objectupload.EntityViewID = "1000081";
-                    objectupload.ActionType = "SetProperty";
-                    objectupload.PropertyName = "CreateFrom";
-                    objectupload.PropertyStringValue = propertyStringValue;
-                    objectupload.Guid = guid.Trim();
-                    objectupload.ParentGuid = "";
-                    objectupload.RelationName = "";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "PurchaseRetRequisitionDocument";
+                    payload.EntityID = "";
+                    payload.EntityViewID = "1000081";
+                    payload.ActionType = "SetProperty";
+                    payload.PropertyName = "CreateFrom";
+                    payload.PropertyStringValue = propertyStringValue;
+                    payload.Guid = guid.Trim();
+                    payload.ParentGuid = "";
+                    payload.RelationName = "";
                     string url = AppSetting.apiURL + "dms/apply";
-                    var products_firstAPI = JsonConvert.SerializeObject(objectupload);
+                    var products_firstAPI = JsonConvert.SerializeObject(payload);
                     StringContent stringcontentA = new StringContent(products_firstAPI);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + users.CookiesAuthenticationToken + "; SessionKey=" + users.SessionKey + ";AWSELB=" + users.AWSELB ?? "");
                     stringcontentA.Headers.ContentType = new MediaTypeHeaderValue("application/json");

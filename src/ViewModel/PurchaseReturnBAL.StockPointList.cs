@@ -41,25 +41,25 @@ namespace MelvoBex.ViewModel
                 httpClientHandler.UseCookies = false;
                 using (var client = new HttpClient(httpClientHandler))
                 {
-                    dynamic locationFilterYearOBj = new ExpandoObject();
+                    dynamic payload = new ExpandoObject();
                     // A null token or key throws here; the catch below absorbs it and the empty
                     // object is returned.
-                    locationFilterYearOBj.AuthenticationToken = authenticationToken.Trim();
+                    payload.AuthenticationToken = authenticationToken.Trim();
 
-                    locationFilterYearOBj.ManagerKey = managerKey.Trim();
+                    payload.ManagerKey = managerKey.Trim();
 
 
-                    locationFilterYearOBj.FieldID = "6898";
-                    locationFilterYearOBj.ViewID = "1000081";
-                    locationFilterYearOBj.FilterCompanyID = companyID;
-                    locationFilterYearOBj.SelectString = "";
-                    locationFilterYearOBj.FilterString = "";
-                    locationFilterYearOBj.SortString = "";
-                    locationFilterYearOBj.IsDistinct = "false";
-                    locationFilterYearOBj.PageNumber = "";
-                    locationFilterYearOBj.PageSize = "50";
+                    payload.FieldID = "6898";
+                    payload.ViewID = "1000081";
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
+                    payload.PageSize = "50";
                     string _masterQueryString = AppSetting.apiURL + "dms/Query";
-                    var Jsonobj = JsonConvert.SerializeObject(locationFilterYearOBj);
+                    var Jsonobj = JsonConvert.SerializeObject(payload);
                     var httpContent = new StringContent(Jsonobj);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + UserInfo.CookiesAuthenticationToken +
                         "; SessionKey=" + UserInfo.SessionKey + ";AWSELB=" + UserInfo.AWSELB ?? "");

@@ -99,22 +99,22 @@ namespace MelvoBex.ViewModel
                 clientHandler.UseCookies = false;
                 using (HttpClient client = new HttpClient(clientHandler))
                 {
-                    dynamic newpickListobject = new ExpandoObject();
-                    newpickListobject.AuthenticationToken = authenticationToken.Trim();
-                    newpickListobject.ManagerKey = managerKey.Trim();
-                    newpickListobject.FieldID = "1003038";
-                    newpickListobject.ViewID = "1010307";
-                    newpickListobject.FilterCompanyID = companyID;
-                    newpickListobject.SelectString = "";
-                    newpickListobject.FilterString = "";
-                    newpickListobject.SortString = "";
-                    newpickListobject.IsDistinct = "false";
-                    newpickListobject.PageNumber = "";
-                    newpickListobject.PageSize = "200";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = "1003038";
+                    payload.ViewID = "1010307";
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
+                    payload.PageSize = "200";
 
                     string url = AppSetting.apiURL + "Dms/Query";
 
-                    var json = JsonConvert.SerializeObject(newpickListobject);
+                    var json = JsonConvert.SerializeObject(payload);
 
                     var content = new StringContent(json);
 
@@ -152,24 +152,24 @@ namespace MelvoBex.ViewModel
                 clientHandler.UseCookies = false;
                 using (HttpClient client = new HttpClient(clientHandler))
                 {
-                    dynamic setpicklistCustomerobject = new ExpandoObject();
-                    setpicklistCustomerobject.AuthenticationToken = authenticationToken.Trim();
-                    setpicklistCustomerobject.ManagerKey = managerKey.Trim();
-                    setpicklistCustomerobject.EntityType = "CustomEntity180";
-                    setpicklistCustomerobject.EntityID = "";
-                    setpicklistCustomerobject.EntityViewID = "1010307";
-                    setpicklistCustomerobject.ActionType = "SetProperty";
-                    setpicklistCustomerobject.PropertyName = "ContactCode";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "CustomEntity180";
+                    payload.EntityID = "";
+                    payload.EntityViewID = "1010307";
+                    payload.ActionType = "SetProperty";
+                    payload.PropertyName = "ContactCode";
                     // PropertyStringValue is given a long, so it is written as a JSON number, not
                     // a string.
-                    setpicklistCustomerobject.PropertyStringValue = propertyValue;
-                    setpicklistCustomerobject.Guid = guid.Trim();
-                    setpicklistCustomerobject.ParentGuid = "";
-                    setpicklistCustomerobject.RelationName = "";
+                    payload.PropertyStringValue = propertyValue;
+                    payload.Guid = guid.Trim();
+                    payload.ParentGuid = "";
+                    payload.RelationName = "";
 
                     string url = AppSetting.apiURL + "Dms/apply";
 
-                    var json = JsonConvert.SerializeObject(setpicklistCustomerobject);
+                    var json = JsonConvert.SerializeObject(payload);
 
                     var content = new StringContent(json);
 
@@ -206,22 +206,22 @@ namespace MelvoBex.ViewModel
                 clientHandler.UseCookies = false;
                 using (HttpClient client = new HttpClient(clientHandler))
                 {
-                    dynamic setpicklistDateRangeobject = new ExpandoObject();
-                    setpicklistDateRangeobject.AuthenticationToken = authenticationToken.Trim();
-                    setpicklistDateRangeobject.ManagerKey = managerKey.Trim();
-                    setpicklistDateRangeobject.EntityType = "CustomEntity180";
-                    setpicklistDateRangeobject.EntityID = "";
-                    setpicklistDateRangeobject.EntityViewID = "1010307";
-                    setpicklistDateRangeobject.ActionType = "SetProperty";
-                    setpicklistDateRangeobject.PropertyName = "DateRange";
-                    setpicklistDateRangeobject.PropertyStringValue = propertyValue;
-                    setpicklistDateRangeobject.Guid = guid.Trim();
-                    setpicklistDateRangeobject.ParentGuid = "";
-                    setpicklistDateRangeobject.RelationName = "";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "CustomEntity180";
+                    payload.EntityID = "";
+                    payload.EntityViewID = "1010307";
+                    payload.ActionType = "SetProperty";
+                    payload.PropertyName = "DateRange";
+                    payload.PropertyStringValue = propertyValue;
+                    payload.Guid = guid.Trim();
+                    payload.ParentGuid = "";
+                    payload.RelationName = "";
 
                     string url = AppSetting.apiURL + "Dms/apply";
 
-                    var json = JsonConvert.SerializeObject(setpicklistDateRangeobject);
+                    var json = JsonConvert.SerializeObject(payload);
 
                     var content = new StringContent(json);
 
@@ -258,24 +258,24 @@ namespace MelvoBex.ViewModel
                 clientHandler.UseCookies = false;
                 using (HttpClient client = new HttpClient(clientHandler))
                 {
-                    dynamic setPicklistGenerateDataobject = new ExpandoObject();
-                    setPicklistGenerateDataobject.AuthenticationToken = authenticationToken.Trim();
-                    setPicklistGenerateDataobject.ManagerKey = managerKey.Trim();
-                    setPicklistGenerateDataobject.EntityType = "CustomEntity180";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "CustomEntity180";
                     // EntityID is "0" here, as in the create call, while the SetProperty calls
                     // send an empty string. The backend is left to tell the record apart by Guid.
-                    setPicklistGenerateDataobject.EntityID = "0";
-                    setPicklistGenerateDataobject.EntityViewID = "1010307";
-                    setPicklistGenerateDataobject.ActionId = "1010746";
-                    setPicklistGenerateDataobject.ActionType = "StoreAction";
-                    setPicklistGenerateDataobject.Guid = guid.Trim();
-                    setPicklistGenerateDataobject.ParentGuid = "";
-                    setPicklistGenerateDataobject.RelationName = "";
+                    payload.EntityID = "0";
+                    payload.EntityViewID = "1010307";
+                    payload.ActionId = "1010746";
+                    payload.ActionType = "StoreAction";
+                    payload.Guid = guid.Trim();
+                    payload.ParentGuid = "";
+                    payload.RelationName = "";
 
 
                     string url = AppSetting.apiURL + "Dms/apply";
 
-                    var json = JsonConvert.SerializeObject(setPicklistGenerateDataobject);
+                    var json = JsonConvert.SerializeObject(payload);
 
                     var content = new StringContent(json);
 
@@ -312,26 +312,26 @@ namespace MelvoBex.ViewModel
                 clientHandler.UseCookies = false;
                 using (HttpClient client = new HttpClient(clientHandler))
                 {
-                    dynamic newpickListobject = new ExpandoObject();
-                    newpickListobject.AuthenticationToken = authenticationToken.Trim();
-                    newpickListobject.ManagerKey = managerKey.Trim();
-                    newpickListobject.FieldID = "";
-                    newpickListobject.ViewID = "1010349";
-                    newpickListobject.FilterCompanyID = companyID;
-                    newpickListobject.SelectString = "";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = "";
+                    payload.ViewID = "1010349";
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
                     // The keyword is put inside a SQL-style LIKE pattern, so each single quote is
                     // doubled to keep the string literal closed. A null keyword becomes an empty
                     // string through ?. and concatenation, which gives '%%' and matches every
                     // name. For example, O'Neil becomes ContactName like '%O''Neil%'.
-                    newpickListobject.FilterString = "ContactName like '%" + searchKeyword?.Replace("'", "''") + "%'";
-                    newpickListobject.SortString = "";
-                    newpickListobject.IsDistinct = "false";
-                    newpickListobject.PageNumber = "";
-                    newpickListobject.PageSize = "200";
+                    payload.FilterString = "ContactName like '%" + searchKeyword?.Replace("'", "''") + "%'";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
+                    payload.PageSize = "200";
 
                     string url = AppSetting.apiURL + "Dms/Query";
 
-                    var json = JsonConvert.SerializeObject(newpickListobject);
+                    var json = JsonConvert.SerializeObject(payload);
 
                     var content = new StringContent(json);
 
@@ -364,23 +364,23 @@ namespace MelvoBex.ViewModel
                 clientHandler.UseCookies = false;
                 using (HttpClient client = new HttpClient(clientHandler))
                 {
-                    dynamic newpickListobject = new ExpandoObject();
-                    newpickListobject.AuthenticationToken = authenticationToken.Trim();
-                    newpickListobject.ManagerKey = managerKey.Trim();
-                    newpickListobject.FieldID = "";
-                    newpickListobject.ViewID = "1010348";
-                    newpickListobject.FilterCompanyID = companyID;
-                    newpickListobject.SelectString = "";
-                    newpickListobject.FilterString = "";
-                    newpickListobject.SortString = "";
-                    newpickListobject.IsDistinct = "false";
-                    newpickListobject.PageNumber = "";
-                    newpickListobject.PageSize = "50";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = "";
+                    payload.ViewID = "1010348";
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
+                    payload.PageSize = "50";
 
 
                     string url = AppSetting.apiURL + "Dms/Query";
 
-                    var json = JsonConvert.SerializeObject(newpickListobject);
+                    var json = JsonConvert.SerializeObject(payload);
 
                     var content = new StringContent(json);
 
@@ -416,23 +416,23 @@ namespace MelvoBex.ViewModel
                 clientHandler.UseCookies = false;
                 using (HttpClient client = new HttpClient(clientHandler))
                 {
-                    dynamic newpickListobject = new ExpandoObject();
-                    newpickListobject.AuthenticationToken = authenticationToken.Trim();
-                    newpickListobject.ManagerKey = managerKey.Trim();
-                    newpickListobject.FieldID = "";
-                    newpickListobject.ViewID = "1010347";
-                    newpickListobject.FilterCompanyID = companyID;
-                    newpickListobject.SelectString = "";
-                    newpickListobject.FilterString = "";
-                    newpickListobject.SortString = "";
-                    newpickListobject.IsDistinct = "false";
-                    newpickListobject.PageNumber = "";
-                    newpickListobject.PageSize = "50";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = "";
+                    payload.ViewID = "1010347";
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
+                    payload.PageSize = "50";
 
 
                     string url = AppSetting.apiURL + "Dms/Query";
 
-                    var json = JsonConvert.SerializeObject(newpickListobject);
+                    var json = JsonConvert.SerializeObject(payload);
 
                     var content = new StringContent(json);
 

@@ -44,8 +44,8 @@ namespace MelvoBex.ViewModel
 
                     // The body is the query object serialized as JSON; every paging and flag value
                     // except FilterCompanyID is sent as a string.
-                    dynamic stuff = JsonConvert.SerializeObject(queryObject);
-                    var content = new StringContent(stuff);
+                    string requestJson = JsonConvert.SerializeObject(queryObject);
+                    var content = new StringContent(requestJson);
 
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userInfo.CookiesAuthenticationToken + "; SessionKey=" + userInfo.SessionKey + ";AWSELB=" + (userInfo.AWSELB ?? ""));
                     content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");

@@ -32,22 +32,22 @@ namespace MelvoBex.ViewModel
                     // quoted like-pattern, becoming O''Neil. A null keyword becomes empty, giving
                     // '%%', which matches every row up to the page size.
                     string safeKeyword = (searchKeyword ?? "").Replace("'", "''");
-                    dynamic accountobjs = new System.Dynamic.ExpandoObject();
-                    accountobjs.AuthenticationToken = authenticationToken.Trim();
-                    accountobjs.ManagerKey = managerKey.Trim();
-                    accountobjs.FieldID = "";
-                    accountobjs.ViewID = "1000037";
-                    accountobjs.FilterCompanyID = companyID;
-                    accountobjs.SelectString = "";
-                    accountobjs.FilterString = "DocName like '%" + safeKeyword + "%' OR BranchName like '%" + safeKeyword + "%' OR CompanyName like '%" + safeKeyword + "%' OR ContactName like '%" + safeKeyword + "%'";
-                    accountobjs.SortString = "";
-                    accountobjs.IsDistinct = "false";
-                    accountobjs.PageNumber = "";
+                    dynamic payload = new System.Dynamic.ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = "";
+                    payload.ViewID = "1000037";
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "DocName like '%" + safeKeyword + "%' OR BranchName like '%" + safeKeyword + "%' OR CompanyName like '%" + safeKeyword + "%' OR ContactName like '%" + safeKeyword + "%'";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
                     // The query returns at most 50 rows; PageNumber is left empty.
-                    accountobjs.PageSize = "50";
+                    payload.PageSize = "50";
 
                     string url = AppSetting.apiURL + "dms/Query";
-                    var json = JsonConvert.SerializeObject(accountobjs);
+                    var json = JsonConvert.SerializeObject(payload);
                     var content = new StringContent(json);
 
                     // AWSELB may be null for a user, so it is sent as an empty value rather than
@@ -84,17 +84,17 @@ namespace MelvoBex.ViewModel
                 handler.UseCookies = false;
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic accountobjs = new System.Dynamic.ExpandoObject();
-                    accountobjs.AuthenticationToken = authenticationToken.Trim();
-                    accountobjs.ManagerKey = managerKey.Trim();
-                    accountobjs.EntityType = "SaleInvoiceDocument";
+                    dynamic payload = new System.Dynamic.ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "SaleInvoiceDocument";
                     // EntityID "0" asks the server for the defaults of a new, unsaved sales
                     // invoice.
-                    accountobjs.EntityID = "0";
-                    accountobjs.CompanyID = companyID;
-                    accountobjs.EntityViewID = "1000038";
+                    payload.EntityID = "0";
+                    payload.CompanyID = companyID;
+                    payload.EntityViewID = "1000038";
                     string url = AppSetting.apiURL + "Dms/Create";
-                    var json = JsonConvert.SerializeObject(accountobjs);
+                    var json = JsonConvert.SerializeObject(payload);
                     var content = new StringContent(json);
 
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + selectedUser.CookiesAuthenticationToken + "; SessionKey=" + selectedUser.SessionKey + ";AWSELB=" + (selectedUser.AWSELB == null ? "" : selectedUser.AWSELB));

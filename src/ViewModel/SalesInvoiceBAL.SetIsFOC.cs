@@ -29,23 +29,23 @@ namespace MelvoBex.ViewModel
 
                 using (var client = new System.Net.Http.HttpClient(handler))
                 {
-                    dynamic TradingAccessBindingJson = new ExpandoObject();
-                    TradingAccessBindingJson.AuthenticationToken = authenticationToken.Trim();
-                    TradingAccessBindingJson.ManagerKey = managerKey.Trim();
-                    TradingAccessBindingJson.EntityType = "CustomEntity111";
-                    TradingAccessBindingJson.EntityID = "";
-                    TradingAccessBindingJson.EntityViewID = "1000038";
-                    TradingAccessBindingJson.ActionType = "SetProperty";
-                    TradingAccessBindingJson.PropertyName = "IsFOC";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "CustomEntity111";
+                    payload.EntityID = "";
+                    payload.EntityViewID = "1000038";
+                    payload.ActionType = "SetProperty";
+                    payload.PropertyName = "IsFOC";
                     // The bool is put into PropertyStringValue as is, so the JSON holds true or
                     // false, not a quoted string.
-                    TradingAccessBindingJson.PropertyStringValue = propertyStringValue;
-                    TradingAccessBindingJson.Guid = "";
-                    TradingAccessBindingJson.ParentGuid = guid.Trim();
-                    TradingAccessBindingJson.RelationName = "SchemeDetails";
+                    payload.PropertyStringValue = propertyStringValue;
+                    payload.Guid = "";
+                    payload.ParentGuid = guid.Trim();
+                    payload.RelationName = "SchemeDetails";
 
                     string url = AppSetting.apiURL + "dms/apply";
-                    var data = new System.Net.Http.StringContent(JsonConvert.SerializeObject(TradingAccessBindingJson));
+                    var data = new System.Net.Http.StringContent(JsonConvert.SerializeObject(payload));
                     // A missing AWSELB value becomes an empty cookie value rather than the text
                     // "null".
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userInfo.CookiesAuthenticationToken + "; SessionKey=" + userInfo.SessionKey + ";AWSELB=" + ((userInfo.AWSELB == null) ? "" : userInfo.AWSELB));

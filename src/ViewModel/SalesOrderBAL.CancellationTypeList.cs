@@ -37,23 +37,23 @@ namespace MelvoBex.ViewModel
                 handler.UseCookies = false;
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic dalQuery = new ExpandoObject();
-                    dalQuery.AuthenticationToken = authenticationToken.Trim();
-                    dalQuery.ManagerKey = managerKey.Trim();
-                    dalQuery.FieldID = AppSetting.cancellationFieldID;
-                    dalQuery.ViewID = AppSetting.cancellationViewID;
-                    dalQuery.FilterCompanyID = companyID;
-                    dalQuery.SelectString = "";
-                    dalQuery.FilterString = "";
-                    dalQuery.SortString = "";
-                    dalQuery.IsDistinct = "false";
-                    dalQuery.PageNumber = "";
+                    dynamic payload = new ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = AppSetting.cancellationFieldID;
+                    payload.ViewID = AppSetting.cancellationViewID;
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
                     // Only one page of up to 50 rows is asked for.
-                    dalQuery.PageSize = "50";
+                    payload.PageSize = "50";
 
                     string Uri = AppSetting.apiURL + "dms/Query";
 
-                    var json = JsonConvert.SerializeObject(dalQuery);
+                    var json = JsonConvert.SerializeObject(payload);
                     var content = new StringContent(json);
 
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + loggedUser.CookiesAuthenticationToken + "; SessionKey=" + loggedUser.SessionKey + ";AWSELB=" + loggedUser.AWSELB ?? "");

@@ -20,20 +20,20 @@ namespace MelvoBex.ViewModel
             SetPropertyStockPointList picklistDataobject = new SetPropertyStockPointList();
             try
             {
-                dynamic DeviceId = new System.Dynamic.ExpandoObject();
+                dynamic payload = new System.Dynamic.ExpandoObject();
 
                 // A null token, manager key or guid makes Trim throw, which is caught below and
                 // yields the empty list.
-                DeviceId.AuthenticationToken = authenticationToken.Trim();
-                DeviceId.ManagerKey = managerKey.Trim();
-                DeviceId.EntityType = "SaleOrderDocument";
-                DeviceId.EntityID = entityID;
-                DeviceId.EntityViewID = "1000034";
-                DeviceId.ActionId = "1010503";
-                DeviceId.ActionType = "PerformAction";
-                DeviceId.Guid = guid.Trim();
-                DeviceId.ParentGuid = "";
-                DeviceId.RelationName = "";
+                payload.AuthenticationToken = authenticationToken.Trim();
+                payload.ManagerKey = managerKey.Trim();
+                payload.EntityType = "SaleOrderDocument";
+                payload.EntityID = entityID;
+                payload.EntityViewID = "1000034";
+                payload.ActionId = "1010503";
+                payload.ActionType = "PerformAction";
+                payload.Guid = guid.Trim();
+                payload.ParentGuid = "";
+                payload.RelationName = "";
 
                 string Targeturl = AppSetting.apiURL + "dms/apply";
                 var UserInfo = ANLoginManager.getInstance().GetLastLoggedUser();
@@ -44,7 +44,7 @@ namespace MelvoBex.ViewModel
 
                 using (HttpClient client = new HttpClient(handler))
                 {
-                    var body = JsonConvert.SerializeObject(DeviceId);
+                    var body = JsonConvert.SerializeObject(payload);
                     var httpContent = new StringContent(body);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + UserInfo.CookiesAuthenticationToken + "; SessionKey=" + UserInfo.SessionKey + ";AWSELB=" + UserInfo.AWSELB ?? "");
                     // StringContent defaults to text/plain, so the JSON type has to be set before

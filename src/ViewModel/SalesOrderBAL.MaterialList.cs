@@ -34,18 +34,18 @@ namespace MelvoBex.ViewModel
                     using (HttpClient client = new HttpClient(handler))
                     {
                         //Json 
-                        dynamic o = new ExpandoObject();
-                        o.AuthenticationToken = authenticationToken.Trim();
-                        o.ManagerKey = managerKey.Trim();
-                        o.FieldID = "1001028";
-                        o.ViewID = "1000034";
-                        o.FilterCompanyID = companyID;
-                        o.SelectString = "";
-                        o.FilterString = "";
-                        o.SortString = "";
-                        o.IsDistinct = "false";
-                        o.PageNumber = "";
-                        o.PageSize = "50";
+                        dynamic payload = new ExpandoObject();
+                        payload.AuthenticationToken = authenticationToken.Trim();
+                        payload.ManagerKey = managerKey.Trim();
+                        payload.FieldID = "1001028";
+                        payload.ViewID = "1000034";
+                        payload.FilterCompanyID = companyID;
+                        payload.SelectString = "";
+                        payload.FilterString = "";
+                        payload.SortString = "";
+                        payload.IsDistinct = "false";
+                        payload.PageNumber = "";
+                        payload.PageSize = "50";
 
                         string uri = AppSetting.apiURL + "dms/Query";
 
@@ -53,7 +53,7 @@ namespace MelvoBex.ViewModel
                         // null AWSELB becomes an empty value through concatenation, not through
                         // this fallback.
                         client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + objUser.CookiesAuthenticationToken + "; SessionKey=" + objUser.SessionKey + ";AWSELB=" + objUser.AWSELB ?? "");
-                        var content = new StringContent(JsonConvert.SerializeObject(o));
+                        var content = new StringContent(JsonConvert.SerializeObject(payload));
                         content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                         var response = await client.PostAsync(uri, content);
                         if (response.IsSuccessStatusCode)

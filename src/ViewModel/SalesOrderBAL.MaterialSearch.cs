@@ -32,24 +32,24 @@ namespace MelvoBex.ViewModel
                 using (var client = new HttpClient(handler))
                 {
 
-                    dynamic exoando = new ExpandoObject();
+                    dynamic payload = new ExpandoObject();
 
                     // Doubling single quotes keeps the term inside the quoted like-patterns below;
                     // a null term becomes empty, giving "%%", which matches every code.
                     var escapedKeyword = (searchKeyword ?? "").Replace("'", "''");
 
-                    exoando.AuthenticationToken = authenticationToken.Trim();
-                    exoando.ManagerKey = managerKey.Trim();
-                    exoando.FieldID = "1001028";
-                    exoando.ViewID = "1000034";
-                    exoando.FilterCompanyID = companyID;
-                    exoando.SelectString = "";
-                    exoando.FilterString = "Code like '%" + escapedKeyword + "%' OR Name like '%" + escapedKeyword + "%'";
-                    exoando.SortString = "";
-                    exoando.IsDistinct = "false";
-                    exoando.PageNumber = "";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = "1001028";
+                    payload.ViewID = "1000034";
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "Code like '%" + escapedKeyword + "%' OR Name like '%" + escapedKeyword + "%'";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
                     // Caps the reply at 50 materials.
-                    exoando.PageSize = "50";
+                    payload.PageSize = "50";
 
 
 
@@ -58,9 +58,7 @@ namespace MelvoBex.ViewModel
                     // parameters.
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userDetails.CookiesAuthenticationToken + "; SessionKey=" + userDetails.SessionKey + ";AWSELB=" + userDetails.AWSELB ?? "");
 
-                    dynamic jsonObjects = exoando as ExpandoObject;
-
-                    var stringContent = new StringContent(JsonConvert.SerializeObject(jsonObjects));
+                    var stringContent = new StringContent(JsonConvert.SerializeObject(payload));
                     stringContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                     HttpResponseMessage response = await client.PostAsync(url, stringContent);
 

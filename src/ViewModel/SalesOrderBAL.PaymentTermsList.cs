@@ -33,23 +33,23 @@ namespace MelvoBex.ViewModel
                 using (HttpClient client = new HttpClient(aHandler))
                 {
 
-                    dynamic transactionObject = new System.Dynamic.ExpandoObject();
+                    dynamic payload = new System.Dynamic.ExpandoObject();
 
-                    transactionObject.AuthenticationToken = authenticationToken.Trim();
-                    transactionObject.ManagerKey = managerKey.Trim();
-                    transactionObject.FieldID = AppSetting.paymentTermsFieldID;
-                    transactionObject.ViewID = AppSetting.paymentTermsViewID;
-                    transactionObject.FilterCompanyID = companyID;
-                    transactionObject.SelectString = "";
-                    transactionObject.FilterString = "";
-                    transactionObject.SortString = "";
-                    transactionObject.IsDistinct = "false";
-                    transactionObject.PageNumber = "";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = AppSetting.paymentTermsFieldID;
+                    payload.ViewID = AppSetting.paymentTermsViewID;
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
                     // Only the first 50 payment terms come back, since no page number is sent.
-                    transactionObject.PageSize = "50";
+                    payload.PageSize = "50";
 
                     string url = AppSetting.apiURL + "dms/Query";
-                    var content = new StringContent(JsonConvert.SerializeObject(transactionObject), System.Text.Encoding.UTF8, "application/json");
+                    var content = new StringContent(JsonConvert.SerializeObject(payload), System.Text.Encoding.UTF8, "application/json");
 
                     // The ?? binds to the whole concatenation, which is never null, so a null user
                     // field becomes an empty value in the header.

@@ -29,22 +29,22 @@ namespace MelvoBex.ViewModel
                 using (var client = new HttpClient(handler))
                 {
 
-                    dynamic DModelSAve = new ExpandoObject();
+                    dynamic payload = new ExpandoObject();
                     // A null token, key or guid makes Trim throw, which is caught, so the empty
                     // result is returned.
-                    DModelSAve.AuthenticationToken = authenticationToken.Trim();
-                    DModelSAve.ManagerKey = managerKey.Trim();
-                    DModelSAve.EntityType = AppSetting.saveEntityType;
-                    DModelSAve.EntityID = entityID;
-                    DModelSAve.EntityViewID = AppSetting.saveEntityViewID;
-                    DModelSAve.ActionType = AppSetting.saveActionType;
-                    DModelSAve.Guid = guid.Trim();
-                    DModelSAve.ParentGuid = "";
-                    DModelSAve.RelationName = "";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = AppSetting.saveEntityType;
+                    payload.EntityID = entityID;
+                    payload.EntityViewID = AppSetting.saveEntityViewID;
+                    payload.ActionType = AppSetting.saveActionType;
+                    payload.Guid = guid.Trim();
+                    payload.ParentGuid = "";
+                    payload.RelationName = "";
 
                     string URLSAve = AppSetting.apiURL + "dms/apply";
 
-                    var jsonSAve = JsonConvert.SerializeObject(DModelSAve);
+                    var jsonSAve = JsonConvert.SerializeObject(payload);
                     // StringContent defaults to text/plain, so the content type is replaced with
                     // JSON before posting.
                     StringContent dataSAve = new StringContent(jsonSAve);

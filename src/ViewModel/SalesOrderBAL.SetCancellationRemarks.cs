@@ -26,27 +26,27 @@ namespace MelvoBex.ViewModel
                 HttpClientHandler handler = new HttpClientHandler() { UseCookies = false };
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic objBlankObj = new ExpandoObject();
+                    dynamic payload = new ExpandoObject();
 
                     // Trim throws on a null token, key or guid; the catch then returns the empty
                     // object.
-                    objBlankObj.AuthenticationToken = authenticationToken.Trim();
-                    objBlankObj.ManagerKey = managerKey.Trim();
-                    objBlankObj.EntityType = "SaleOrderDocument";
-                    objBlankObj.EntityID = entityID;
-                    objBlankObj.EntityViewID = "1000034";
-                    objBlankObj.ActionId = "59191";
-                    objBlankObj.ActionType = "SetProperty";
-                    objBlankObj.PropertyName = "CancellationRemarks";
-                    objBlankObj.PropertyStringValue = propertySrtingValue;
-                    objBlankObj.Guid = guid.Trim();
-                    objBlankObj.ParentGuid = "";
-                    objBlankObj.RelationName = "";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "SaleOrderDocument";
+                    payload.EntityID = entityID;
+                    payload.EntityViewID = "1000034";
+                    payload.ActionId = "59191";
+                    payload.ActionType = "SetProperty";
+                    payload.PropertyName = "CancellationRemarks";
+                    payload.PropertyStringValue = propertySrtingValue;
+                    payload.Guid = guid.Trim();
+                    payload.ParentGuid = "";
+                    payload.RelationName = "";
 
                     var register_url = AppSetting.apiURL + "dms/apply";
 
                     // serialize
-                    var jsonToSend = JsonConvert.SerializeObject(objBlankObj);
+                    var jsonToSend = JsonConvert.SerializeObject(payload);
 
                     // create content containing js (json) data
                     HttpContent stringContent = new StringContent(jsonToSend);

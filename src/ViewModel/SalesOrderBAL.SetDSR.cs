@@ -31,25 +31,25 @@ namespace MelvoBex.ViewModel
                 HttpClientHandler handler = new HttpClientHandler() { UseCookies = false };
                 using (HttpClient client = new HttpClient(handler))
                 {
-                    dynamic CustomerSave = new ExpandoObject();
+                    dynamic payload = new ExpandoObject();
                     // Trim throws on a null argument, which is caught and yields the empty result.
-                    CustomerSave.AuthenticationToken = authenticationToken.Trim();
-                    CustomerSave.ManagerKey = managerKey.Trim();
-                    CustomerSave.EntityType = AppSetting.setPropertyDSREntityType;
-                    CustomerSave.EntityID = "";
-                    CustomerSave.EntityViewID = AppSetting.setPropertyDSREntityViewID;
-                    CustomerSave.ActionType = AppSetting.setPropertyDSRActionType;
-                    CustomerSave.PropertyName = AppSetting.setPropertyDSRPropertyName;
-                    CustomerSave.PropertyStringValue = propertyStringValue;
-                    CustomerSave.Guid = guid.Trim();
-                    CustomerSave.ParentGuid = "";
-                    CustomerSave.RelationName = "";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = AppSetting.setPropertyDSREntityType;
+                    payload.EntityID = "";
+                    payload.EntityViewID = AppSetting.setPropertyDSREntityViewID;
+                    payload.ActionType = AppSetting.setPropertyDSRActionType;
+                    payload.PropertyName = AppSetting.setPropertyDSRPropertyName;
+                    payload.PropertyStringValue = propertyStringValue;
+                    payload.Guid = guid.Trim();
+                    payload.ParentGuid = "";
+                    payload.RelationName = "";
                     string url = AppSetting.apiURL + "dms/apply";
                     // The ?? binds to the whole concatenated string, which is never null, so a
                     // null user field becomes an empty cookie value rather than the fallback.
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + (item.CookiesAuthenticationToken) + "; SessionKey=" + (item.SessionKey) + ";AWSELB=" + (item.AWSELB) ?? "");
 
-                    HttpContent dataobject = new StringContent(JsonConvert.SerializeObject(CustomerSave));
+                    HttpContent dataobject = new StringContent(JsonConvert.SerializeObject(payload));
                     dataobject.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                     var response = await client.PostAsync(url, dataobject);
                     if (response.IsSuccessStatusCode)

@@ -28,24 +28,24 @@ namespace MelvoBex.ViewModel
                 handler.UseCookies = false;
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic customerWise = new System.Dynamic.ExpandoObject();
+                    dynamic payload = new System.Dynamic.ExpandoObject();
                     // Trim is called on each argument, so a null token, key or guid throws here
                     // and lands in the catch, returning the empty result.
-                    customerWise.AuthenticationToken = authenticationToken.Trim();
-                    customerWise.ManagerKey = managerKey.Trim();
-                    customerWise.EntityType = "CustomEntity111";
-                    customerWise.EntityID = "";
-                    customerWise.EntityViewID ="1000034";
-                    customerWise.ActionType = "SetProperty";
-                    customerWise.PropertyName = "IsFOC";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "CustomEntity111";
+                    payload.EntityID = "";
+                    payload.EntityViewID ="1000034";
+                    payload.ActionType = "SetProperty";
+                    payload.PropertyName = "IsFOC";
                     // The bool is serialized as a JSON true or false, not as a string.
-                    customerWise.PropertyStringValue= propertyStringValue;
-                    customerWise.Guid = "";
-                    customerWise.ParentGuid= guid.Trim();
-                    customerWise.RelationName = "";
+                    payload.PropertyStringValue= propertyStringValue;
+                    payload.Guid = "";
+                    payload.ParentGuid= guid.Trim();
+                    payload.RelationName = "";
 
                     var url = AppSetting.apiURL + "dms/apply";
-                    var jsonData = JsonConvert.SerializeObject(customerWise);
+                    var jsonData = JsonConvert.SerializeObject(payload);
                     var content = new StringContent(jsonData);
                     // Cookie header carries the logged-in user's session; a null user from the
                     // login manager throws and is swallowed below.

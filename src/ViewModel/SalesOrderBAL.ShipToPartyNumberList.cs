@@ -37,25 +37,25 @@ namespace MelvoBex.ViewModel
                 HttpClientHandler handler = new HttpClientHandler() { UseCookies = false };
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic jsonToCreateMongoCollection = new System.Dynamic.ExpandoObject();
-                    jsonToCreateMongoCollection.AuthenticationToken = authenticationToken.Trim();
-                    jsonToCreateMongoCollection.ManagerKey = managerKey.Trim(); ;
-                    jsonToCreateMongoCollection.FieldID = AppSetting.STPFieldID;
-                    jsonToCreateMongoCollection.ViewID = AppSetting.STPViewID; ;
-                    jsonToCreateMongoCollection.FilterCompanyID = defaultcompanyID;
-                    jsonToCreateMongoCollection.SelectString = "";
+                    dynamic payload = new System.Dynamic.ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim(); ;
+                    payload.FieldID = AppSetting.STPFieldID;
+                    payload.ViewID = AppSetting.STPViewID; ;
+                    payload.FilterCompanyID = defaultcompanyID;
+                    payload.SelectString = "";
                     //---------Conditional filter based on SRN ID    18-12-2020
-                    jsonToCreateMongoCollection.FilterString = "PrimaryContactID=" + contactID + " And STPID in (" + srnID + ")";
-                    jsonToCreateMongoCollection.SortString = "";
+                    payload.FilterString = "PrimaryContactID=" + contactID + " And STPID in (" + srnID + ")";
+                    payload.SortString = "";
                     // The flag and the paging values are sent as strings, while the company ID is
                     // sent as a number.
-                    jsonToCreateMongoCollection.IsDistinct = "false";
-                    jsonToCreateMongoCollection.PageNumber = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
                     // At most 50 points come back, because only one page is requested.
-                    jsonToCreateMongoCollection.PageSize = "50";
+                    payload.PageSize = "50";
                     var url = CommonMethods.AppSetting.apiURL + "dms/Query";
 
-                    var jsondata = JsonConvert.SerializeObject(jsonToCreateMongoCollection);
+                    var jsondata = JsonConvert.SerializeObject(payload);
                     var data = new StringContent(jsondata);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + UserCookies.CookiesAuthenticationToken
                     + "; SessionKey=" + UserCookies.SessionKey + ";AWSELB=" + UserCookies.AWSELB ?? "");

@@ -28,22 +28,22 @@ namespace MelvoBex.ViewModel
                 handler.UseCookies = false;
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic headerInnerObj = new ExpandoObject();
+                    dynamic payload = new ExpandoObject();
                     // A null token or key throws here, and the catch below turns that into the
                     // empty result.
-                    headerInnerObj.AuthenticationToken = authenticationToken.Trim();
-                    headerInnerObj.ManagerKey = managerKey.Trim();
-                    headerInnerObj.FieldID = "1001679";
-                    headerInnerObj.ViewID = "1000044";             
-                    headerInnerObj.FilterCompanyID = companyID;
-                    headerInnerObj.SelectString = "";
-                    headerInnerObj.FilterString = "";
-                    headerInnerObj.SortString = "";
-                    headerInnerObj.IsDistinct = "false";
-                    headerInnerObj.PageNumber = "";
-                    headerInnerObj.PageSize = "50";
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.FieldID = "1001679";
+                    payload.ViewID = "1000044";             
+                    payload.FilterCompanyID = companyID;
+                    payload.SelectString = "";
+                    payload.FilterString = "";
+                    payload.SortString = "";
+                    payload.IsDistinct = "false";
+                    payload.PageNumber = "";
+                    payload.PageSize = "50";
                     string url = AppSetting.apiURL + "dms/Query";
-                    dynamic JsonObject = Newtonsoft.Json.JsonConvert.SerializeObject(headerInnerObj);
+                    dynamic JsonObject = Newtonsoft.Json.JsonConvert.SerializeObject(payload);
                     StringContent stringContent = new StringContent(JsonObject);
                     // Session values come from the last logged-in user; if there is none, the null
                     // access lands in the catch and the empty list is returned.

@@ -28,21 +28,21 @@ namespace MelvoBex.ViewModel
                 var handler = new HttpClientHandler { UseCookies = false };
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic getUserInfo = new System.Dynamic.ExpandoObject();
-                    getUserInfo.AuthenticationToken = authenticationToken.Trim();
-                    getUserInfo.ManagerKey = managerKey.Trim();
-                    getUserInfo.EntityType = "SaleReturnRequisitionDocument";
+                    dynamic payload = new System.Dynamic.ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "SaleReturnRequisitionDocument";
                     // EntityID stays empty on save because the service is asked to create a new
                     // document, not to change an existing one.
-                    getUserInfo.EntityID = "";
-                    getUserInfo.EntityViewID = "1000044"; //For Save RSO Material
-                    getUserInfo.ActionType = "Save";
-                    getUserInfo.Guid = guid.Trim();
-                    getUserInfo.ParentGuid = "";
-                    getUserInfo.RelationName = "";
+                    payload.EntityID = "";
+                    payload.EntityViewID = "1000044"; //For Save RSO Material
+                    payload.ActionType = "Save";
+                    payload.Guid = guid.Trim();
+                    payload.ParentGuid = "";
+                    payload.RelationName = "";
 
                     string apiurl = AppSetting.apiURL + "dms/apply";
-                    var jsonObject = JsonConvert.SerializeObject(getUserInfo);
+                    var jsonObject = JsonConvert.SerializeObject(payload);
                     var content = new StringContent(jsonObject);
 
                     // The ?? binds to the whole concatenated string, which is never null, so a
@@ -83,17 +83,17 @@ namespace MelvoBex.ViewModel
                
                 using (var client = new HttpClient(handler))
                 {
-                    dynamic getUserInfo = new System.Dynamic.ExpandoObject();
-                    getUserInfo.AuthenticationToken = authenticationToken.Trim();
-                    getUserInfo.ManagerKey = managerKey.Trim();
-                    getUserInfo.EntityType = "SaleReturnRequisitionDocument";
-                    getUserInfo.EntityID = entityID;
-                    getUserInfo.CompanyID = companyID;
-                    getUserInfo.EntityViewID = "1000044";//For Save RSO Material
+                    dynamic payload = new System.Dynamic.ExpandoObject();
+                    payload.AuthenticationToken = authenticationToken.Trim();
+                    payload.ManagerKey = managerKey.Trim();
+                    payload.EntityType = "SaleReturnRequisitionDocument";
+                    payload.EntityID = entityID;
+                    payload.CompanyID = companyID;
+                    payload.EntityViewID = "1000044";//For Save RSO Material
                     // The load goes through the Update endpoint with no ActionType, unlike the
                     // save, which sends ActionType "Save" to apply.
                     string apiurl = AppSetting.apiURL + "Dms/Update";
-                    var jsonObject = JsonConvert.SerializeObject(getUserInfo);
+                    var jsonObject = JsonConvert.SerializeObject(payload);
                     var content = new StringContent(jsonObject);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + loginUser.CookiesAuthenticationToken + "; SessionKey=" + loginUser.SessionKey + ";AWSELB=" + loginUser.AWSELB ?? "");
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
