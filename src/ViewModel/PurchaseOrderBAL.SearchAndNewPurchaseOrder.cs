@@ -55,10 +55,10 @@ namespace MelvoBex.ViewModel
                     var content = new StringContent(jsonToPost);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + objLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + objLoggedUser.SessionKey + ";AWSELB=" + objLoggedUser.AWSELB + "" ?? "");
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                    var getSalesOrderListData = await client.PostAsync(purchaseOrderList, content);
-                    if (getSalesOrderListData.IsSuccessStatusCode)
+                    var response = await client.PostAsync(purchaseOrderList, content);
+                    if (response.IsSuccessStatusCode)
                     {
-                        string jsonString = await getSalesOrderListData.Content.ReadAsStringAsync();
+                        string jsonString = await response.Content.ReadAsStringAsync();
                         materialListDataobject = JsonConvert.DeserializeObject<SalesOrderList>(jsonString);
                     }
                 }
@@ -97,15 +97,15 @@ namespace MelvoBex.ViewModel
                     query.CompanyID = companyID;
                     query.EntityViewID = "1000011";
 
-                    string newSaleOrderURL = AppSetting.apiURL + "Dms/Create";
+                    string newPurchaseOrderURL = AppSetting.apiURL + "Dms/Create";
                     var jsonToPost = JsonConvert.SerializeObject(query);
                     var content = new StringContent(jsonToPost);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + objLoggedUser.CookiesAuthenticationToken + "; SessionKey=" + objLoggedUser.SessionKey + ";AWSELB=" + objLoggedUser.AWSELB + "" ?? "");
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                    var getNewSaleOrderObject = await client.PostAsync(newSaleOrderURL, content);
-                    if (getNewSaleOrderObject.IsSuccessStatusCode)
+                    var response = await client.PostAsync(newPurchaseOrderURL, content);
+                    if (response.IsSuccessStatusCode)
                     {
-                        string jsonString = await getNewSaleOrderObject.Content.ReadAsStringAsync();
+                        string jsonString = await response.Content.ReadAsStringAsync();
                         newSaleOrderObject = JsonConvert.DeserializeObject<NewSaleOrder>(jsonString);
                     }
                 }
