@@ -197,8 +197,8 @@ namespace MelvoBex.Fragments.Dispatch
                     this.progressBar.Show();
                     this.currentPageNo = this.currentPageNo + 1;
                     var entitiUserInfo = ANLoginManager.getInstance().GetLastLoggedUser();
-                    DispatchBAL GetPickList = new DispatchBAL();
-                   DispatchList source = await GetPickList.GetDisPatchList(entitiUserInfo.AuthenticationToken, entitiUserInfo.ProfileManagerKey, entitiUserInfo.DefaultCompanyID, currentPageNo);
+                    DispatchBAL dispatchBAL = new DispatchBAL();
+                   DispatchList source = await dispatchBAL.GetDisPatchList(entitiUserInfo.AuthenticationToken, entitiUserInfo.ProfileManagerKey, entitiUserInfo.DefaultCompanyID, currentPageNo);
                     if (source.Data != null)
                     {
                         foreach (var res in source.Data.Table)

@@ -175,7 +175,7 @@ namespace MelvoBex.Fragments.Pick_List
         /// </summary>
         public void listViewobject_ItemClicked(object sender, AdapterView.ItemClickEventArgs e)
         {
-            CustomEntity113 customEntity115 = new CustomEntity113();
+            CustomEntity113 confirmationDetail = new CustomEntity113();
             // The adapter's item id is used as an index into genrateDataListObject, so the adapter
             // must return the position as the id.
             var id = System.Convert.ToInt32(e.Id);
@@ -186,31 +186,31 @@ namespace MelvoBex.Fragments.Pick_List
             {
                 if (pickListid == item.ID)
                 {
-                    customEntity115.ID = item.ID;
-                    customEntity115.DocName = item.DocName;
-                    customEntity115.DocDate = item.DocDate;
-                    customEntity115.SaleOrder = item.SaleOrder;
-                    customEntity115.CustomerCode = item.CustomerCode;
-                    customEntity115.CustomerName = item.CustomerName;
-                    customEntity115.ItemCode = item.ItemCode;
-                    customEntity115.ItemName = item.ItemName;
-                    customEntity115.ItemDescription = item.ItemDescription;
-                    customEntity115.SOQty = item.SOQty;
-                    customEntity115.Qty = item.Qty;
-                    customEntity115.ConfirmedQty = item.ConfirmedQty;
-                    customEntity115.TotalCancelQty = item.TotalCancelQty;
-                    customEntity115.IsFocApplicable = item.IsFocApplicable;
-                    customEntity115.IsPicklistCreated = item.IsPicklistCreated;
-                    customEntity115.CancellationRemarks = item.CancellationRemarks;
-                    customEntity115.CancellationType = item.CancellationType;
-                    customEntity115.GUID = item.GUID;
+                    confirmationDetail.ID = item.ID;
+                    confirmationDetail.DocName = item.DocName;
+                    confirmationDetail.DocDate = item.DocDate;
+                    confirmationDetail.SaleOrder = item.SaleOrder;
+                    confirmationDetail.CustomerCode = item.CustomerCode;
+                    confirmationDetail.CustomerName = item.CustomerName;
+                    confirmationDetail.ItemCode = item.ItemCode;
+                    confirmationDetail.ItemName = item.ItemName;
+                    confirmationDetail.ItemDescription = item.ItemDescription;
+                    confirmationDetail.SOQty = item.SOQty;
+                    confirmationDetail.Qty = item.Qty;
+                    confirmationDetail.ConfirmedQty = item.ConfirmedQty;
+                    confirmationDetail.TotalCancelQty = item.TotalCancelQty;
+                    confirmationDetail.IsFocApplicable = item.IsFocApplicable;
+                    confirmationDetail.IsPicklistCreated = item.IsPicklistCreated;
+                    confirmationDetail.CancellationRemarks = item.CancellationRemarks;
+                    confirmationDetail.CancellationType = item.CancellationType;
+                    confirmationDetail.GUID = item.GUID;
                     confirmEntityKey = item.ConfirmationEntityKey;
                     confirmmanagerKey = item.ConfirmationManagerKey;
                 }
             }
-            var PicklistConfirmationDetailspush_object = JsonConvert.SerializeObject(customEntity115, Newtonsoft.Json.Formatting.Indented);
+            var confirmationJson = JsonConvert.SerializeObject(confirmationDetail, Newtonsoft.Json.Formatting.Indented);
             var intent = new Android.Content.Intent(Activity, typeof(MelvoBex.Activities.Pick_List.Picklist_ConfirmationDetails_withFilter));
-            intent.PutExtra("GetMaterialListbyView", PicklistConfirmationDetailspush_object);
+            intent.PutExtra("GetMaterialListbyView", confirmationJson);
             intent.PutExtra("GetConfirmationDetail", "GetConfirmationDetail");
             intent.PutExtra("ManagerKeyforconfirmList", confirmmanagerKey);
             intent.PutExtra("ParentGUidforconfirmList", confirmEntityKey);

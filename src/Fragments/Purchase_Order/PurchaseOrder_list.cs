@@ -53,8 +53,8 @@ namespace MelvoBex.Fragments.Purchase_Order
             imageViewNewSalesIcon = (ImageView)view.FindViewById(Resource.Id.plus);
             imageViewNewSalesIcon.Click += (object c, EventArgs e) =>
             {
-                Intent addnewItenray = new Intent(Activity, typeof(NewPurchase_order));
-                StartActivity(addnewItenray);
+                Intent intent = new Intent(Activity, typeof(NewPurchase_order));
+                StartActivity(intent);
             };
             listViewobject.ItemClick += listviewObject_Itemclicked;
             GetPurchaseOrderList();
@@ -99,8 +99,8 @@ namespace MelvoBex.Fragments.Purchase_Order
             };
             signoutuser.Click += (object c, EventArgs e) =>
             {
-                AlertDialog.Builder ab = new AlertDialog.Builder(Context);
-                AlertDialog alertbox = ab.Create();
+                AlertDialog.Builder builder = new AlertDialog.Builder(Context);
+                AlertDialog alertbox = builder.Create();
                 alertbox.SetTitle("Alert");
                 alertbox.SetMessage("Are you sure? you want to Logged out account.");
                 alertbox.SetButton("OK", (by, ev) =>

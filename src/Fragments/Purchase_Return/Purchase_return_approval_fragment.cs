@@ -82,8 +82,8 @@ namespace MelvoBex.Fragments.Purchase_Return
             ImageView signoutuser = v.FindViewById<ImageView>(Resource.Id.signout_user_login);
             signoutuser.Click += (c, e) =>
             {
-                AlertDialog.Builder ab = new AlertDialog.Builder(Context);
-                AlertDialog alertbox = ab.Create();
+                AlertDialog.Builder builder = new AlertDialog.Builder(Context);
+                AlertDialog alertbox = builder.Create();
                 alertbox.SetTitle("Alert");
                 alertbox.SetMessage("Are you sure? you want to Logged out account.");
                 alertbox.SetButton("OK", (by, ev) =>

@@ -353,8 +353,8 @@ namespace MelvoBex.Fragments.Reports
                         // message.
                         if (userInfo.IsRequestSuccessful)
                         {
-                            Intent h = new Intent(Context, typeof(MainActivity));
-                            StartActivity(h);
+                            Intent intent = new Intent(Context, typeof(MainActivity));
+                            StartActivity(intent);
                             // FinishAffinity closes this activity and the ones below it in the
                             // task, so Back cannot return to a logged-in screen after MainActivity
                             // starts.

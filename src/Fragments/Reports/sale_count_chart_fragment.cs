@@ -99,21 +99,21 @@ namespace MelvoBex.Fragments.Reports
                             valuesInvoice.Add(new MikePhil.Charting.Data.Entry(hourInvoice, (float)reportInvoice.InvoiceCount));
                         }
 
-                        MikePhil.Charting.Data.LineDataSet setComp1 = new MikePhil.Charting.Data.LineDataSet(valuesSale, "Sale Count Chart");
-                        MikePhil.Charting.Data.LineDataSet setComp2 = new MikePhil.Charting.Data.LineDataSet(valuesInvoice, "SaleInvoice Count Chart");
+                        MikePhil.Charting.Data.LineDataSet saleCountSet = new MikePhil.Charting.Data.LineDataSet(valuesSale, "Sale Count Chart");
+                        MikePhil.Charting.Data.LineDataSet invoiceCountSet = new MikePhil.Charting.Data.LineDataSet(valuesInvoice, "SaleInvoice Count Chart");
 
-                        setComp1.SetColors(new int[] { Android.Graphics.Color.DarkGreen }); //Green color
-                        setComp1.SetCircleColor(Android.Graphics.Color.DarkGreen);
+                        saleCountSet.SetColors(new int[] { Android.Graphics.Color.DarkGreen }); //Green color
+                        saleCountSet.SetCircleColor(Android.Graphics.Color.DarkGreen);
                         // The sale line is drawn four times wider than the invoice line, so the
                         // two stay distinguishable where they overlap.
-                        setComp1.LineWidth = 4f;
-                        setComp2.SetColors(new int[] { Android.Graphics.Color.OrangeRed });
-                        setComp2.SetCircleColor(Android.Graphics.Color.OrangeRed);
-                        setComp2.LineWidth = 1f;
+                        saleCountSet.LineWidth = 4f;
+                        invoiceCountSet.SetColors(new int[] { Android.Graphics.Color.OrangeRed });
+                        invoiceCountSet.SetCircleColor(Android.Graphics.Color.OrangeRed);
+                        invoiceCountSet.LineWidth = 1f;
 
                         MikePhil.Charting.Data.LineData data = new MikePhil.Charting.Data.LineData();
-                        data.AddDataSet(setComp1);
-                        data.AddDataSet(setComp2);
+                        data.AddDataSet(saleCountSet);
+                        data.AddDataSet(invoiceCountSet);
                         // The data must be assigned before the animate calls, which animate
                         // whatever data is already set.
                         lineChart.Data = data;
@@ -154,8 +154,8 @@ namespace MelvoBex.Fragments.Reports
                         UserInfo userInfo = await new AccountBAL().GetSuccessfullLogout(user.AuthenticationToken, user.ProfileManagerKey);
                         if (userInfo.IsRequestSuccessful)
                         {
-                            Intent h = new Intent(Context, typeof(MainActivity));
-                            StartActivity(h);
+                            Intent intent = new Intent(Context, typeof(MainActivity));
+                            StartActivity(intent);
                             Activity.FinishAffinity();
                         }
                     }

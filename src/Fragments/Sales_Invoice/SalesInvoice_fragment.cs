@@ -145,8 +145,8 @@ namespace MelvoBex.Fragments.Sales_Invoice
                             {
                                 // Only the text before 'T' is kept, so "2021-03-04T10:15:00" is
                                 // shown as "2021-03-04"; a date with no 'T' is kept whole.
-                                var Arr = item.DocDate.Split('T');
-                                item.DocDate = Arr[0];
+                                var dateParts = item.DocDate.Split('T');
+                                item.DocDate = dateParts[0];
                                 salesInvoiceObject.Add(item);
                             }
                             listViewobject.Adapter = new Sales_InvoiceList_Adapter(salesInvoiceObject);
@@ -189,8 +189,8 @@ namespace MelvoBex.Fragments.Sales_Invoice
                             salesInvoiceObject = new List<DispatchTable>();
                             foreach (var item in result.Data.Table)
                             {
-                                var Arr = item.DocDate.Split('T');
-                                item.DocDate = Arr[0];
+                                var dateParts = item.DocDate.Split('T');
+                                item.DocDate = dateParts[0];
                                 salesInvoiceObject.Add(item);
                             }
                             listViewobject.Adapter = new Sales_InvoiceList_Adapter(salesInvoiceObject);
@@ -239,8 +239,8 @@ namespace MelvoBex.Fragments.Sales_Invoice
                     {
                         foreach (var item in result.Data.Table)
                         {
-                            var Arr = item.DocDate.Split('T');
-                            item.DocDate = Arr[0];
+                            var dateParts = item.DocDate.Split('T');
+                            item.DocDate = dateParts[0];
                             salesInvoiceObject.Add(item);
                         }
                         listViewobject.Adapter = new Sales_InvoiceList_Adapter(salesInvoiceObject);

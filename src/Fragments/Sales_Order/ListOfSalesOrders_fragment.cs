@@ -125,8 +125,8 @@ namespace MelvoBex.Fragments.Sales_Order
 
             imageViewLogoutIcon.Click += delegate
             {
-                Android.App.AlertDialog.Builder builder1 = new Android.App.AlertDialog.Builder(Context);
-                Android.App.AlertDialog alert = builder1.Create();
+                Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(Context);
+                Android.App.AlertDialog alert = builder.Create();
                 alert.SetTitle("Alert");
                 alert.SetMessage("Are you sure? you want to Logged out account.");
                 alert.SetButton("OK", (c, ev) =>
@@ -159,17 +159,17 @@ namespace MelvoBex.Fragments.Sales_Order
                     {
                         progressbar.Show();
 
-                        SalesOrderList obj = await new SalesOrderBAL().GetOrderListBasedOnSearchKey(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, searchKeyWord, userInfo.DefaultCompanyID);
+                        SalesOrderList orderList = await new SalesOrderBAL().GetOrderListBasedOnSearchKey(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, searchKeyWord, userInfo.DefaultCompanyID);
 
 
-                        if (obj.IsRequestSuccessful)
+                        if (orderList.IsRequestSuccessful)
                         {
                             // An empty search result empties the list; a reply to a search text
                             // that has since changed is not shown.
                             if (searchKeyWord == AutoCompleteTextViewSearch.Text.Trim())
                             {
                                 tableObject = new List<Table>();
-                                foreach (Table item in obj.Data.Table)
+                                foreach (Table item in orderList.Data.Table)
                                 {
                                     // The time part is dropped from DocDate, so
                                     // "2019-05-01T10:30:00" becomes "2019-05-01".
@@ -219,15 +219,15 @@ namespace MelvoBex.Fragments.Sales_Order
                         // search returns only when rows were received.
                         imageViewNewSalesIcon.Visibility = ViewStates.Gone;
                         AutoCompleteTextViewSearch.Visibility = ViewStates.Gone;
-                        SalesOrderList obj = await new SalesOrderBAL().GetSalesOrderList(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, userInfo.DefaultCompanyID, currentPageNo);
+                        SalesOrderList orderList = await new SalesOrderBAL().GetSalesOrderList(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, userInfo.DefaultCompanyID, currentPageNo);
 
 
-                        if (obj.IsRequestSuccessful)
+                        if (orderList.IsRequestSuccessful)
                         {
-                            if (obj.Data.Table.Count > 0)
+                            if (orderList.Data.Table.Count > 0)
                             {
                                 tableObject = new List<Table>();
-                                foreach (Table item in obj.Data.Table)
+                                foreach (Table item in orderList.Data.Table)
                                 {
                                     var dateTime = item.DocDate.Split('T');
                                     item.DocDate = dateTime[0];
@@ -274,11 +274,11 @@ namespace MelvoBex.Fragments.Sales_Order
                     currentPageNo += 1;
                     var userInfo = ANLoginManager.getInstance().GetLastLoggedUser();
 
-                    SalesOrderList obj = await new SalesOrderBAL().GetSalesOrderList(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, userInfo.DefaultCompanyID, currentPageNo);
+                    SalesOrderList orderList = await new SalesOrderBAL().GetSalesOrderList(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, userInfo.DefaultCompanyID, currentPageNo);
 
-                    if (obj.Data != null)
+                    if (orderList.Data != null)
                     {
-                        foreach (Table item in obj.Data.Table)
+                        foreach (Table item in orderList.Data.Table)
                         {
                             var dateTime = item.DocDate.Split('T');
                             item.DocDate = dateTime[0];
@@ -300,7 +300,7 @@ namespace MelvoBex.Fragments.Sales_Order
 
                         // A page of fewer than 50 rows is taken as the end of the data, and the
                         // button is hidden.
-                        if (obj.Data.Table.Count < 50)
+                        if (orderList.Data.Table.Count < 50)
                         {
                             btnLoadMore.Visibility = ViewStates.Gone;
 
@@ -337,11 +337,11 @@ namespace MelvoBex.Fragments.Sales_Order
 
                         // Logout needs a network connection and a stored user; otherwise nothing
                         // is sent and the session stays open.
-                        UserInfo obj = await new AccountBAL().GetSuccessfullLogout(userInfo.AuthenticationToken, userInfo.ProfileManagerKey);
+                        UserInfo loggedOut = await new AccountBAL().GetSuccessfullLogout(userInfo.AuthenticationToken, userInfo.ProfileManagerKey);
 
 
 
-                        if (obj.IsRequestSuccessful)
+                        if (loggedOut.IsRequestSuccessful)
                         {
                             Intent intent = new Intent(Context, typeof(MainActivity));
                             StartActivity(intent);

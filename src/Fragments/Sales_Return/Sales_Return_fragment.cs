@@ -112,8 +112,8 @@ namespace MelvoBex.Fragments.Sales_Return
 
             imageViewLogoutIcon.Click += delegate
             {
-                Android.App.AlertDialog.Builder builder1 = new Android.App.AlertDialog.Builder(Context);
-                Android.App.AlertDialog alert = builder1.Create();
+                Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(Context);
+                Android.App.AlertDialog alert = builder.Create();
                 alert.SetTitle("Alert");
                 alert.SetMessage("Are you sure? you want to Logged out account.");
                 // Logout happens only after OK; Cancel just closes the dialog.
@@ -148,17 +148,17 @@ namespace MelvoBex.Fragments.Sales_Return
                     {
                         progressBar.Show();
 
-                        DispatchList obj = await new SalesReturnBAL().GetSalesReturnListBasedOnSearchKey(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, searchKeyWord, userInfo.DefaultCompanyID);
+                        DispatchList returnList = await new SalesReturnBAL().GetSalesReturnListBasedOnSearchKey(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, searchKeyWord, userInfo.DefaultCompanyID);
 
 
-                        if (obj.IsRequestSuccessful)
+                        if (returnList.IsRequestSuccessful)
                         {
                             // An empty result empties the list; a reply to a search text that has
                             // since changed is not shown.
                             if (searchKeyWord == AutoCompleteTextViewSearch.Text.Trim())
                             {
                                 salesReturnObject = new List<DispatchTable>();
-                                foreach (DispatchTable item in obj.Data.Table)
+                                foreach (DispatchTable item in returnList.Data.Table)
                                 {
                                     // DocDate keeps only the part before 'T', e.g.
                                     // "2019-05-01T10:30:00" becomes "2019-05-01"; a value with no
@@ -212,15 +212,15 @@ namespace MelvoBex.Fragments.Sales_Return
                         AutoCompleteTextViewSearch.Visibility = ViewStates.Gone;
                         // currentPageNo starts at 0 as a field default and is only increased by
                         // load-more.
-                        DispatchList obj = await new SalesReturnBAL().GetSalesReturnList(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, userInfo.DefaultCompanyID, currentPageNo);
+                        DispatchList returnList = await new SalesReturnBAL().GetSalesReturnList(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, userInfo.DefaultCompanyID, currentPageNo);
 
 
-                        if (obj.IsRequestSuccessful)
+                        if (returnList.IsRequestSuccessful)
                         {
-                            if (obj.Data.Table.Count > 0)
+                            if (returnList.Data.Table.Count > 0)
                             {
                                 salesReturnObject = new List<DispatchTable>();
-                                foreach (DispatchTable item in obj.Data.Table)
+                                foreach (DispatchTable item in returnList.Data.Table)
                                 {
                                     var dateTime = item.DocDate.Split('T');
                                     item.DocDate = dateTime[0];
@@ -267,11 +267,11 @@ namespace MelvoBex.Fragments.Sales_Return
                     currentPageNo += 1;
                     var userInfo = ANLoginManager.getInstance().GetLastLoggedUser();
 
-                    DispatchList obj = await new SalesReturnBAL().GetSalesReturnList(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, userInfo.DefaultCompanyID, currentPageNo);
+                    DispatchList returnList = await new SalesReturnBAL().GetSalesReturnList(userInfo.AuthenticationToken, userInfo.ProfileManagerKey, userInfo.DefaultCompanyID, currentPageNo);
 
-                    if (obj.Data != null)
+                    if (returnList.Data != null)
                     {
-                        foreach (DispatchTable item in obj.Data.Table)
+                        foreach (DispatchTable item in returnList.Data.Table)
                         {
                             var dateTime = item.DocDate.Split('T');
                             item.DocDate = dateTime[0];
@@ -293,7 +293,7 @@ namespace MelvoBex.Fragments.Sales_Return
 
                         // Fewer than 50 rows is treated as the last page, which hides the
                         // load-more button.
-                        if (obj.Data.Table.Count < 50)
+                        if (returnList.Data.Table.Count < 50)
                         {
                             btnLoadMore.Visibility = ViewStates.Gone;
 
@@ -328,13 +328,13 @@ namespace MelvoBex.Fragments.Sales_Return
                     {
 
 
-                        UserInfo obj = await new AccountBAL().GetSuccessfullLogout(userInfo.AuthenticationToken, userInfo.ProfileManagerKey);
+                        UserInfo loggedOut = await new AccountBAL().GetSuccessfullLogout(userInfo.AuthenticationToken, userInfo.ProfileManagerKey);
 
 
 
                         // If the server refuses logout, the user stays on this screen with no
                         // message.
-                        if (obj.IsRequestSuccessful)
+                        if (loggedOut.IsRequestSuccessful)
                         {
                             Intent intent = new Intent(Context, typeof(MainActivity));
                             StartActivity(intent);
