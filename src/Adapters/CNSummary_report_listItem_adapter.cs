@@ -11,17 +11,17 @@ namespace MelvoBex.Adapters
 {
     class CNSummary_report_listItem_adapter : BaseAdapter<PickListTable>
     {
-        private List<PickListTable> pickListTablesObject;
-        public CNSummary_report_listItem_adapter(List<PickListTable> pickListTablesObject)
+        private List<PickListTable> creditNoteRows;
+        public CNSummary_report_listItem_adapter(List<PickListTable> creditNoteRows)
         {
-            this.pickListTablesObject = pickListTablesObject;
+            this.creditNoteRows = creditNoteRows;
         }
 
-        public override PickListTable this[int position] { get { return pickListTablesObject[position]; } }
+        public override PickListTable this[int position] { get { return creditNoteRows[position]; } }
 
         public override int Count
         {
-            get { return pickListTablesObject.Count; }
+            get { return creditNoteRows.Count; }
         }
 
         public override long GetItemId(int position)
@@ -43,18 +43,18 @@ namespace MelvoBex.Adapters
                 TextView docDate = row.FindViewById<TextView>(Resource.Id.txtVewDocDate);
                 row.Tag = new CNSummaryReportViewHolder { DocName = txtDocName, GrandTotal = GrandTotal, DocDate = docDate, Customer = customer, ContactCode = ContactCode };
             }
-            var currentDate = row.Tag as CNSummaryReportViewHolder;
-            currentDate.DocName.Text = pickListTablesObject[position].DocName;
-            currentDate.Customer.Text = pickListTablesObject[position].ContactName;
-            currentDate.ContactCode.Text = pickListTablesObject[position].CreditContactCode;
+            holder = row.Tag as CNSummaryReportViewHolder;
+            holder.DocName.Text = creditNoteRows[position].DocName;
+            holder.Customer.Text = creditNoteRows[position].ContactName;
+            holder.ContactCode.Text = creditNoteRows[position].CreditContactCode;
 
-            currentDate.GrandTotal.Text = pickListTablesObject[position].TotalAmount;
-            string date = pickListTablesObject[position].DocDate;
-            currentDate.DocDate.Text = "";
+            holder.GrandTotal.Text = creditNoteRows[position].TotalAmount;
+            string date = creditNoteRows[position].DocDate;
+            holder.DocDate.Text = "";
             if (date != null)
             {
                 string[] split = date.Split('T');
-                currentDate.DocDate.Text = split[0];
+                holder.DocDate.Text = split[0];
             }
             return row;
         }

@@ -45,12 +45,12 @@ namespace MelvoBex.Adapters
                 TextView txtViewCustomerName = row.FindViewById<TextView>(Resource.Id.txtViewCustomerName);
                 row.Tag = new DispatechesViewHolder { DocumentName = txtViewDocName, StockPoint = txtViewStockPointName, Customer= txtViewCustomerName, Date = txtViewDate, PickList= txtViewPickList };
             }
-            var currentDate = row.Tag as DispatechesViewHolder;
-            currentDate.DocumentName.Text = dispatchTables[position].DocName;
-            currentDate.StockPoint.Text = dispatchTables[position].BranchName;
-            currentDate.Customer.Text = dispatchTables[position].ContactName;
-            currentDate.Date.Text = dispatchTables[position].DocDate;
-            currentDate.PickList.Text = dispatchTables[position].PicklistCreateFrom;
+            holder = row.Tag as DispatechesViewHolder;
+            holder.DocumentName.Text = dispatchTables[position].DocName;
+            holder.StockPoint.Text = dispatchTables[position].BranchName;
+            holder.Customer.Text = dispatchTables[position].ContactName;
+            holder.Date.Text = dispatchTables[position].DocDate;
+            holder.PickList.Text = dispatchTables[position].PicklistCreateFrom;
 
             return row;
         }

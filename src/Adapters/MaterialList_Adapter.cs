@@ -14,21 +14,21 @@ namespace MelvoBex.Adapters
     /// </summary>
     class MaterialList_Adapter : BaseAdapter<StockpointTable>
     {
-        List<StockpointTable> pickListObject;
+        List<StockpointTable> materialList;
 
-        public MaterialList_Adapter(List<StockpointTable> pickListObject)
+        public MaterialList_Adapter(List<StockpointTable> materialList)
         {
-            this.pickListObject = pickListObject;
+            this.materialList = materialList;
         }
 
         public override StockpointTable this[int position]
         {
-            get { return pickListObject[position]; }
+            get { return materialList[position]; }
         }
 
         public override int Count
         {
-            get { return pickListObject.Count; }
+            get { return materialList.Count; }
         }
 
         public override long GetItemId(int position)
@@ -56,8 +56,8 @@ namespace MelvoBex.Adapters
 
             // Both fields are set on every bind, so a recycled row never keeps the previous
             // record's text.
-            holder.ItemCode.Text = pickListObject[position].Code;
-            holder.ItemDes.Text = pickListObject[position].Name;
+            holder.ItemCode.Text = materialList[position].Code;
+            holder.ItemDes.Text = materialList[position].Name;
           
             return row;
         }
