@@ -114,8 +114,8 @@ namespace MelvoBex
                                     dialog.SetMessage(loginObject.LastErrorMessage);
                                     dialog.SetButton("OK", (c, ev) =>
                                     {
-                                        Intent intent1 = new Intent(this, typeof(ChangePasswordActivity));
-                                        StartActivity(intent1);
+                                        Intent changePasswordIntent = new Intent(this, typeof(ChangePasswordActivity));
+                                        StartActivity(changePasswordIntent);
                                         // FinishAffinity closes every activity in this task,
                                         // leaving the password change screen as the only one.
                                         FinishAffinity();

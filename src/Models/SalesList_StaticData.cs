@@ -18,15 +18,15 @@ namespace MelvoBex.Models
         /// </summary>
         static SalesList_StaticData()
         {
-            List<SalesOrder> users = new List<SalesOrder>();
+            List<SalesOrder> orders = new List<SalesOrder>();
 
-            AddUser(users);
-            AddUser(users);
-            AddUser(users);
+            AddOrders(orders);
+            AddOrders(orders);
+            AddOrders(orders);
 
             // OrderBy is a stable sort, so rows with equal DocumentName keep their insertion
             // order; with identical names the order here is the order they were added.
-            salesObj = users.OrderBy(i => i.DocumentName).ToList();
+            salesObj = orders.OrderBy(i => i.DocumentName).ToList();
 
           
         }
@@ -34,9 +34,9 @@ namespace MelvoBex.Models
         /// <summary>
         /// Adds five rows with identical values on each call, so repeated calls only grow the list.
         /// </summary>
-        static void AddUser(List<SalesOrder> users)
+        static void AddOrders(List<SalesOrder> orders)
         {
-            users.Add(new SalesOrder
+            orders.Add(new SalesOrder
             {
                 DocumentName = "SO54592717000257",
                 Date = "14-03-2018",
@@ -47,7 +47,7 @@ namespace MelvoBex.Models
 
             });
 
-            users.Add(new SalesOrder
+            orders.Add(new SalesOrder
             {
                 DocumentName = "SO54592717000257",
                 Date = "14-03-2018",
@@ -57,18 +57,7 @@ namespace MelvoBex.Models
                 Amount = "33,900.00"
 
             });
-            users.Add(new SalesOrder
-            {
-                DocumentName = "SO54592717000257",
-                Date = "14-03-2018",
-                Customer = "BLUE RIVER CERAMICS",
-                StockPoint = "Central Paint Depot",
-                ApprovalStatus = "Approved",
-                Amount = "33,900.00"
-
-            });
-
-            users.Add(new SalesOrder
+            orders.Add(new SalesOrder
             {
                 DocumentName = "SO54592717000257",
                 Date = "14-03-2018",
@@ -79,7 +68,18 @@ namespace MelvoBex.Models
 
             });
 
-            users.Add(new SalesOrder
+            orders.Add(new SalesOrder
+            {
+                DocumentName = "SO54592717000257",
+                Date = "14-03-2018",
+                Customer = "BLUE RIVER CERAMICS",
+                StockPoint = "Central Paint Depot",
+                ApprovalStatus = "Approved",
+                Amount = "33,900.00"
+
+            });
+
+            orders.Add(new SalesOrder
             {
                 DocumentName = "SO54592717000257",
                 Date = "14-03-2018",

@@ -91,8 +91,7 @@ namespace MelvoBex.Utils
         public UserInfo GetLastLoggedUser()
         {
             var data = PrefUtil.GetString(ctx, AppConstant.Last_UserName, "");
-            var apiresponse = Newtonsoft.Json.JsonConvert.DeserializeObject<UserInfo>(data);
-            return apiresponse;
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<UserInfo>(data);
         }
         /**
          * Creates the login session.

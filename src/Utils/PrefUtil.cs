@@ -16,9 +16,9 @@ namespace MelvoBex.Utils
     public class PrefUtil
     {
 
-        public static int GetInt(Context conetxt, string key, int defaultvalue)
+        public static int GetInt(Context context, string key, int defaultvalue)
         {
-            ISharedPreferences prefs = PreferenceManager.GetDefaultSharedPreferences(conetxt);
+            ISharedPreferences prefs = PreferenceManager.GetDefaultSharedPreferences(context);
             // Returns defaultvalue when the key is absent. Android throws if the key holds a value
             // of another type.
             return prefs.GetInt(key, defaultvalue);
