@@ -179,7 +179,7 @@ namespace MelvoBex.ViewModel
         }
         #endregion
 
-        #region Create New SalesOrder
+        #region Create New PickList
         /// <summary>
         /// Add New Picklist ID
         /// </summary>
