@@ -84,7 +84,7 @@ namespace MelvoBex.ViewModel
             // This lookup runs outside the try block, so an exception here reaches the caller
             // instead of yielding an empty list.
             UserInfo userInfo = ANLoginManager.getInstance().GetLastLoggedUser();
-            DispatchList materialListDataobject = new DispatchList();
+            DispatchList searchResult = new DispatchList();
             try
             {
                 using (var client = new HttpClient(new HttpClientHandler() { UseCookies = false }))
@@ -120,14 +120,14 @@ namespace MelvoBex.ViewModel
                     if (response.IsSuccessStatusCode)
                     {
                         string result = await response.Content.ReadAsStringAsync();
-                        materialListDataobject = JsonConvert.DeserializeObject<DispatchList>(result);
+                        searchResult = JsonConvert.DeserializeObject<DispatchList>(result);
                     }
                 }
             }
             catch (Exception ex)
             {
             }
-            return materialListDataobject;
+            return searchResult;
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace MelvoBex.ViewModel
         /// </summary>
         public async System.Threading.Tasks.Task<SalesOrderList> GetGRNListBasedOnSearchKey(String authenticationToken, String managerKey, string searchKeyword, long companyID)
         {
-            SalesOrderList materialListDataobject = new SalesOrderList();
+            SalesOrderList searchResult = new SalesOrderList();
             try
             {
                 var userInfoObj = ANLoginManager.getInstance().GetLastLoggedUser();
@@ -67,7 +67,7 @@ namespace MelvoBex.ViewModel
                         if (response.IsSuccessStatusCode)
                         {
                             var responseString = await response.Content.ReadAsStringAsync();
-                            materialListDataobject = JsonConvert.DeserializeObject<SalesOrderList>(responseString);
+                            searchResult = JsonConvert.DeserializeObject<SalesOrderList>(responseString);
                         }
                     }
                 }
@@ -75,7 +75,7 @@ namespace MelvoBex.ViewModel
             catch (Exception ex)
             {
             }
-            return materialListDataobject;
+            return searchResult;
 
 
         }

@@ -114,7 +114,7 @@ namespace MelvoBex.ViewModel
         {
             // The result starts as an empty list, so any failure path still returns a non-null
             // object.
-            SalesOrderList materialListDataobject = new SalesOrderList();
+            SalesOrderList searchResult = new SalesOrderList();
             try
             {
 
@@ -165,7 +165,7 @@ namespace MelvoBex.ViewModel
                     {
                         var authResponse = await response.Content.ReadAsStringAsync();
 
-                        materialListDataobject = JsonConvert.DeserializeObject<SalesOrderList>(authResponse);
+                        searchResult = JsonConvert.DeserializeObject<SalesOrderList>(authResponse);
                     }
 
                 }
@@ -175,7 +175,7 @@ namespace MelvoBex.ViewModel
 
             }
 
-            return materialListDataobject;
+            return searchResult;
         }
         #endregion
 

@@ -25,7 +25,7 @@ namespace MelvoBex.ViewModel
         /// <returns>List of Purchase Order</returns>
         public async Task<SalesOrderList> GetPurchaseOrderListBasedOnSearchKey(string authenticationToken, string managerKey, string searchKeyword, long companyID)
         {
-            SalesOrderList materialListDataobject = new SalesOrderList();
+            SalesOrderList searchResult = new SalesOrderList();
             try
             {
                 UserInfo objLoggedUser = ANLoginManager.getInstance().GetLastLoggedUser();
@@ -59,7 +59,7 @@ namespace MelvoBex.ViewModel
                     if (response.IsSuccessStatusCode)
                     {
                         string jsonString = await response.Content.ReadAsStringAsync();
-                        materialListDataobject = JsonConvert.DeserializeObject<SalesOrderList>(jsonString);
+                        searchResult = JsonConvert.DeserializeObject<SalesOrderList>(jsonString);
                     }
                 }
 
@@ -67,7 +67,7 @@ namespace MelvoBex.ViewModel
             catch (Exception objException)
             {
             }
-            return materialListDataobject;
+            return searchResult;
         }
 
         /// <summary>

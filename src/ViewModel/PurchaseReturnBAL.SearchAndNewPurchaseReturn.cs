@@ -17,7 +17,7 @@ namespace MelvoBex.ViewModel
     {
         public async Task<SalesOrderList> GetPurchaseReturnListBasedOnSearchKey(string authenticationToken, string managerKey, string searchKeyword, long companyID)
         {
-            SalesOrderList materialListDataobject = new SalesOrderList();
+            SalesOrderList searchResult = new SalesOrderList();
             try
             {
                 UserInfo lastLoggedUser = ANLoginManager.getInstance().GetLastLoggedUser();
@@ -51,7 +51,7 @@ namespace MelvoBex.ViewModel
                       if (response.IsSuccessStatusCode)
                       {
                           string stringData = await response.Content.ReadAsStringAsync();
-                          materialListDataobject = JsonConvert.DeserializeObject<SalesOrderList>(stringData);
+                          searchResult = JsonConvert.DeserializeObject<SalesOrderList>(stringData);
                       }
                   }
                 }
@@ -60,7 +60,7 @@ namespace MelvoBex.ViewModel
             {
             }
 
-            return materialListDataobject;
+            return searchResult;
         }
 
 

@@ -16,7 +16,7 @@ namespace MelvoBex.ViewModel
         {
             // Starts as an empty list, so a failed request, a non-success status or an exception
             // still returns a non-null object to the caller.
-            DispatchList materialListDataobject = new DispatchList();
+            DispatchList searchResult = new DispatchList();
 
             try
             {
@@ -58,7 +58,7 @@ namespace MelvoBex.ViewModel
                     if (response.IsSuccessStatusCode)
                     {
                         var responseContent = await response.Content.ReadAsStringAsync();
-                        materialListDataobject = JsonConvert.DeserializeObject<DispatchList>(responseContent);
+                        searchResult = JsonConvert.DeserializeObject<DispatchList>(responseContent);
                     }
                 }
             }
@@ -68,7 +68,7 @@ namespace MelvoBex.ViewModel
                 // empty list is returned.
             }
 
-            return materialListDataobject;
+            return searchResult;
         }
 
 

@@ -12,7 +12,7 @@ namespace MelvoBex.ViewModel
     {
         public async Task<SalesOrderList> GetOrderListBasedOnSearchKey(string authenticationToken, string managerKey, string searchKeyword, long companyID)
         {
-            SalesOrderList materialListDataobject = new SalesOrderList();
+            SalesOrderList searchResult = new SalesOrderList();
             try
             {
                 UserInfo info = ANLoginManager.getInstance().GetLastLoggedUser();
@@ -68,7 +68,7 @@ namespace MelvoBex.ViewModel
                     {
                         var sTemp = await response.Content.ReadAsStringAsync();
 
-                        materialListDataobject = JsonConvert.DeserializeObject<SalesOrderList>(sTemp);
+                        searchResult = JsonConvert.DeserializeObject<SalesOrderList>(sTemp);
                     }
                 }
             }
@@ -77,7 +77,7 @@ namespace MelvoBex.ViewModel
                 // Any exception also returns that empty list, so callers cannot tell failure from
                 // no matches.
             }
-            return materialListDataobject;
+            return searchResult;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace MelvoBex.ViewModel
 
 		public async Task<DispatchList> GetSalesReturnListBasedOnSearchKey(String authenticationToken, String managerKey, String searchKeyword, long companyID)
 		{
-			DispatchList materialListDataobject = new DispatchList();
+			DispatchList searchResult = new DispatchList();
 			try
 			{
 				UserInfo userInfoObj = ANLoginManager.getInstance().GetLastLoggedUser();
@@ -56,7 +56,7 @@ namespace MelvoBex.ViewModel
 						{
 
 							var strResult = await response.Content.ReadAsStringAsync();
-							materialListDataobject = JsonConvert.DeserializeObject<DispatchList>(strResult);
+							searchResult = JsonConvert.DeserializeObject<DispatchList>(strResult);
 						}
 					}
 				}
@@ -64,7 +64,7 @@ namespace MelvoBex.ViewModel
 			catch (Exception e)
 			{
 			}
-			return materialListDataobject;
+			return searchResult;
 		}
 	}
 }
