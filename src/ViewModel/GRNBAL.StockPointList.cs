@@ -37,7 +37,7 @@ namespace MelvoBex.ViewModel
                     dynamic header = new ExpandoObject();
                     header.AuthenticationToken = authenticationToken.Trim();
                     header.ManagerKey = managerKey.Trim();
-                    header.FieldID = "6898";
+                    header.FieldID = AppSetting.dsStockPointFieldID;
                     header.ViewID = "1000068";
                     // Sent as a JSON number; the other fields are strings.
                     header.FilterCompanyID = companyID;

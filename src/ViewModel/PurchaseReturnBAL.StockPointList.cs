@@ -49,7 +49,7 @@ namespace MelvoBex.ViewModel
                     payload.ManagerKey = managerKey.Trim();
 
 
-                    payload.FieldID = "6898";
+                    payload.FieldID = AppSetting.dsStockPointFieldID;
                     payload.ViewID = "1000081";
                     payload.FilterCompanyID = companyID;
                     payload.SelectString = "";

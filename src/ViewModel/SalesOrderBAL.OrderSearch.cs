@@ -33,12 +33,12 @@ namespace MelvoBex.ViewModel
 
                     // The same escaped keyword is matched against five fields joined by OR, so a
                     // row matching any one field is returned; PageSize caps the result at 50 rows.
-                    var productData = new
+                    var payload = new
                     {
                         AuthenticationToken = authenticationToken.Trim(),
                         ManagerKey = managerKey.Trim(),
                         FieldID = "",
-                        ViewID = "1000033",
+                        ViewID = AppSetting.viewIDforSaleslist,
                         FilterCompanyID = companyID,
                         SelectString = "",
                         FilterString = "DocName like '%" + escapedKeyword + "%' OR FenbelixStatusName like '%" + escapedKeyword + "%' OR BranchName like '%" + escapedKeyword + "%' OR StatusName like '%" + escapedKeyword + "%' OR ContactName like '%" + escapedKeyword + "%'",
@@ -50,7 +50,7 @@ namespace MelvoBex.ViewModel
 
                     string url = AppSetting.apiURL + "dms/Query";
 
-                    var json = JsonConvert.SerializeObject(productData);
+                    var json = JsonConvert.SerializeObject(payload);
 
                     var httpContent = new StringContent(json);
                     // The session cookies come from the last logged-in user; info must not be null
