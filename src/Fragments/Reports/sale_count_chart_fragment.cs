@@ -86,8 +86,8 @@ namespace MelvoBex.Fragments.Reports
                             // Hour and minute are packed as hour + minute/100, not a fraction of
                             // an hour. Example: 14:30 becomes 14.30, not 14.5, so the x spacing
                             // between points is not proportional to time.
-                            float hourSale = ((float)reportSaleCount.ToHr.Hour + (float)reportSaleCount.ToHr.Minute * 0.01f);
-                            valuesSale.Add(new MikePhil.Charting.Data.Entry(hourSale, (float)reportSaleCount.SalesCount));
+                            float hourSale = reportSaleCount.ToHr.Hour + reportSaleCount.ToHr.Minute * 0.01f;
+                            valuesSale.Add(new MikePhil.Charting.Data.Entry(hourSale, reportSaleCount.SalesCount));
                         }
 
                         List<MikePhil.Charting.Data.Entry> valuesInvoice = new List<MikePhil.Charting.Data.Entry>();
@@ -95,8 +95,8 @@ namespace MelvoBex.Fragments.Reports
                         // same x values as the sale series, one point per row.
                         foreach (TableSaleChart reportInvoice in chartresult.Data.Table)
                         {
-                            float hourInvoice = ((float)reportInvoice.ToHr.Hour + (float)reportInvoice.ToHr.Minute * 0.01f);
-                            valuesInvoice.Add(new MikePhil.Charting.Data.Entry(hourInvoice, (float)reportInvoice.InvoiceCount));
+                            float hourInvoice = reportInvoice.ToHr.Hour + reportInvoice.ToHr.Minute * 0.01f;
+                            valuesInvoice.Add(new MikePhil.Charting.Data.Entry(hourInvoice, reportInvoice.InvoiceCount));
                         }
 
                         MikePhil.Charting.Data.LineDataSet saleCountSet = new MikePhil.Charting.Data.LineDataSet(valuesSale, "Sale Count Chart");

@@ -121,7 +121,7 @@ namespace MelvoBex.Fragments.Reports
                             // X is hour plus minutes as hundredths, not a fraction of an hour:
                             // 14:30 gives 14.30, not 14.5, so 14:59 (14.59) sits closer to 15 than
                             // 14:30 does.
-                            float xAxis = item.ToHr.Hour + ((float)item.ToHr.Minute * 0.01f);
+                            float xAxis = item.ToHr.Hour + item.ToHr.Minute * 0.01f;
                             if (!string.IsNullOrEmpty(item.SalesAmount))
                             {
                                 // The server sends a '.' decimal point, so the amount is read the
@@ -143,7 +143,7 @@ namespace MelvoBex.Fragments.Reports
                         foreach (var item in SaleReportChart.Data.Table)
                         {
 
-                            float xAxis = item.ToHr.Hour + ((float)item.ToHr.Minute * 0.01f);
+                            float xAxis = item.ToHr.Hour + item.ToHr.Minute * 0.01f;
 
                             if (!string.IsNullOrEmpty(item.InvoiceAmount))
                             {
