@@ -60,8 +60,8 @@ namespace MelvoBex.ViewModel
                     // Cookies are read before the status check, so they are collected even when
                     // the login fails. Only cookies the container holds for the login URL are
                     // seen.
-                    IEnumerable<Cookie> prideDexCookies = cookiesContainer.GetCookies(uri).Cast<Cookie>();
-                    foreach (Cookie cookie in prideDexCookies)
+                    IEnumerable<Cookie> cookies = cookiesContainer.GetCookies(uri).Cast<Cookie>();
+                    foreach (Cookie cookie in cookies)
                     {
                         if (cookie.Name == "AuthenticationToken")
                         {

@@ -59,10 +59,10 @@ namespace MelvoBex.ViewModel
                     // arguments.
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + loggeduser.CookiesAuthenticationToken + "; SessionKey=" + loggeduser.SessionKey + ";AWSELB=" + loggeduser.AWSELB ?? "");
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                    var HttpIncomingMessage = await client.PostAsync(url, content);
-                    if (HttpIncomingMessage.IsSuccessStatusCode)
+                    var response = await client.PostAsync(url, content);
+                    if (response.IsSuccessStatusCode)
                     {
-                        string result = await HttpIncomingMessage.Content.ReadAsStringAsync();
+                        string result = await response.Content.ReadAsStringAsync();
                         // A body of JSON null makes this null, replacing the empty model.
                         stockPointDataobject = JsonConvert.DeserializeObject<StockPointListforNewSale>(result);
                     }

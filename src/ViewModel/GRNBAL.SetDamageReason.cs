@@ -20,11 +20,11 @@ namespace MelvoBex.ViewModel
          
             try
             {
-                var dataAddHandler = new HttpClientHandler();
+                var handler = new HttpClientHandler();
                 // Handler cookie handling is off so the Cookie header set by hand below is sent as
                 // written rather than being managed by the handler.
-                dataAddHandler.UseCookies = false;
-                using (var client = new HttpClient(dataAddHandler))
+                handler.UseCookies = false;
+                using (var client = new HttpClient(handler))
                 {
                     var user = Utils.ANLoginManager.getInstance().GetLastLoggedUser();
 

@@ -610,13 +610,13 @@ namespace MelvoBex.ViewModel
 
                     var serializeContent = JsonConvert.SerializeObject(request);
 
-                    var dynamcProperty = new StringContent(serializeContent);
+                    var content = new StringContent(serializeContent);
 
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userinfoRowItem.CookiesAuthenticationToken + "; SessionKey=" + userinfoRowItem.SessionKey + ";AWSELB=" + userinfoRowItem.AWSELB??"");
 
-                    dynamcProperty.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
+                    content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
 
-                    var response = await client.PostAsync(url, dynamcProperty);
+                    var response = await client.PostAsync(url, content);
 
 
 

@@ -26,7 +26,7 @@ namespace MelvoBex.ViewModel
             try
             {
                 //get login credential and authentication
-                UserInfo myAus = ANLoginManager.getInstance().GetLastLoggedUser();
+                UserInfo userInfo = ANLoginManager.getInstance().GetLastLoggedUser();
 
                 //Create client and call web API
                 var clientHandler = new HttpClientHandler { UseCookies = false };
@@ -55,13 +55,13 @@ namespace MelvoBex.ViewModel
                     var jsonstringcontent = new StringContent(jsonstr);
 
                     // Null cookie fields join in as empty text.
-                    clientGD.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + myAus.CookiesAuthenticationToken + "; SessionKey=" + myAus.SessionKey + ";AWSELB=" + myAus.AWSELB ?? "");
+                    clientGD.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userInfo.CookiesAuthenticationToken + "; SessionKey=" + userInfo.SessionKey + ";AWSELB=" + userInfo.AWSELB ?? "");
                     jsonstringcontent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
-                    var responseG = await clientGD.PostAsync(webAddress, jsonstringcontent);
-                    if (responseG.IsSuccessStatusCode)
+                    var response = await clientGD.PostAsync(webAddress, jsonstringcontent);
+                    if (response.IsSuccessStatusCode)
                     {
-                        string jsonString = await responseG.Content.ReadAsStringAsync();
+                        string jsonString = await response.Content.ReadAsStringAsync();
                         responseJSONStr = jsonString;
                         // Malformed JSON throws and is caught below.
                         picklistDataobject = JsonConvert.DeserializeObject<SaleOrderListforNewPickList>(responseJSONStr);

@@ -43,8 +43,8 @@ namespace MelvoBex.ViewModel
                     payload.RelationName = "";
 
                     string url = AppSetting.apiURL + "dms/apply";
-                    var SetSXProductStagingJson = JsonConvert.SerializeObject(payload);
-                    var httpContent = new StringContent(SetSXProductStagingJson);
+                    var json = JsonConvert.SerializeObject(payload);
+                    var httpContent = new StringContent(json);
                     // The handler has cookie handling turned off, so the session cookies reach the
                     // server only through this hand-built header.
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userinfoObj.CookiesAuthenticationToken + "; SessionKey=" + userinfoObj.SessionKey + ";AWSELB=" + userinfoObj.AWSELB + "");

@@ -41,7 +41,7 @@ namespace MelvoBex.ViewModel
                     item.ParentGuid = "";
                     item.RelationName = "";
 
-                    var signupUrl = AppSetting.apiURL + "dms/apply";
+                    var url = AppSetting.apiURL + "dms/apply";
 
                     // The ExpandoObject's member names become the JSON property names the server
                     // reads.
@@ -52,7 +52,7 @@ namespace MelvoBex.ViewModel
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + user.CookiesAuthenticationToken + "; SessionKey=" + user.SessionKey + ";AWSELB=" + user.AWSELB ?? "");
                     content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
 
-                    var response = await client.PostAsync(signupUrl, content);
+                    var response = await client.PostAsync(url, content);
                     if (response.IsSuccessStatusCode)
                     {
                         var jsonResult = await response.Content.ReadAsStringAsync();

@@ -50,8 +50,8 @@ namespace MelvoBex.ViewModel
                     headerRequest.RelationName = "";
 
                     string query = AppSetting.apiURL + "dms/apply";
-                    var des = Newtonsoft.Json.JsonConvert.SerializeObject(headerRequest);
-                    var content = new StringContent(des);
+                    var json = Newtonsoft.Json.JsonConvert.SerializeObject(headerRequest);
+                    var content = new StringContent(json);
                     // Reuses the signed-in user's session cookies, so the user must already be
                     // logged in.
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userinfo.CookiesAuthenticationToken + "; SessionKey=" + userinfo.SessionKey + ";AWSELB=" + userinfo.AWSELB ?? "");

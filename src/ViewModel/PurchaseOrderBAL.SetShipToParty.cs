@@ -45,8 +45,8 @@ namespace MelvoBex.ViewModel
                     data.ParentGuid = "";
                     data.RelationName = "";
 
-                    var stingJsonStockPointRequest = JsonConvert.SerializeObject(data);
-                    var StockPointData = new StringContent(stingJsonStockPointRequest);
+                    var json = JsonConvert.SerializeObject(data);
+                    var StockPointData = new StringContent(json);
 
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + LoggedUser.CookiesAuthenticationToken + "; SessionKey=" + LoggedUser.SessionKey + ";AWSELB=" + LoggedUser.AWSELB ?? "");
 

@@ -47,8 +47,8 @@ namespace MelvoBex.ViewModel
                     payload.ParentGuid = "";
                     payload.RelationName = "";
                     string url = AppSetting.apiURL + "dms/apply";
-                    var products_firstAPI = JsonConvert.SerializeObject(payload);
-                    StringContent stringcontentA = new StringContent(products_firstAPI);
+                    var json = JsonConvert.SerializeObject(payload);
+                    StringContent stringcontentA = new StringContent(json);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + users.CookiesAuthenticationToken + "; SessionKey=" + users.SessionKey + ";AWSELB=" + users.AWSELB ?? "");
                     stringcontentA.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                     var response = await client.PostAsync(url, stringcontentA);

@@ -58,13 +58,13 @@ namespace MelvoBex.ViewModel
                     payload.IsDistinct = "false";
                     payload.PageNumber = "";
                     payload.PageSize = "50";
-                    string _masterQueryString = AppSetting.apiURL + "dms/Query";
+                    string url = AppSetting.apiURL + "dms/Query";
                     var Jsonobj = JsonConvert.SerializeObject(payload);
                     var httpContent = new StringContent(Jsonobj);
                     client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + UserInfo.CookiesAuthenticationToken +
                         "; SessionKey=" + UserInfo.SessionKey + ";AWSELB=" + UserInfo.AWSELB ?? "");
                     httpContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
-                    HttpResponseMessage response = await client.PostAsync(_masterQueryString, httpContent);
+                    HttpResponseMessage response = await client.PostAsync(url, httpContent);
                     if (response.IsSuccessStatusCode)
                     {
                         //Api request and response from server in sending model object.

@@ -31,7 +31,7 @@ namespace MelvoBex.ViewModel
             {
 
 
-                var lastlogginUserToken = ANLoginManager.getInstance().GetLastLoggedUser();
+                var userInfo = ANLoginManager.getInstance().GetLastLoggedUser();
                 HttpClientHandler hand = new HttpClientHandler();
                 // Cookies are off so that the Cookie header built by hand below goes out as
                 // written, rather than being managed by the handler's cookie container.
@@ -58,7 +58,7 @@ namespace MelvoBex.ViewModel
                     StringContent content = new StringContent(JsonConvert.SerializeObject(jobj));
                     // The session values come from the last logged-in user; if that user is null,
                     // the exception is caught and an empty result is returned.
-                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + lastlogginUserToken.CookiesAuthenticationToken + "; SessionKey=" + lastlogginUserToken.SessionKey + ";AWSELB=" + lastlogginUserToken.AWSELB ?? "");
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userInfo.CookiesAuthenticationToken + "; SessionKey=" + userInfo.SessionKey + ";AWSELB=" + userInfo.AWSELB ?? "");
                     content.Headers.ContentType = new
        MediaTypeHeaderValue("application/json");
                     HttpResponseMessage response = await client.PostAsync(uri, content);

@@ -63,8 +63,8 @@ namespace MelvoBex.ViewModel
                     // On a non-success status the body is not read, and the empty list is kept.
                     if (response.IsSuccessStatusCode)
                     {
-                        var jsonResulttest = await response.Content.ReadAsStringAsync();
-                        billingTypeobject = JsonConvert.DeserializeObject<StockPointListforNewSale>(jsonResulttest);
+                        var jsonResult = await response.Content.ReadAsStringAsync();
+                        billingTypeobject = JsonConvert.DeserializeObject<StockPointListforNewSale>(jsonResult);
                     }
                 }
             }

@@ -21,7 +21,7 @@ namespace MelvoBex.ViewModel
             SetPropertyStockPointList saveObject = new SetPropertyStockPointList();
             try
             {
-                UserInfo ustr = ANLoginManager.getInstance().GetLastLoggedUser();
+                UserInfo userInfo = ANLoginManager.getInstance().GetLastLoggedUser();
                 HttpClientHandler handler = new HttpClientHandler();
                 // Cookies are off so the handler sends the hand-built Cookie header below instead
                 // of managing cookies itself.
@@ -50,7 +50,7 @@ namespace MelvoBex.ViewModel
                     StringContent dataSAve = new StringContent(jsonSAve);
                     // A missing logged-in user makes this line throw, which also ends in the empty
                     // result.
-                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + ustr.CookiesAuthenticationToken + "; SessionKey=" + ustr.SessionKey + ";AWSELB=" + ustr.AWSELB ?? "");
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userInfo.CookiesAuthenticationToken + "; SessionKey=" + userInfo.SessionKey + ";AWSELB=" + userInfo.AWSELB ?? "");
                      
 
                     dataSAve.Headers.ContentType = new MediaTypeHeaderValue("application/json");

@@ -43,7 +43,7 @@ namespace MelvoBex.ViewModel
                     payload.ParentGuid = "";
                     payload.RelationName = "";
 
-                    var register_url = AppSetting.apiURL + "dms/apply";
+                    var url = AppSetting.apiURL + "dms/apply";
 
                     // serialize
                     var jsonToSend = JsonConvert.SerializeObject(payload);
@@ -58,7 +58,7 @@ namespace MelvoBex.ViewModel
 
                     stringContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
                     // make a POST request to our API
-                    var result = await client.PostAsync(register_url, stringContent);
+                    var result = await client.PostAsync(url, stringContent);
 
                     // was the answer successful?
                     if (result.IsSuccessStatusCode)

@@ -32,7 +32,7 @@ namespace MelvoBex.ViewModel
 
                     // A null token, key or parent GUID throws on Trim and ends in the empty
                     // result. The row GUID is sent untrimmed.
-                    var jsonCodeInput = new
+                    var payload = new
                     {
                         AuthenticationToken = authenticationToken.Trim(),
                         ManagerKey = managerKey.Trim(),
@@ -47,8 +47,8 @@ namespace MelvoBex.ViewModel
                         RelationName= "SchemeDetails",
                     };
 
-                    string SaveStockPointAPI = AppSetting.apiURL + "dms/apply";
-                    var dataAsString = Newtonsoft.Json.JsonConvert.SerializeObject(jsonCodeInput);
+                    string url = AppSetting.apiURL + "dms/apply";
+                    var dataAsString = Newtonsoft.Json.JsonConvert.SerializeObject(payload);
                     var content = new StringContent(dataAsString);
 
                     // The session cookies come from the last signed-in user, so the request runs
@@ -57,7 +57,7 @@ namespace MelvoBex.ViewModel
 
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
                     
-                    var response = await client.PostAsync(SaveStockPointAPI, content);
+                    var response = await client.PostAsync(url, content);
                         // Only a success status replaces the empty result with the server's
                         // answer.
                         if (response.IsSuccessStatusCode)

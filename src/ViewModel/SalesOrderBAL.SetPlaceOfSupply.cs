@@ -22,7 +22,7 @@ namespace MelvoBex.ViewModel
             try
             {
 
-                var accressToken = ANLoginManager.getInstance().GetLastLoggedUser();
+                var userInfo = ANLoginManager.getInstance().GetLastLoggedUser();
                 HttpClientHandler clientHandler = new HttpClientHandler();
                 // Cookies are off on the handler so the hand-built Cookie header below is sent as
                 // written.
@@ -47,7 +47,7 @@ namespace MelvoBex.ViewModel
                     string url = AppSetting.apiURL + "dms/apply";
                     // The session cookies come from the last logged-in user, not from the token
                     // parameters.
-                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + accressToken.CookiesAuthenticationToken + "; SessionKey=" + accressToken.SessionKey + ";AWSELB=" + accressToken.AWSELB ?? "");
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userInfo.CookiesAuthenticationToken + "; SessionKey=" + userInfo.SessionKey + ";AWSELB=" + userInfo.AWSELB ?? "");
                     var content = new StringContent(JsonConvert.SerializeObject(obj));
                     content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/json");
                     var httpResponseMsg = await client.PostAsync(url, content);

@@ -40,20 +40,20 @@ namespace MelvoBex.ViewModel
 
                 var jsonContentData = JsonConvert.SerializeObject(requestData);
                 HttpContent contentNewPost = new StringContent(jsonContentData);
-                var handlerDataPos = new HttpClientHandler();
+                var handler = new HttpClientHandler();
                 // Cookies are disabled on the handler so the hand-built Cookie header below is
                 // sent as written instead of being replaced by the handler's own cookie container.
-                handlerDataPos.UseCookies = false;
-                using (HttpClient httpClient = new HttpClient(handlerDataPos))
+                handler.UseCookies = false;
+                using (HttpClient httpClient = new HttpClient(handler))
                 {
                     // The session cookies come from the last logged-in user; if no user is stored,
                     // userInfo is null and the exception is swallowed below.
                     httpClient.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userInfo.CookiesAuthenticationToken + "; SessionKey=" + userInfo.SessionKey + ";AWSELB=" + userInfo.AWSELB + "");
                     contentNewPost.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-                    HttpResponseMessage responseBonus = await httpClient.PostAsync(apiURl, contentNewPost);
-                    if (responseBonus.IsSuccessStatusCode)
+                    HttpResponseMessage response = await httpClient.PostAsync(apiURl, contentNewPost);
+                    if (response.IsSuccessStatusCode)
                     {
-                        var result = await responseBonus.Content.ReadAsStringAsync();
+                        var result = await response.Content.ReadAsStringAsync();
                         // A success body of "null" deserializes to null, so this is the one path
                         // where null is returned.
                         stockPointDataobject = JsonConvert.DeserializeObject<SetPropertyStockPointList>(result);

@@ -25,7 +25,7 @@ namespace MelvoBex.ViewModel
             {
                 // The session cookies come from the last signed-in user, so a user must already be
                 // signed in.
-                UserInfo asAccessors = ANLoginManager.getInstance().GetLastLoggedUser();
+                UserInfo userInfo = ANLoginManager.getInstance().GetLastLoggedUser();
                 HttpClientHandler handler = new HttpClientHandler();
                 // Disabling the handler's cookie store makes it send the Cookie header built below
                 // instead of replacing it with its own cookies.
@@ -52,9 +52,9 @@ namespace MelvoBex.ViewModel
                     var requestUrl = AppSetting.apiURL + "dms/Query";
                     var jSerialize = JsonConvert.SerializeObject(objRoot);
                     var httpContent = new StringContent(jSerialize);
-                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + asAccessors.CookiesAuthenticationToken + "; " +
-                   "SessionKey=" + asAccessors.SessionKey + ";" +
-                   "AWSELB=" + asAccessors.AWSELB ?? "");
+                    client.DefaultRequestHeaders.Add("Cookie", "AuthenticationToken=" + userInfo.CookiesAuthenticationToken + "; " +
+                   "SessionKey=" + userInfo.SessionKey + ";" +
+                   "AWSELB=" + userInfo.AWSELB ?? "");
                     // StringContent defaults to text/plain, so the JSON body needs this content
                     // type.
                     httpContent.Headers.ContentType = new MediaTypeHeaderValue("application/json");
